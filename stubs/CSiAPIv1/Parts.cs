@@ -1,0 +1,86 @@
+// Stand-in for the analysis program's API (CSiAPIv1), which can't be had here. This file: what
+// the parts of the model share. Named definitions (properties, patterns, labels, …) are records of
+// one kind; objects (points, frames, areas, …) are records of their kind with their assignments
+// under "Kind.Thing" (e.g. "Frame.Section") and their groups as "GroupMember" records.
+namespace CSiAPIv1
+{
+    /// <summary>A part of the API that holds named definitions of one kind.</summary>
+    public abstract class cDefinitions : cApiPart
+    {
+        protected cDefinitions(cSapModel model, string kind) : base(model) { Kind = kind; }
+
+        protected string Kind { get; }
+
+        public int Delete(string Name) { return M.Remove(Kind, Name) > 0 ? 0 : 1; }
+
+        public int GetNameList(ref int NumberNames, ref string[] MyName)
+        {
+            MyName = M.Names(Kind);
+            NumberNames = MyName.Length;
+            return 0;
+        }
+    }
+
+    /// <summary>A part of the API that holds objects of one kind.</summary>
+    public abstract class cObjects : cApiPart
+    {
+        protected cObjects(cSapModel model, string kind) : base(model) { Kind = kind; }
+
+        /// <summary>The kind of the object records: "Point", "Frame", "Cable", "Tendon", "Area", "Link", "Solid".</summary>
+        protected string Kind { get; }
+
+        /// <summary>Removes the objects with their assignments and group memberships.</summary>
+        public int Delete(string Name, eItemType ItemType = eItemType.Objects)
+        {
+            var targets = M.Targets(Kind, Name, ItemType);
+            if (targets == null) return 1;
+            foreach (var target in targets) M.RemoveObject(Kind, target);
+            return 0;
+        }
+
+        public int GetNameList(ref int NumberNames, ref string[] MyName)
+        {
+            MyName = M.Names(Kind);
+            NumberNames = MyName.Length;
+            return 0;
+        }
+
+        public int SetGroupAssign(string Name, string GroupName, bool Remove = false, eItemType ItemType = eItemType.Objects)
+        {
+            if (!M.Has("Group", GroupName)) return 1;
+            return M.Each(Kind, Name, ItemType, name =>
+            {
+                M.Remove("GroupMember", GroupName, r => r.S(0) == Kind && r.S(1) == name);
+                if (!Remove) M.Add("GroupMember", GroupName, Kind, name);
+            });
+        }
+
+        public int GetGroupAssign(string Name, ref int NumberGroups, ref string[] Groups)
+        {
+            if (!M.Has(Kind, Name)) return 1;
+            var groups = new System.Collections.Generic.List<string>();
+            foreach (var r in M.All("GroupMember"))
+            {
+                if (r.S(0) == Kind && r.S(1) == Name) groups.Add(r.Name);
+            }
+            Groups = groups.ToArray();
+            NumberGroups = Groups.Length;
+            return 0;
+        }
+
+        /// <summary>
+        /// Adds the point at those coordinates, or finds the one there already; its name is the
+        /// user's name where that is free, else the next of "1", "2", ….
+        /// </summary>
+        protected string AddPoint(double x, double y, double z, string userName = "")
+        {
+            foreach (var r in M.All("Point"))
+            {
+                if (System.Math.Abs(r.D(0) - x) < 1e-9 && System.Math.Abs(r.D(1) - y) < 1e-9 && System.Math.Abs(r.D(2) - z) < 1e-9) return r.Name;
+            }
+            string name = M.NewName("Point", userName);
+            M.Add("Point", name, x, y, z);
+            return name;
+        }
+    }
+}
