@@ -15,8 +15,16 @@ namespace KuduHost
                 library.List(Console.Out);
                 return 0;
             }
-            new DefinitionRunner(library, Console.Out).Run(File.ReadAllLines(args[0]));
-            return 0;
+            try
+            {
+                new DefinitionRunner(library, Console.Out).Run(File.ReadAllLines(args[0]));
+                return 0;
+            }
+            catch (Exception e) when (e is ArgumentException || e is FormatException || e is IOException)
+            {
+                Console.Error.WriteLine("KuduHost: " + e.Message);
+                return 1;
+            }
         }
     }
 }
