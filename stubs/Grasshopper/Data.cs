@@ -27,6 +27,12 @@ namespace Grasshopper.Kernel.Data
         }
     }
 
+    /// <summary>A parameter's own values.</summary>
+    public class GH_Structure : List<object>
+    {
+        public void ClearData() { Clear(); }
+    }
+
     public interface IGH_DataTree
     {
         IList<GH_Path> Paths { get; }

@@ -44,11 +44,16 @@ namespace Grasshopper.Kernel
         /// <summary>The type of the values this parameter holds.</summary>
         Type Type { get; }
         /// <summary>The values used when nothing else is set (an input's default).</summary>
-        List<object> PersistentData { get; }
+        GH_Structure PersistentData { get; }
         /// <summary>The data of the current solution: an input's values, an output's results.</summary>
         DataTree<object> VolatileData { get; }
         void ClearRuntimeMessages();
+        /// <summary>Clears the data of the current solution.</summary>
+        void ClearData();
     }
+
+    /// <summary>What a preview draws with; nothing is drawn here.</summary>
+    public interface IGH_PreviewArgs { }
 
     public interface IGH_DataAccess
     {
@@ -158,6 +163,7 @@ namespace Grasshopper.Kernel
         protected virtual void AfterSolveInstance() { }
         protected virtual void ValuesChanged() { }
         protected virtual void AppendAdditionalComponentMenuItems(ToolStripDropDown menu) { }
+        public virtual void DrawViewportWires(IGH_PreviewArgs args) { }
 
         /// <summary>The model tolerance of the Rhino document.</summary>
         public static double DocumentTolerance() { return Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance; }
@@ -238,9 +244,9 @@ namespace Grasshopper.Kernel
         public List<IGH_Param> Output { get; } = new List<IGH_Param>();
 
         public bool RegisterInputParam(IGH_Param param) { Input.Add(param); return true; }
-        public bool RegisterInputParam(IGH_Param param, int index) { Input.Insert(index, param); return true; }
+        public bool RegisterInputParam(IGH_Param param, int pIndex) { Input.Insert(pIndex, param); return true; }
         public bool RegisterOutputParam(IGH_Param param) { Output.Add(param); return true; }
-        public bool RegisterOutputParam(IGH_Param param, int index) { Output.Insert(index, param); return true; }
+        public bool RegisterOutputParam(IGH_Param param, int pIndex) { Output.Insert(pIndex, param); return true; }
         public bool UnregisterInputParameter(IGH_Param param) { return Input.Remove(param); }
         public bool UnregisterOutputParameter(IGH_Param param) { return Output.Remove(param); }
         public bool IsInputParam(IGH_Param param) { return Input.Contains(param); }

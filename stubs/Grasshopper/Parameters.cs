@@ -12,8 +12,6 @@ namespace Grasshopper.Kernel.Parameters
 {
     public abstract class GH_Param : IGH_Param
     {
-        private readonly List<string> messages = new List<string>();
-
         protected GH_Param(Type type) { Type = type; }
 
         public string Name { get; set; }
@@ -22,9 +20,11 @@ namespace Grasshopper.Kernel.Parameters
         public GH_ParamAccess Access { get; set; }
         public bool Optional { get; set; }
         public Type Type { get; }
-        public List<object> PersistentData { get; } = new List<object>();
+        public GH_Structure PersistentData { get; } = new GH_Structure();
         public DataTree<object> VolatileData { get; } = new DataTree<object>();
-        public void ClearRuntimeMessages() { messages.Clear(); }
+        /// <summary>A parameter here holds no runtime messages of its own.</summary>
+        public void ClearRuntimeMessages() { }
+        public void ClearData() { VolatileData.Clear(); }
 
         /// <summary>Sets the default values; an array or list given as one value gives its items.</summary>
         public void SetPersistentData(params object[] values)
