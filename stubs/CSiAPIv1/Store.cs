@@ -89,10 +89,10 @@ namespace CSiAPIv1
             return records.RemoveAll(r => r.Kind == kind && r.Name == name && (which == null || which(r)));
         }
 
-        /// <summary>Removes every record of any kind named for that object: "Frame" also takes "FrameSection", ….</summary>
+        /// <summary>Removes the object's record with its assignments: "Frame" also takes "Frame.Section", ….</summary>
         public void RemoveObject(string kind, string name)
         {
-            records.RemoveAll(r => r.Name == name && r.Kind.StartsWith(kind, StringComparison.Ordinal));
+            records.RemoveAll(r => r.Name == name && (r.Kind == kind || r.Kind.StartsWith(kind + ".", StringComparison.Ordinal)));
             records.RemoveAll(r => r.Kind == "GroupMember" && r.S(0) == kind && r.S(1) == name);
         }
 
