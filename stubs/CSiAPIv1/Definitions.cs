@@ -47,14 +47,6 @@ namespace CSiAPIv1
     {
         protected cDefinitionsWithSettings(cSapModel model, string kind) : base(model, kind) { }
 
-        /// <summary>Removes the definition with its settings.</summary>
-        public new int Delete(string Name)
-        {
-            if (M.Remove(Kind, Name) == 0) return 1;
-            M.RemoveObject(Kind + ".", Name);
-            return 0;
-        }
-
         /// <summary>Stores a setting of a known definition; 1 where the definition is unknown.</summary>
         protected int StoreSetting(string thing, string name, params object[] values)
         {

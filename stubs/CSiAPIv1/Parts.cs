@@ -11,7 +11,13 @@ namespace CSiAPIv1
 
         protected string Kind { get; }
 
-        public int Delete(string Name) { return M.Remove(Kind, Name) > 0 ? 0 : 1; }
+        /// <summary>Removes the definition with its settings ("Kind.Thing" records).</summary>
+        public int Delete(string Name)
+        {
+            if (!M.Has(Kind, Name)) return 1;
+            M.RemoveObject(Kind, Name);
+            return 0;
+        }
 
         public int GetNameList(ref int NumberNames, ref string[] MyName)
         {
