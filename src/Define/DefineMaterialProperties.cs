@@ -10,7 +10,6 @@ using Grasshopper.Kernel.Data;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 using Kudu.Properties;
-using KUDU_v00;
 using Rhino.Geometry;
 
 namespace Kudu.Define
@@ -30,11 +29,11 @@ namespace Kudu.Define
             "Kudu",
             "%Define")
         {
-            // This runs before any parameter is built. The default values below branch on
-            // Utilities.UnitSystem.
-            Utilities.GetRhinoDocUnitSystemName();
         }
         int i;
+        // This starts as an empty array rather than null so the Contains checks still work when
+        // the name list is not fetched.
+        string[] MyName = new string[]{};
 
         private struct ModeOptions
         {
@@ -53,6 +52,9 @@ namespace Kudu.Define
         /// </summary>
         protected override void RegisterInputParams(GH_Component.GH_InputParamManager pManager)
         {
+            // This runs before any parameter is built. The default values below branch on
+            // Utilities.UnitSystem.
+            Utilities.GetRhinoDocUnitSystemName();
             UpdateParameters(GetMode());
         }
         protected override void RegisterOutputParams(GH_Component.GH_OutputParamManager pManager)
@@ -395,13 +397,9 @@ namespace Kudu.Define
 
 
             int NumberNames = 0;
-            // This starts as an empty array rather than null so the Contains checks below still
-            // work when the name list is not fetched.
-            string[] MyName = new string[]{};
             // The material name list is read only on the first solve of each run, because
-            // BeforeSolveInstance resets i to 0 and every solve raises it by one. On later solves
-            // MyName stays the empty array from above, so Contains is false and every name counts
-            // as new.
+            // BeforeSolveInstance resets i to 0 and every solve raises it by one. Later solves of
+            // the run check their names against that list.
             if (this.i == 0)
             {
                 Utilities.SapModel.PropMaterial.GetNameList(ref NumberNames, ref MyName, default(eMatType));
@@ -621,9 +619,9 @@ namespace Kudu.Define
                             Utilities.ConvertToDefaultUnits(ref Fc, Utilities.Unit.StressInput);
                         }
 
-                        Utilities.SapModel.PropMaterial.Delete(Name);
+                        bool deleted = Utilities.SapModel.PropMaterial.Delete(Name) == 0;
 
-                        if (!MyName.Contains(Name))
+                        if (deleted || !MyName.Contains(Name))
                         {
                             Utilities.SapModel.PropMaterial.AddMaterial(ref Name, (eMatType)MyType, Region, Standard, Grade, UserName);
                         }

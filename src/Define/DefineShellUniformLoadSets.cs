@@ -19,7 +19,7 @@ namespace Kudu.Define
         public DefineShellUniformLoadSets()
             : base("Define Shell Uniform Load Sets", "DfnShllUnfrmLdSts", "CSiAPIv1.SapModel.DatabaseTables.GetTableForDisplayArray().", "Kudu", "%Define")
         {
-            string rhinoDocUnitSystemName = Utilities.GetRhinoDocUnitSystemName();
+            Utilities.GetRhinoDocUnitSystemName();
         }
         public override GH_Exposure Exposure { get { return GH_Exposure.senary; } }
         protected override void RegisterInputParams(GH_InputParamManager pManager)

@@ -75,7 +75,7 @@ namespace Kudu.Define
         subCategory: "%Define"
       )
     {
-      string rhinoDocUnitSystemName = Utilities.GetRhinoDocUnitSystemName();
+      Utilities.GetRhinoDocUnitSystemName();
 
     }
     #endregion Constuctor & Destructor

@@ -324,7 +324,7 @@ namespace Kudu.Edit
             storyRange.SetPersistentData(new Interval(-1, -1));
 
             // 60 = Imperial default for GridDefaultBubble. 1250 = SI units default for GridDefaultBubble.
-            string unitSystemName = Rhino.RhinoDoc.ActiveDoc.GetUnitSystemName(true, true, true, true);
+            Utilities.GetRhinoDocUnitSystemName();
             // Default bubble size follows the document unit system: 60 for Imperial, 1250 for SI.
             // Any other system leaves the input without a default.
             if (Utilities.UnitSystem == "Imperial")
