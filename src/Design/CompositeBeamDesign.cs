@@ -24,7 +24,7 @@ namespace Kudu.Design
         /// <inheritdoc />
         public CompositeBeamDesign() : base(nickname: "CmpstBmDsgn*", description: "CSiAPIv1.SapModel.DesignCompositeBeam.", name: "Composite Beam Design*", category: "Kudu", subCategory: "=Design")
         {
-            string result = Utilities.GetRhinoDocUnitSystemName();
+            Utilities.GetRhinoDocUnitSystemName();
         }
 
         /// <inheritdoc />
@@ -163,7 +163,7 @@ namespace Kudu.Design
                     this.Params.RegisterInputParam(RunIn());
                     this.Params.RegisterOutputParam(RetOut(), 0);
                     this.Params.RegisterOutputParam(NumberItemsOut(), 1);
-                    this.Params.RegisterOutputParam(SelectedOut(), 2);
+                    this.Params.RegisterOutputParam(SteelFrameDesign.FrameNameParam(), 2);
                     break;
 
                     case Mode.VerifyAllMembersPassed:
@@ -173,7 +173,7 @@ namespace Kudu.Design
                     this.Params.RegisterOutputParam(NumberItemsOut(), 1);
                     this.Params.RegisterOutputParam(N1Out(), 2);
                     this.Params.RegisterOutputParam(N2Out(), 3);
-                    this.Params.RegisterOutputParam(SelectedOut(), 4);
+                    this.Params.RegisterOutputParam(SteelFrameDesign.FrameNameParam(), 4);
                     break;
 
                     case Mode.ResetAllOverwrites:
@@ -509,24 +509,18 @@ namespace Kudu.Design
 
                     case Mode.VerifyAnalysisVsDesignSection:
 
-                    if (!DA.GetData(1, ref numberItems)) { return; }
-                    if (!DA.GetData(2, ref name2)) { return; }
                     // numberItems and name2 are passed by reference, so the outputs show what the
-                    // API wrote back, not the values that were read in.
+                    // API wrote back.
                     ret = Utilities.SapModel.DesignCompositeBeam.VerifySections(ref numberItems, ref name2);
                     DA.SetData(0, ret);
                     DA.SetData(1, numberItems);
-                    DA.SetData(2, name2);
+                    DA.SetDataList(2, name2);
 
                     break;
 
                     case Mode.VerifyAllMembersPassed:
                     int OutputN1 = 0;
                     int OutputN2 = 0;
-                    if (!DA.GetData(1, ref numberItems)) { return; }
-                    if (!DA.GetData(2, ref OutputN1)) { return; }
-                    if (!DA.GetData(3, ref OutputN2)) { return; }
-                    if (!DA.GetData(4, ref name2)) { return; }
                     // All four values go in by reference and come out as returned by VerifyPassed;
                     // outputs 1 to 4 carry them in that order.
                     ret = Utilities.SapModel.DesignCompositeBeam.VerifyPassed(ref numberItems, ref OutputN1, ref OutputN2, ref name2);
@@ -534,7 +528,7 @@ namespace Kudu.Design
                     DA.SetData(1, numberItems);
                     DA.SetData(2, OutputN1);
                     DA.SetData(3, OutputN2);
-                    DA.SetData(4, name2);
+                    DA.SetDataList(4, name2);
                     break;
 
                     case Mode.ResetAllOverwrites:

@@ -147,7 +147,7 @@ namespace Kudu.Design
                     Params.RegisterInputParam(RunParam(), 0);
                     Params.RegisterOutputParam(RetParam(), 0);
                     Params.RegisterOutputParam(NumberItemsParam(), 1);
-                    Params.RegisterOutputParam(SelectedOutputParam(), 2);
+                    Params.RegisterOutputParam(FrameNameParam(), 2);
                     break;
                 case Mode.VerifyAllMembersPassed:
                     Params.Clear();
@@ -156,7 +156,7 @@ namespace Kudu.Design
                     Params.RegisterOutputParam(NumberItemsParam(), 1);
                     Params.RegisterOutputParam(N1Param(), 2);
                     Params.RegisterOutputParam(N2Param(), 3);
-                    Params.RegisterOutputParam(SelectedOutputParam(), 4);
+                    Params.RegisterOutputParam(FrameNameParam(), 4);
                     break;
                 case Mode.ResetAllOverwrites:
                     Params.Clear();
@@ -523,13 +523,12 @@ namespace Kudu.Design
                     DA.SetData(0, ret);
                     break;
                 // Fills numberItems and frameNames with the frames whose analysis and design
-                // sections differ. The frameNames array is written to an item output, not a list
-                // output.
+                // sections differ.
                 case Mode.VerifyAnalysisVsDesignSection:
                     ret = Utilities.SapModel.DesignSteel.VerifySections(ref numberItems, ref frameNames);
                     DA.SetData(0, ret);
                     DA.SetData(1, numberItems);
-                    DA.SetData(2, frameNames);
+                    DA.SetDataList(2, frameNames);
                     break;
                 //(Modified from C:\Program Files\Computers and Structures\SAP2000 22\SAP2000v1.chm)
                 case Mode.VerifyAllMembersPassed:
@@ -542,7 +541,7 @@ namespace Kudu.Design
                     DA.SetData(1, numberItems);
                     DA.SetData(2, n1);
                     DA.SetData(3, n2);
-                    DA.SetData(4, frameNames);
+                    DA.SetDataList(4, frameNames);
                     break;
                 case Mode.ResetAllOverwrites:
                     ret = Utilities.SapModel.DesignSteel.ResetOverwrites();
@@ -771,10 +770,6 @@ namespace Kudu.Design
             return param;
         }
 
-        /// <summary>
-        /// Used as an output for the frame names from the verify calls. Its persistent data is set,
-        /// but outputs are filled by SetData.
-        /// </summary>
         internal static IGH_Param SelectedOutputParam()
         {
             Grasshopper.Kernel.Parameters.Param_Boolean param = new Grasshopper.Kernel.Parameters.Param_Boolean();
