@@ -442,8 +442,8 @@ namespace Kudu.Get
                         DA.SetDataList(3, PropName.ToList());
                         DA.SetDataList(4, StoryName.ToList());
                         DA.SetDataList(5, linesC);
-                        DA.SetDataTree(6, Points);
-                        DA.SetDataTree(7, PointNames);
+                        DA.SetDataTree(7, Points);
+                        DA.SetDataTree(6, PointNames);
                         DA.SetDataList(8, Angle.ToList());
                         DA.SetDataTree(9, Offsets);
                         DA.SetDataList(10, CardinalPoint.ToList());
@@ -480,6 +480,8 @@ namespace Kudu.Get
                             Utilities.ConvertFromDefaultUnits(ref Point2XSingle, Utilities.Unit.AbsoluteDistance);
                             Utilities.ConvertFromDefaultUnits(ref Point2YSingle, Utilities.Unit.AbsoluteDistance);
                             Utilities.ConvertFromDefaultUnits(ref Point2ZSingle, Utilities.Unit.AbsoluteDistance);
+                            Utilities.ConvertFromDefaultUnits(ref OffsetSingle1, Utilities.Unit.AbsoluteDistance);
+                            Utilities.ConvertFromDefaultUnits(ref OffsetSingle2, Utilities.Unit.AbsoluteDistance);
 
                             point1 = new Point3d(Point1XSingle, Point1YSingle, Point1ZSingle);
                             point2 = new Point3d(Point2XSingle, Point2YSingle, Point2ZSingle);
@@ -515,15 +517,15 @@ namespace Kudu.Get
                         // No storey list is produced in this branch. Output 4 is set to null.
                         DA.SetDataList(4, null);
                         DA.SetDataList(5, linesC);
-                        DA.SetDataTree(6, Points);
-                        DA.SetDataTree(7, PointNames);
+                        DA.SetDataTree(7, Points);
+                        DA.SetDataTree(6, PointNames);
                         DA.SetDataList(8, AngleC);
                         DA.SetDataTree(9, Offsets);
                         DA.SetDataList(10, CardinalPointC);
                         DA.SetData(11, CSys);
                     }
                     break;
-                // ByName -> ret, Name, DesignOrientation, PropName, StoryName, Line, Points, PointNames, Angle, Offsets, CardinalPoint, CSys
+                // ByName -> ret, Name, DesignOrientation, PropName, StoryName, Line, PointNames, Points, Angle, Offsets, CardinalPoint, CSys
                 case Mode.ByName:
                     // Input 1 is the frame name in this mode. If the input is empty, NameSingle
                     // stays null and the API call receives null.
@@ -544,6 +546,8 @@ namespace Kudu.Get
                     Utilities.ConvertFromDefaultUnits(ref Point2XSingle, Utilities.Unit.AbsoluteDistance);
                     Utilities.ConvertFromDefaultUnits(ref Point2YSingle, Utilities.Unit.AbsoluteDistance);
                     Utilities.ConvertFromDefaultUnits(ref Point2ZSingle, Utilities.Unit.AbsoluteDistance);
+                    Utilities.ConvertFromDefaultUnits(ref OffsetSingle1, Utilities.Unit.AbsoluteDistance);
+                    Utilities.ConvertFromDefaultUnits(ref OffsetSingle2, Utilities.Unit.AbsoluteDistance);
 
                     point1 = new Point3d(Point1XSingle, Point1YSingle, Point1ZSingle);
                     point2 = new Point3d(Point2XSingle, Point2YSingle, Point2ZSingle);
@@ -572,14 +576,14 @@ namespace Kudu.Get
                     DA.SetData(5, line1);
                     // For a single frame the two end points go out as a flat list, start first,
                     // with no tree branches.
-                    DA.SetDataList(6, points);
-                    DA.SetDataList(7, pointNames);
+                    DA.SetDataList(7, points);
+                    DA.SetDataList(6, pointNames);
                     DA.SetData(8, AngleSingle);
                     DA.SetDataList(9, OffsetC);
                     DA.SetData(10, CardinalPointSingle);
                     DA.SetData(11, CSys);
                     break;
-                // OnStory: FrameObj.GetNameListOnStory -> ret, Name, DesignOrientation, PropName, StoryName, Line, Points, PointNames, Angle, Offsets, CardinalPoint, CSys
+                // OnStory: FrameObj.GetNameListOnStory -> ret, Name, DesignOrientation, PropName, StoryName, Line, PointNames, Points, Angle, Offsets, CardinalPoint, CSys
                 case Mode.OnStory:
                     // Input 1 is the storey name in this mode. The name list comes from that
                     // storey only.
@@ -608,6 +612,8 @@ namespace Kudu.Get
                         Utilities.ConvertFromDefaultUnits(ref Point2XSingle, Utilities.Unit.AbsoluteDistance);
                         Utilities.ConvertFromDefaultUnits(ref Point2YSingle, Utilities.Unit.AbsoluteDistance);
                         Utilities.ConvertFromDefaultUnits(ref Point2ZSingle, Utilities.Unit.AbsoluteDistance);
+                        Utilities.ConvertFromDefaultUnits(ref OffsetSingle1, Utilities.Unit.AbsoluteDistance);
+                        Utilities.ConvertFromDefaultUnits(ref OffsetSingle2, Utilities.Unit.AbsoluteDistance);
 
                         point1 = new Point3d(Point1XSingle, Point1YSingle, Point1ZSingle);
                         point2 = new Point3d(Point2XSingle, Point2YSingle, Point2ZSingle);
@@ -638,8 +644,8 @@ namespace Kudu.Get
                     DA.SetDataList(3, PropNameC);
                     DA.SetDataList(4, null);
                     DA.SetDataList(5, linesC);
-                    DA.SetDataTree(6, Points);
-                    DA.SetDataTree(7, PointNames);
+                    DA.SetDataTree(7, Points);
+                    DA.SetDataTree(6, PointNames);
                     DA.SetDataList(8, AngleC);
                     DA.SetDataTree(9, Offsets);
                     DA.SetDataList(10, CardinalPointC);

@@ -458,6 +458,8 @@ namespace Kudu.Get
                                 Utilities.ConvertFromDefaultUnits(ref x2, Utilities.Unit.AbsoluteDistance);
                                 Utilities.ConvertFromDefaultUnits(ref y2, Utilities.Unit.AbsoluteDistance);
                                 Utilities.ConvertFromDefaultUnits(ref z2, Utilities.Unit.AbsoluteDistance);
+                                Utilities.ConvertFromDefaultUnits(ref offset1, Utilities.Unit.AbsoluteDistance);
+                                Utilities.ConvertFromDefaultUnits(ref offset2, Utilities.Unit.AbsoluteDistance);
                                 ptI = new Point3d(x1, y1, z1);
                                 ptJ = new Point3d(x2, y2, z2);
                                 line = new Line(ptI, ptJ);
@@ -518,6 +520,8 @@ namespace Kudu.Get
                         Utilities.ConvertFromDefaultUnits(ref x2, Utilities.Unit.AbsoluteDistance);
                         Utilities.ConvertFromDefaultUnits(ref y2, Utilities.Unit.AbsoluteDistance);
                         Utilities.ConvertFromDefaultUnits(ref z2, Utilities.Unit.AbsoluteDistance);
+                        Utilities.ConvertFromDefaultUnits(ref offset1, Utilities.Unit.AbsoluteDistance);
+                        Utilities.ConvertFromDefaultUnits(ref offset2, Utilities.Unit.AbsoluteDistance);
 
                         ptI = new Point3d(x1, y1, z1);
                         ptJ = new Point3d(x2, y2, z2);
@@ -577,6 +581,8 @@ namespace Kudu.Get
                             Utilities.ConvertFromDefaultUnits(ref x2, Utilities.Unit.AbsoluteDistance);
                             Utilities.ConvertFromDefaultUnits(ref y2, Utilities.Unit.AbsoluteDistance);
                             Utilities.ConvertFromDefaultUnits(ref z2, Utilities.Unit.AbsoluteDistance);
+                            Utilities.ConvertFromDefaultUnits(ref offset1, Utilities.Unit.AbsoluteDistance);
+                            Utilities.ConvertFromDefaultUnits(ref offset2, Utilities.Unit.AbsoluteDistance);
 
                             ptI = new Point3d(x1, y1, z1);
                             ptJ = new Point3d(x2, y2, z2);

@@ -188,6 +188,7 @@ namespace Kudu.Get
                     // Only xCord is converted here. yCord stays in degrees because the geometry
                     // below turns it into radians itself.
                     ret = Utilities.SapModel.GridSys.GetGridSysCylindrical(Name: myName , ref XOrigin, ref YOrigin, ref RZ, ref storyRangeIsDefault, ref topStory, ref bottomStory, ref bubbleSize, ref color, ref numberXLines, ref xLid, ref xCord, ref xVisible, ref xBubbleLoc, ref numberYLines, ref yLid, ref yCord, ref yVisible, ref yBubbleLoc);
+                    numberGenLines = 0;
                     Utilities.ConvertFromDefaultUnits(ref XOrigin, Utilities.Unit.AbsoluteDistance);
                     Utilities.ConvertFromDefaultUnits(ref YOrigin, Utilities.Unit.AbsoluteDistance);
                     Utilities.ConvertFromDefaultUnits(ref RZ, Utilities.Unit.Angles);

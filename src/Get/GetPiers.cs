@@ -29,7 +29,7 @@ namespace Kudu.Get
             "CSiAPIv1.SapModel.PierLabel.GetSectionProperties().",
             "Kudu", "?Get")
         {
-            string cSystemAbbreviation = Utilities.GetRhinoDocUnitSystemName();
+            Utilities.GetRhinoDocUnitSystemName();
         }
 
         public override GH_Exposure Exposure => GH_Exposure.tertiary;

@@ -340,9 +340,7 @@ namespace Kudu.Get
 
                             ret_List.Add(ret);
                         }
-                        // Output 0 is registered as an item, but here it gets the whole list of
-                        // per-shell return codes.
-                        DA.SetData(0, ret_List);
+                        DA.SetData(0, ret);
                         DA.SetDataList(1, myName.ToList());
                         DA.SetDataList(2, listOfDesignOrientation);
                         DA.SetDataList(3, brepList);
@@ -374,9 +372,7 @@ namespace Kudu.Get
                         Point3d pt0 = new Point3d(myx, myy, myz);
                         pt.Add(pt0);
                     }
-                    // ptList is the same list as pt, not a copy, so the closing point added next
-                    // also appears in the Points output.
-                    var ptList = pt;
+                    var ptList = new List<Point3d>(pt);
                     pt.Add(pt[0]); // closed polyline
                     plPlan = new Polyline(pt);
                     plyCrv = plPlan.ToPolylineCurve();
