@@ -65,7 +65,8 @@ namespace Grasshopper
         }
 
         public void Add(T item, GH_Path path) { EnsurePath(path).Add(item); }
-        public void Add(T item) { Add(item, new GH_Path(0)); }
+        /// <summary>Adds to the last branch ({0} where there is none).</summary>
+        public void Add(T item) { Add(item, paths.Count > 0 ? paths[paths.Count - 1] : new GH_Path(0)); }
         public void AddRange(IEnumerable<T> items, GH_Path path) { EnsurePath(path).AddRange(items); }
         public void Clear() { paths.Clear(); branches.Clear(); }
         public List<T> AllData() => paths.SelectMany(p => branches[p]).ToList();
