@@ -20,7 +20,7 @@ namespace Kudu.Display
         public AssignShellUniformLoadSets()
           : base("Assign Shell Uniform Load Sets", "AssgnShllUnfrmLdSts", "CSiAPIv1.SapModel.DatabaseTables().", "Kudu", "+Assign")
         {
-            string unitSystemName = Utilities.GetRhinoDocUnitSystemName();
+            Utilities.GetRhinoDocUnitSystemName();
         }
 
         public override GH_Exposure Exposure

@@ -22,7 +22,7 @@ namespace Kudu.Display
         public BaseReactions()
             : base("Base Reactions", "BsRctns", "CSiAPIv1.SapModel.AnalysisResults.BaseReact(). Reports the structure total base reactions and includes information on the centroid of the translational reaction forces.", "Kudu", ":Display")
         {
-            string unitSystemName = Utilities.GetRhinoDocUnitSystemName();
+            Utilities.GetRhinoDocUnitSystemName();
         }
 
         public override GH_Exposure Exposure

@@ -24,7 +24,7 @@ namespace Kudu.Display
         public DrawDesignStrips()
           : base("Draw Design Strips", "DrwDsgnStrps", "CSiAPIv1.SapModel.DatabaseTables().", "Kudu", "&Draw")
         {
-            string unitSystemName = Utilities.GetRhinoDocUnitSystemName();
+            Utilities.GetRhinoDocUnitSystemName();
         }
 
         public override GH_Exposure Exposure
@@ -74,6 +74,10 @@ namespace Kudu.Display
             Utilities.SetGH_ActiveObject(this);
             if (!Utilities.SetConversionFactors()) return;
             names = new List<string>();
+            int numberNames = 0;
+            string[] myName = new string[0];
+            Utilities.SapModel.DesignConcreteSlab.DesignStrip.GetNameList(ref numberNames, ref myName);
+            names.AddRange(myName);
             tableDataAppendixA = new List<string>();
             numberRecordsToAppendA = 0;
             tableDataAppendixB = new List<string>();

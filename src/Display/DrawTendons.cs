@@ -21,7 +21,7 @@ namespace Kudu.Display
         public DrawTendons()
           : base("Draw Tendons", "DrwTndns", "CSiAPIv1.SapModel.DatabaseTables().", "Kudu", "&Draw")
         {
-            string unitSystemName = Utilities.GetRhinoDocUnitSystemName();
+            Utilities.GetRhinoDocUnitSystemName();
         }
 
         public override GH_Exposure Exposure
@@ -54,6 +54,10 @@ namespace Kudu.Display
             tableDataAppendix = new List<string>();
             numberRecordsToAppend = 0;
             names = new List<string>();
+            int numberNames = 0;
+            string[] myName = new string[0];
+            Utilities.SapModel.TendonObj.GetNameList(ref numberNames, ref myName);
+            names.AddRange(myName);
         }
 
         protected override void AfterSolveInstance()

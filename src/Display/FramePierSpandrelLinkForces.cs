@@ -13,7 +13,6 @@ using Rhino.Geometry;
 
 using CSiAPIv1;
 
-using Kudu.Helpers;
 
 namespace Kudu.Display
 {
@@ -27,7 +26,7 @@ namespace Kudu.Display
 
     public FramePierSpandrelLinkForces() : base("Frame/Pier/Spandrel/Link Forces*", "FrmPrSpndrlLnkFrcs*", "CSiAPIv1.SapModel.AnalysisResults.", "Kudu", ":Display")
     {
-      string unitSystemName = Utilities.GetRhinoDocUnitSystemName();
+      Utilities.GetRhinoDocUnitSystemName();
     }
     public override GH_Exposure Exposure => GH_Exposure.tertiary;
     protected override void RegisterInputParams(GH_InputParamManager pManager)

@@ -16,7 +16,7 @@ namespace Kudu.Display
     /// <summary>
     /// The unit system name fetched here is discarded.
     /// </summary>
-    public ModalParticipatingMassRatios() : base("Modal Participating Mass Ratios", "MdlPrtcptngMssRts", "CSiAPIv1.SapModel.AnalysisResults.ModalParticipatingMassRatios(). Reports the modal participating mass ratios for each mode of each selected modal analysis case.", "Kudu", ":Display") { string name = Utilities.GetRhinoDocUnitSystemName(); }
+    public ModalParticipatingMassRatios() : base("Modal Participating Mass Ratios", "MdlPrtcptngMssRts", "CSiAPIv1.SapModel.AnalysisResults.ModalParticipatingMassRatios(). Reports the modal participating mass ratios for each mode of each selected modal analysis case.", "Kudu", ":Display") { Utilities.GetRhinoDocUnitSystemName(); }
 
     public override GH_Exposure Exposure { get { return GH_Exposure.tertiary; } }
 

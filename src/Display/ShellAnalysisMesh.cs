@@ -19,7 +19,7 @@ namespace Kudu.Display
     /// </summary>
     int i;
 
-    public ShellAnalysisMesh() : base("Shell Analysis Mesh", "ShllAnlyssMsh", "CSiAPIv1.SapModel.AreaObj.GetElm().", "Kudu", ":Display") { string name = Utilities.GetRhinoDocUnitSystemName(); }
+    public ShellAnalysisMesh() : base("Shell Analysis Mesh", "ShllAnlyssMsh", "CSiAPIv1.SapModel.AreaObj.GetElm().", "Kudu", ":Display") { Utilities.GetRhinoDocUnitSystemName(); }
 
     protected override void RegisterInputParams(GH_Component.GH_InputParamManager pManager)
     {

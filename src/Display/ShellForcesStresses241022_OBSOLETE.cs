@@ -27,7 +27,7 @@ namespace Kudu.Display
         /// </summary>
         public ShellForcesStresses241022_OBSOLETE() : base("Shell Forces/Stresses*", "ShllFrcsStrsss*", "CSiAPIv1.SapModel.AnalysisResults.", "Kudu", ":Display")
         {
-            string testing = GetRhinoDocUnitSystemName();
+            GetRhinoDocUnitSystemName();
         }
 
         public override GH_Exposure Exposure => GH_Exposure.hidden;

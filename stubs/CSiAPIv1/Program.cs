@@ -207,5 +207,8 @@ namespace CSiAPIv1
             M.Set("Status", "Analyzed", true);
             return 0;
         }
+
+        /// <summary>The analysis model is the model's elements ("AreaElm", "PointElm", … records): nothing to create.</summary>
+        public int CreateAnalysisModel() { return 0; }
     }
 }

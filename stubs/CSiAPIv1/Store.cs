@@ -89,11 +89,12 @@ namespace CSiAPIv1
             return records.RemoveAll(r => r.Kind == kind && r.Name == name && (which == null || which(r)));
         }
 
-        /// <summary>Removes the object's record with its assignments: "Frame" also takes "Frame.Section", ….</summary>
+        /// <summary>Removes the object's record with its assignments ("Frame" also takes "Frame.Section", …) and its table rows.</summary>
         public void RemoveObject(string kind, string name)
         {
             records.RemoveAll(r => r.Name == name && (r.Kind == kind || r.Kind.StartsWith(kind + ".", StringComparison.Ordinal)));
             records.RemoveAll(r => r.Kind == "GroupMember" && r.S(0) == kind && r.S(1) == name);
+            records.RemoveAll(r => r.Kind == "TableRow" && cDatabaseTables.ObjectTables.TryGetValue(r.Name, out var k) && k == kind && r.S(0) == name);
         }
 
         /// <summary>The first of "1", "2", … that no record of the kind is named, or the user's name where it is free.</summary>

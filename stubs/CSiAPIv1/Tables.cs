@@ -24,6 +24,17 @@ namespace CSiAPIv1
 
         private readonly Dictionary<string, Table> pending = new Dictionary<string, Table>();
 
+        /// <summary>
+        /// The tables whose rows are objects of a kind, named by each row's first cell: applying
+        /// rows adds the objects they name (a record with no values), deleting an object takes its rows.
+        /// </summary>
+        internal static readonly Dictionary<string, string> ObjectTables = new Dictionary<string, string>
+        {
+            { "Tendon Object Connectivity", "Tendon" },
+            { "Strip Object Connectivity", "DesignStrip" },
+            { "Concrete Slab Design Overwrites - Strip Based", "DesignStrip" },
+        };
+
         /// <summary>The fields whose value selects a row for display by case or combination.</summary>
         private static readonly string[] CaseFields = { "OutputCase", "LoadCase", "Combo" };
 
@@ -145,6 +156,13 @@ namespace CSiAPIv1
                 M.Set("Table", edit.Key, keys, old == null ? edit.Key : old.S(1), old?.S(2) ?? "", edit.Value.Version);
                 M.Remove("TableRow", edit.Key);
                 foreach (var row in rows) M.Add("TableRow", edit.Key, row);
+                if (ObjectTables.TryGetValue(edit.Key, out var kind))
+                {
+                    foreach (var name in rows.Select(row => row.FirstOrDefault()).Distinct())
+                    {
+                        if (!string.IsNullOrEmpty(name) && !M.Has(kind, name)) M.Add(kind, name);
+                    }
+                }
                 log.Add(edit.Key + ": " + rows.Count + " records");
             }
             NumFatalErrors = 0;
