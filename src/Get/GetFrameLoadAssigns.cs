@@ -291,8 +291,8 @@ namespace Kudu.Get
                     DA.SetDataList(5, MyType.ToList());
                     DA.SetDataList(6, CSys.ToList());
                     DA.SetDataList(7, Dir.ToList());
-                    DA.SetDataList(8, Dist.ToList());
-                    DA.SetDataList(9, RelDist.ToList());
+                    DA.SetDataList(8, RelDist.ToList());
+                    DA.SetDataList(9, Dist.ToList());
                     DA.SetDataList(10, Val.ToList());
                     break;
                 case Mode.Distributed:
@@ -533,7 +533,7 @@ namespace Kudu.Get
         }
         internal static IGH_Param PatternNameParam()
         {
-            var param = new Param_Number();
+            var param = new Param_String();
             param.Name = "PatternName";
             param.NickName = "P";
             param.Description = "PatternName";

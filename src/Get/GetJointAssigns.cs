@@ -12,7 +12,7 @@ namespace Kudu.Get
     {
         public GetJointAssigns() : base("Get Joint Assigns*", "GtJntAssgns*", "CSiAPIv1.SapModel.PointObj.", "Kudu", "?Get")
         {
-            string RhinoDocUnitSystemName = Utilities.GetRhinoDocUnitSystemName();
+            Utilities.GetRhinoDocUnitSystemName();
         }
 
         /// <summary>
@@ -357,13 +357,13 @@ namespace Kudu.Get
                     break;
 
                 case Mode.PanelZone:
-                    var Connectivity = 0; var Thickness = 0.0d; var K1 = 0.0d; var K2 = 0.0d; string LinkProp = null;
-                    var LocalAxisFrom = 0; var LocalAxisAngle = 0; var dLocalAxisAngleValue = 0.0d;
+                    var PropType = 0; var Thickness = 0.0d; var K1 = 0.0d; var K2 = 0.0d; string LinkProp = null;
+                    var Connectivity = 0; var LocalAxisFrom = 0; var dLocalAxisAngleValue = 0.0d;
 
                     if (!DA.GetData(1, ref Name)) { return; }
                     // The named arguments of GetPanelZone are passed by position, so their order
                     // must match the API signature.
-                    ret = Utilities.SapModel.PointObj.GetPanelZone(Name/*Point Name*/, ref Connectivity, ref Thickness, ref K1, ref K2, ref LinkProp, ref LocalAxisFrom, ref LocalAxisAngle, ref dLocalAxisAngleValue);
+                    ret = Utilities.SapModel.PointObj.GetPanelZone(Name/*Point Name*/, ref PropType, ref Thickness, ref K1, ref K2, ref LinkProp, ref Connectivity, ref LocalAxisFrom, ref dLocalAxisAngleValue);
                     Utilities.CheckRet(ret);
                     //Convert
                     Utilities.ConvertFromDefaultUnits(ref Thickness, Utilities.Unit.Length);
@@ -373,14 +373,13 @@ namespace Kudu.Get
 
                     DA.SetData(0, ret);
                     DA.SetData(1, Name);
-                    DA.SetData(2, Connectivity);
-                    DA.SetData(3, Thickness);
-                    DA.SetData(4, K1);
-                    DA.SetData(5, K2);
-                    DA.SetData(6, LinkProp);
+                    DA.SetData(2, Thickness);
+                    DA.SetData(3, K1);
+                    DA.SetData(4, K2);
+                    DA.SetData(5, LinkProp);
+                    DA.SetData(6, Connectivity);
                     DA.SetData(7, LocalAxisFrom);
-                    DA.SetData(8, LocalAxisAngle);
-                    DA.SetData(9, dLocalAxisAngleValue);
+                    DA.SetData(8, dLocalAxisAngleValue);
                     break;
 
                 case Mode.AdditionalMass:

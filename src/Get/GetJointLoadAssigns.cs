@@ -142,7 +142,7 @@ namespace Kudu.Get
             var current = GetMode();
             foreach (var value in GetEnumValues<Mode>())
             {
-                var mi = Menu_AppendItem(menu, GetModeName(value), Menu_changeMode, enabled: true, check: (current == value));
+                var mi = Menu_AppendItem(menu, GetModeName(value), Menu_changeMode, enabled: true, @checked: (current == value));
                 mi.ToolTipText = GetModeDescription(value) ?? "";
                 mi.Tag = value;
             }

@@ -873,7 +873,6 @@ namespace Kudu.Get
                     string diaphragmName = null;
                     if (!DA.GetData(1, ref name))
                         return;
-                    DA.GetData(2, ref diaphragmName);
                     ret = Utilities.SapModel.AreaObj.GetDiaphragm(name, ref diaphragmName);
                     Utilities.CheckRet(ret);
                     DA.SetData(0, ret);
