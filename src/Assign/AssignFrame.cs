@@ -735,12 +735,12 @@ namespace Kudu.Assign
                         else
                         {
                             // NumberSegments is written only when MinNumber is on, and
-                            // SegmentLength only when MaxLength is on. For example, MinNumber true
-                            // and MaxLength false gives seven entries: name, Yes, the two joint
-                            // flags, Yes, the segment count, No.
+                            // SegmentLength only when MaxLength is on; otherwise that field is left
+                            // null. For example, MinNumber true and MaxLength false gives name, Yes,
+                            // the two joint flags, Yes, the segment count, No and a null length.
                             if (MinNumber && MaxLength)
                             {
-                                numFields = 10;
+                                numFields = 8;
                                 // The numbers are turned into text with ToString, which follows
                                 // the current culture's number format.
                                 List<string> list = new List<string>() { name, autoMesh, atIntermediateJoints, atIntersections, minNumber, NumberSegments.ToString(), maxLength, SegmentLength.ToString() };
@@ -749,19 +749,19 @@ namespace Kudu.Assign
                             else if (!MinNumber && !MaxLength)
                             {
                                 numFields = 8;
-                                List<string> list = new List<string>() { name, autoMesh, atIntermediateJoints, atIntersections, minNumber, maxLength };
+                                List<string> list = new List<string>() { name, autoMesh, atIntermediateJoints, atIntersections, minNumber, null, maxLength, null };
                                 tableData.AddRange(list);
                             }
                             else if (MinNumber && !MaxLength)
                             {
-                                numFields = 9;
-                                List<string> list = new List<string>() { name, autoMesh, atIntermediateJoints, atIntersections, minNumber, NumberSegments.ToString(), maxLength };
+                                numFields = 8;
+                                List<string> list = new List<string>() { name, autoMesh, atIntermediateJoints, atIntersections, minNumber, NumberSegments.ToString(), maxLength, null };
                                 tableData.AddRange(list);
                             }
                             else if (!MinNumber && MaxLength)
                             {
-                                numFields = 9;
-                                List<string> list = new List<string>() { name, autoMesh, atIntermediateJoints, atIntersections, minNumber, maxLength, SegmentLength.ToString() };
+                                numFields = 8;
+                                List<string> list = new List<string>() { name, autoMesh, atIntermediateJoints, atIntersections, minNumber, null, maxLength, SegmentLength.ToString() };
                                 tableData.AddRange(list);
                             }
                         }
@@ -770,7 +770,7 @@ namespace Kudu.Assign
 
                         // numRec is passed as 0. The call only stages the edit; nothing reaches
                         // the model until the tables are applied.
-                        ret = Utilities.SapModel.DatabaseTables.SetTableForEditingArray(tableKey, ref numRec, ref fieldKeyList, numFields, ref strTableData);
+                        ret = Utilities.SapModel.DatabaseTables.SetTableForEditingArray(tableKey, ref numRec, ref fieldKeyList, strTableData.Length / numFields, ref strTableData);
 
                         // The import log is not requested, and the counts it returns are not read
                         // here.

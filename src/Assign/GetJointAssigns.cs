@@ -77,6 +77,7 @@ namespace Kudu.Assign
                     Params.Clear();
                     Params.RegisterInputParam(RunParam());
                     Params.RegisterInputParam(NameParam());
+                    Params.RegisterInputParam(PropTypeParam());
                     Params.RegisterInputParam(ThicknessParam());
                     Params.RegisterInputParam(K1Param());
                     Params.RegisterInputParam(K2Param());
@@ -396,9 +397,9 @@ namespace Kudu.Assign
                     double[] mArray = new double[6];
                     if (!DA.GetData(1, ref pName)) return; // Name
                     if (!DA.GetDataList(2, mval)) return; // M
-                    DA.GetData(3, ref reaplace);
+                    DA.GetData(5, ref reaplace);
                     DA.GetData(4, ref islocalCSys);
-                    DA.GetData(5, ref itemtype);
+                    DA.GetData(3, ref itemtype);
                     // The M list must hold at least six values, and only the first six are used.
                     double Mlp = mval[0];
                     double Mlp1 = mval[1];
@@ -575,6 +576,17 @@ namespace Kudu.Assign
                 Optional = true
             };
         }
+        internal static IGH_Param PropTypeParam()
+        {
+            return new Param_Integer
+            {
+                Name = "PropType",
+                NickName = "PT",
+                Description = "",
+                Access = GH_ParamAccess.item,
+                Optional = true
+            };
+        }
         internal static IGH_Param ThicknessParam()
         {
             return new Param_Number
@@ -659,7 +671,7 @@ namespace Kudu.Assign
                 Name = "M",
                 NickName = "M",
                 Description = "",
-                Access = GH_ParamAccess.item,
+                Access = GH_ParamAccess.list,
                 Optional = true
             };
         }

@@ -202,7 +202,7 @@ namespace CSiAPIv1
             return 0;
         }
 
-        /// <summary>Adds a row to "Area.LoadUniform": pattern, value, dir, csys. Replace first drops the area's rows.</summary>
+        /// <summary>Adds a row to "Area.LoadUniform": pattern, value, dir, csys. Replace first drops the area's rows of that pattern.</summary>
         public int SetLoadUniform(string Name, string LoadPat, double Value, int Dir, bool Replace = true, string CSys = "Global", eItemType ItemType = eItemType.Objects)
         {
             return AddLoad("LoadUniform", Name, ItemType, Replace, LoadPat, Value, Dir, CSys);
@@ -220,7 +220,7 @@ namespace CSiAPIv1
             return ret;
         }
 
-        /// <summary>Adds a row to "Area.LoadUniformToFrame": pattern, value, dir, dist type, csys. Replace first drops the area's rows.</summary>
+        /// <summary>Adds a row to "Area.LoadUniformToFrame": pattern, value, dir, dist type, csys. Replace first drops the area's rows of that pattern.</summary>
         public int SetLoadUniformToFrame(string Name, string LoadPat, double Value, int Dir, int DistType, bool Replace = true, string CSys = "Global", eItemType ItemType = eItemType.Objects)
         {
             return AddLoad("LoadUniformToFrame", Name, ItemType, Replace, LoadPat, Value, Dir, DistType, CSys);
@@ -239,7 +239,7 @@ namespace CSiAPIv1
             return ret;
         }
 
-        /// <summary>Adds a row to "Area.LoadTemperature": pattern, type, value, joint pattern. Replace first drops the area's rows.</summary>
+        /// <summary>Adds a row to "Area.LoadTemperature": pattern, type, value, joint pattern. Replace first drops the area's rows of that pattern.</summary>
         public int SetLoadTemperature(string Name, string LoadPat, int MyType, double Value, string PatternName = "", bool Replace = true, eItemType ItemType = eItemType.Objects)
         {
             return AddLoad("LoadTemperature", Name, ItemType, Replace, LoadPat, MyType, Value, PatternName);
@@ -273,7 +273,7 @@ namespace CSiAPIv1
         {
             return M.Each(Kind, name, itemType, target =>
             {
-                if (replace) M.Remove(Kind + "." + thing, target);
+                if (replace) M.Remove(Kind + "." + thing, target, r => r.S(0) == (string)values[0]);
                 M.Add(Kind + "." + thing, target, values);
             });
         }
