@@ -32,7 +32,7 @@ namespace CSiAPIv1
             var coordinates = new List<double[]>();
             foreach (var point in points)
             {
-                var xyz = Coordinates(point);
+                var xyz = M.Coordinates(point);
                 if (xyz == null) return 1;
                 coordinates.Add(xyz);
             }
@@ -69,7 +69,7 @@ namespace CSiAPIv1
             if (story == null) return 1;
             double elevation = story.D(0);
             MyName = M.All(Kind)
-                .Where(a => a.Ss(0).Length > 0 && a.Ss(0).All(p => Coordinates(p) is double[] xyz && Math.Abs(xyz[2] - elevation) < 1e-6))
+                .Where(a => a.Ss(0).Length > 0 && a.Ss(0).All(p => M.IsAt(p, elevation)))
                 .Select(a => a.Name).ToArray();
             NumberNames = MyName.Length;
             return 0;
@@ -205,30 +205,32 @@ namespace CSiAPIv1
         /// <summary>Adds a row to "Area.LoadUniform": pattern, value, dir, csys. Replace first drops the area's rows of that pattern.</summary>
         public int SetLoadUniform(string Name, string LoadPat, double Value, int Dir, bool Replace = true, string CSys = "Global", eItemType ItemType = eItemType.Objects)
         {
-            return AddLoad("LoadUniform", Name, ItemType, Replace, LoadPat, Value, Dir, CSys);
+            return AddLoad("LoadUniform", Name, ItemType, LoadPat, Replace, Value, Dir, CSys);
         }
 
         public int GetLoadUniform(string Name, ref int NumberItems, ref string[] AreaName, ref string[] LoadPat, ref string[] CSys, ref int[] Dir, ref double[] Value, eItemType ItemType = eItemType.Objects)
         {
-            int ret = Loads("LoadUniform", Name, ItemType, out var rows);
+            var rows = Loads("LoadUniform", Name, ItemType);
+            if (rows == null) return 1;
             NumberItems = rows.Length;
             AreaName = rows.Select(r => r.Name).ToArray();
             LoadPat = rows.Select(r => r.S(0)).ToArray();
             Value = rows.Select(r => r.D(1)).ToArray();
             Dir = rows.Select(r => r.I(2)).ToArray();
             CSys = rows.Select(r => r.S(3)).ToArray();
-            return ret;
+            return 0;
         }
 
         /// <summary>Adds a row to "Area.LoadUniformToFrame": pattern, value, dir, dist type, csys. Replace first drops the area's rows of that pattern.</summary>
         public int SetLoadUniformToFrame(string Name, string LoadPat, double Value, int Dir, int DistType, bool Replace = true, string CSys = "Global", eItemType ItemType = eItemType.Objects)
         {
-            return AddLoad("LoadUniformToFrame", Name, ItemType, Replace, LoadPat, Value, Dir, DistType, CSys);
+            return AddLoad("LoadUniformToFrame", Name, ItemType, LoadPat, Replace, Value, Dir, DistType, CSys);
         }
 
         public int GetLoadUniformToFrame(string Name, ref int NumberItems, ref string[] AreaName, ref string[] LoadPat, ref string[] CSys, ref int[] Dir, ref double[] Value, ref int[] DistType, eItemType ItemType = eItemType.Objects)
         {
-            int ret = Loads("LoadUniformToFrame", Name, ItemType, out var rows);
+            var rows = Loads("LoadUniformToFrame", Name, ItemType);
+            if (rows == null) return 1;
             NumberItems = rows.Length;
             AreaName = rows.Select(r => r.Name).ToArray();
             LoadPat = rows.Select(r => r.S(0)).ToArray();
@@ -236,62 +238,26 @@ namespace CSiAPIv1
             Dir = rows.Select(r => r.I(2)).ToArray();
             DistType = rows.Select(r => r.I(3)).ToArray();
             CSys = rows.Select(r => r.S(4)).ToArray();
-            return ret;
+            return 0;
         }
 
         /// <summary>Adds a row to "Area.LoadTemperature": pattern, type, value, joint pattern. Replace first drops the area's rows of that pattern.</summary>
         public int SetLoadTemperature(string Name, string LoadPat, int MyType, double Value, string PatternName = "", bool Replace = true, eItemType ItemType = eItemType.Objects)
         {
-            return AddLoad("LoadTemperature", Name, ItemType, Replace, LoadPat, MyType, Value, PatternName);
+            return AddLoad("LoadTemperature", Name, ItemType, LoadPat, Replace, MyType, Value, PatternName);
         }
 
         public int GetLoadTemperature(string Name, ref int NumberItems, ref string[] AreaName, ref string[] LoadPat, ref int[] MyType, ref double[] Value, ref string[] PatternName, eItemType ItemType = eItemType.Objects)
         {
-            int ret = Loads("LoadTemperature", Name, ItemType, out var rows);
+            var rows = Loads("LoadTemperature", Name, ItemType);
+            if (rows == null) return 1;
             NumberItems = rows.Length;
             AreaName = rows.Select(r => r.Name).ToArray();
             LoadPat = rows.Select(r => r.S(0)).ToArray();
             MyType = rows.Select(r => r.I(1)).ToArray();
             Value = rows.Select(r => r.D(2)).ToArray();
             PatternName = rows.Select(r => r.S(3)).ToArray();
-            return ret;
-        }
-
-        /// <summary>Stores the assignment "Area.Thing" of each area the call acts on.</summary>
-        private int Assign(string thing, string name, eItemType itemType, params object[] values)
-        {
-            return M.Each(Kind, name, itemType, target => M.Set(Kind + "." + thing, target, values));
-        }
-
-        /// <summary>The area's assignment "Area.Thing"; a record with no values where it was never set.</summary>
-        private Record Assigned(string thing, string name)
-        {
-            return M.Get(Kind + "." + thing, name) ?? new Record(Kind + "." + thing, name, new string[0]);
-        }
-
-        private int AddLoad(string thing, string name, eItemType itemType, bool replace, params object[] values)
-        {
-            return M.Each(Kind, name, itemType, target =>
-            {
-                if (replace) M.Remove(Kind + "." + thing, target, r => r.S(0) == (string)values[0]);
-                M.Add(Kind + "." + thing, target, values);
-            });
-        }
-
-        /// <summary>The load rows "Area.Thing" of each area the call acts on.</summary>
-        private int Loads(string thing, string name, eItemType itemType, out Record[] rows)
-        {
-            var found = new List<Record>();
-            int ret = M.Each(Kind, name, itemType, target => found.AddRange(M.Find(Kind + "." + thing, target)));
-            rows = found.ToArray();
-            return ret;
-        }
-
-        /// <summary>The point's coordinates from its "Point" record (x, y, z); null where there is none.</summary>
-        private double[] Coordinates(string point)
-        {
-            var r = M.Get("Point", point);
-            return r == null ? null : new[] { r.D(0), r.D(1), r.D(2) };
+            return 0;
         }
     }
 

@@ -17,74 +17,8 @@ namespace CSiAPIv1
     public enum eFrameDesignOrientation { Beam = 1, Column = 2, Brace = 3 }
 
     /// <summary>What the object parts share in reading and writing their assignment records.</summary>
-    internal static class ObjectRecords
+    internal static class ObjectValues
     {
-        /// <summary>Stores the values as the "kind.thing" record of each target; 1 where the object or group is unknown.</summary>
-        public static int Assign(this ModelStore m, string kind, string thing, string name, eItemType itemType, params object[] values)
-        {
-            return m.Each(kind, name, itemType, target => m.Set(kind + "." + thing, target, values));
-        }
-
-        /// <summary>The object's "kind.thing" record, or one with no values where none was set.</summary>
-        public static Record Assigned(this ModelStore m, string kind, string thing, string name)
-        {
-            return m.Get(kind + "." + thing, name) ?? new Record(kind + "." + thing, name, new string[0]);
-        }
-
-        /// <summary>
-        /// Stores the values of each target as the "kind.thing" record: as given with Replace, else
-        /// added item by item to what the object holds (the first value an array, the rest kept as given).
-        /// </summary>
-        public static int Accumulate(this ModelStore m, string kind, string thing, string name, eItemType itemType, bool replace, double[] values, params object[] rest)
-        {
-            return m.Each(kind, name, itemType, target =>
-            {
-                var held = replace ? new double[0] : m.Assigned(kind, thing, target).Ds(0);
-                var sum = values.Select((v, i) => v + (i < held.Length ? held[i] : 0)).ToArray();
-                m.Set(kind + "." + thing, target, new object[] { sum }.Concat(rest).ToArray());
-            });
-        }
-
-        /// <summary>
-        /// Adds a load row (pattern first, then the values) to each target; with Replace, first
-        /// removes that object's rows of the pattern.
-        /// </summary>
-        public static int AddLoad(this ModelStore m, string kind, string thing, string name, eItemType itemType, string pattern, bool replace, params object[] values)
-        {
-            return m.Each(kind, name, itemType, target =>
-            {
-                if (replace) m.Remove(kind + "." + thing, target, r => r.S(0) == pattern);
-                m.Add(kind + "." + thing, target, new object[] { pattern }.Concat(values).ToArray());
-            });
-        }
-
-        /// <summary>The load rows of each target, object by object; null where the object or group is unknown.</summary>
-        public static Record[] Loads(this ModelStore m, string kind, string thing, string name, eItemType itemType)
-        {
-            return m.Targets(kind, name, itemType)?.SelectMany(target => m.Find(kind + "." + thing, target)).ToArray();
-        }
-
-        /// <summary>The "Point" record's coordinates (x, y, z); null where the model holds no such point.</summary>
-        public static double[] Coordinates(this ModelStore m, string point)
-        {
-            var r = point == null ? null : m.Get("Point", point);
-            return r == null ? null : new[] { r.D(0), r.D(1), r.D(2) };
-        }
-
-        /// <summary>The elevation of the story (value 0 of its "Story" record: elevation, height, …); null where there is none.</summary>
-        public static double? Elevation(this ModelStore m, string story)
-        {
-            var r = story == null ? null : m.Get("Story", story);
-            return r == null ? (double?)null : r.D(0);
-        }
-
-        /// <summary>Whether the point lies at that elevation.</summary>
-        public static bool IsAt(this ModelStore m, string point, double elevation)
-        {
-            var xyz = m.Coordinates(point);
-            return xyz != null && Math.Abs(xyz[2] - elevation) < 1e-6;
-        }
-
         /// <summary>The values, or that many zeros where none were set.</summary>
         public static double[] OrZeros(this double[] values, int count) { return values.Length == 0 ? new double[count] : values; }
 
@@ -139,13 +73,13 @@ namespace CSiAPIv1
             return 0;
         }
 
-        public int SetRestraint(string Name, ref bool[] Value, eItemType ItemType = eItemType.Objects) { return M.Assign(Kind, "Restraint", Name, ItemType, Value); }
+        public int SetRestraint(string Name, ref bool[] Value, eItemType ItemType = eItemType.Objects) { return Assign("Restraint", Name, ItemType, Value); }
 
         /// <summary>The six restraint flags (U1, U2, U3, R1, R2, R3); six false where none were set.</summary>
         public int GetRestraint(string Name, ref bool[] Value)
         {
             if (!M.Has(Kind, Name)) return 1;
-            var held = M.Assigned(Kind, "Restraint", Name).Bs(0);
+            var held = Assigned("Restraint", Name).Bs(0);
             Value = held.Length == 0 ? new bool[6] : held;
             return 0;
         }
@@ -153,40 +87,40 @@ namespace CSiAPIv1
         /// <summary>Stores the six stiffnesses and IsLocalCSys; without Replace they are added to the point's springs.</summary>
         public int SetSpring(string Name, ref double[] K, eItemType ItemType, bool IsLocalCSys, bool Replace)
         {
-            return M.Accumulate(Kind, "Spring", Name, ItemType, Replace, K, IsLocalCSys);
+            return Accumulate("Spring", Name, ItemType, Replace, K, IsLocalCSys);
         }
 
         /// <summary>The six stiffnesses; six zeros where none were set.</summary>
         public int GetSpring(string Name, ref double[] K)
         {
             if (!M.Has(Kind, Name)) return 1;
-            K = M.Assigned(Kind, "Spring", Name).Ds(0).OrZeros(6);
+            K = Assigned("Spring", Name).Ds(0).OrZeros(6);
             return 0;
         }
 
         /// <summary>Stores the six masses and IsLocalCSys; without Replace they are added to the point's masses.</summary>
         public int SetMass(string Name, ref double[] Mass, eItemType ItemType, bool IsLocalCSys, bool Replace)
         {
-            return M.Accumulate(Kind, "Mass", Name, ItemType, Replace, Mass, IsLocalCSys);
+            return Accumulate("Mass", Name, ItemType, Replace, Mass, IsLocalCSys);
         }
 
         /// <summary>The six masses; six zeros where none were set.</summary>
         public int GetMass(string Name, ref double[] Mass)
         {
             if (!M.Has(Kind, Name)) return 1;
-            Mass = M.Assigned(Kind, "Mass", Name).Ds(0).OrZeros(6);
+            Mass = Assigned("Mass", Name).Ds(0).OrZeros(6);
             return 0;
         }
 
         public int SetDiaphragm(string Name, eDiaphragmOption DiaphragmOption, string DiaphragmName)
         {
-            return M.Assign(Kind, "Diaphragm", Name, eItemType.Objects, DiaphragmOption, DiaphragmName);
+            return Assign("Diaphragm", Name, eItemType.Objects, DiaphragmOption, DiaphragmName);
         }
 
         public int GetDiaphragm(string Name, ref eDiaphragmOption DiaphragmOption, ref string DiaphragmName)
         {
             if (!M.Has(Kind, Name)) return 1;
-            var r = M.Assigned(Kind, "Diaphragm", Name);
+            var r = Assigned("Diaphragm", Name);
             DiaphragmOption = (eDiaphragmOption)r.I(0);
             DiaphragmName = r.S(1);
             return 0;
@@ -194,13 +128,13 @@ namespace CSiAPIv1
 
         public int SetPanelZone(string Name, int PropType, double Thickness, double K1, double K2, string LinkProp, int Connectivity, int LocalAxisFrom, double LocalAxisAngle, eItemType ItemType = eItemType.Objects)
         {
-            return M.Assign(Kind, "PanelZone", Name, ItemType, PropType, Thickness, K1, K2, LinkProp, Connectivity, LocalAxisFrom, LocalAxisAngle);
+            return Assign("PanelZone", Name, ItemType, PropType, Thickness, K1, K2, LinkProp, Connectivity, LocalAxisFrom, LocalAxisAngle);
         }
 
         public int GetPanelZone(string Name, ref int PropType, ref double Thickness, ref double K1, ref double K2, ref string LinkProp, ref int Connectivity, ref int LocalAxisFrom, ref double LocalAxisAngle)
         {
             if (!M.Has(Kind, Name)) return 1;
-            var r = M.Assigned(Kind, "PanelZone", Name);
+            var r = Assigned("PanelZone", Name);
             PropType = r.I(0);
             Thickness = r.D(1);
             K1 = r.D(2);
@@ -215,7 +149,7 @@ namespace CSiAPIv1
         /// <summary>Adds a "Point.LoadForce" row: pattern, the six values, CSys. Replace first removes the point's rows of that pattern.</summary>
         public int SetLoadForce(string Name, string LoadPat, ref double[] Value, bool Replace, string CSys, eItemType ItemType)
         {
-            return M.AddLoad(Kind, "LoadForce", Name, ItemType, LoadPat, Replace, Value, CSys);
+            return AddLoad("LoadForce", Name, ItemType, LoadPat, Replace, Value, CSys);
         }
 
         /// <summary>The "Point.LoadForce" rows of the point(s), one item per row (load case step 0: no steps here).</summary>
@@ -228,7 +162,7 @@ namespace CSiAPIv1
         /// <summary>Adds a "Point.LoadDispl" row: pattern, the six values, CSys. Replace first removes the point's rows of that pattern.</summary>
         public int SetLoadDispl(string Name, string LoadPat, ref double[] Value, bool Replace, string CSys, eItemType ItemType)
         {
-            return M.AddLoad(Kind, "LoadDispl", Name, ItemType, LoadPat, Replace, Value, CSys);
+            return AddLoad("LoadDispl", Name, ItemType, LoadPat, Replace, Value, CSys);
         }
 
         /// <summary>The "Point.LoadDispl" rows of the point(s), one item per row (load case step 0: no steps here).</summary>
@@ -241,7 +175,7 @@ namespace CSiAPIv1
         private int SixValueLoads(string thing, string name, eItemType itemType, ref int numberItems, ref string[] pointName, ref string[] loadPat, ref int[] lcStep, ref string[] cSys,
             ref double[] v1, ref double[] v2, ref double[] v3, ref double[] v4, ref double[] v5, ref double[] v6)
         {
-            var rows = M.Loads(Kind, thing, name, itemType);
+            var rows = Loads(thing, name, itemType);
             if (rows == null) return 1;
             var values = rows.Select(r => r.Ds(1)).ToArray();
             pointName = rows.Select(r => r.Name).ToArray();
@@ -297,12 +231,12 @@ namespace CSiAPIv1
             var i = frames.Select(f => M.Coordinates(f.S(0))).ToArray();
             var j = frames.Select(f => M.Coordinates(f.S(1))).ToArray();
             if (i.Contains(null) || j.Contains(null)) return 1;
-            var insertion = frames.Select(f => M.Assigned(Kind, "InsertionPoint", f.Name)).ToArray();
+            var insertion = frames.Select(f => Assigned("InsertionPoint", f.Name)).ToArray();
             var offset1 = insertion.Select(r => r.Ds(3).OrZeros(3)).ToArray();
             var offset2 = insertion.Select(r => r.Ds(4).OrZeros(3)).ToArray();
             var stories = M.All("Story").ToArray();
             MyName = frames.Select(f => f.Name).ToArray();
-            PropName = MyName.Select(n => M.Assigned(Kind, "Section", n).S(0)).ToArray();
+            PropName = MyName.Select(n => Assigned("Section", n).S(0)).ToArray();
             StoryName = frames.Select(f => stories.FirstOrDefault(s => M.IsAt(f.S(1), s.D(0)))?.Name ?? "").ToArray();
             PointName1 = frames.Select(f => f.S(0)).ToArray();
             PointName2 = frames.Select(f => f.S(1)).ToArray();
@@ -312,7 +246,7 @@ namespace CSiAPIv1
             Point2X = j.Select(p => p[0]).ToArray();
             Point2Y = j.Select(p => p[1]).ToArray();
             Point2Z = j.Select(p => p[2]).ToArray();
-            Angle = MyName.Select(n => M.Assigned(Kind, "LocalAxes", n).D(0)).ToArray();
+            Angle = MyName.Select(n => Assigned("LocalAxes", n).D(0)).ToArray();
             Offset1X = offset1.Select(o => o.At(0)).ToArray();
             Offset1Y = offset1.Select(o => o.At(1)).ToArray();
             Offset1Z = offset1.Select(o => o.At(2)).ToArray();
@@ -342,44 +276,44 @@ namespace CSiAPIv1
         public int GetDesignOrientation(string Name, ref eFrameDesignOrientation DesignOrientation)
         {
             if (!M.Has(Kind, Name)) return 1;
-            DesignOrientation = (eFrameDesignOrientation)M.Assigned(Kind, "DesignOrientation", Name).I(0);
+            DesignOrientation = (eFrameDesignOrientation)Assigned("DesignOrientation", Name).I(0);
             return 0;
         }
 
         public int SetSection(string Name, string PropName, eItemType ItemType, double SVarRelStartLoc, double SVarTotalLength)
         {
-            return M.Assign(Kind, "Section", Name, ItemType, PropName, SVarRelStartLoc, SVarTotalLength);
+            return Assign("Section", Name, ItemType, PropName, SVarRelStartLoc, SVarTotalLength);
         }
 
         /// <summary>The frame's section; SAuto (an auto select list) is empty: none is assigned here.</summary>
         public int GetSection(string Name, ref string PropName, ref string SAuto)
         {
             if (!M.Has(Kind, Name)) return 1;
-            PropName = M.Assigned(Kind, "Section", Name).S(0);
+            PropName = Assigned("Section", Name).S(0);
             SAuto = "";
             return 0;
         }
 
-        public int SetModifiers(string Name, ref double[] Value, eItemType ItemType = eItemType.Objects) { return M.Assign(Kind, "Modifiers", Name, ItemType, Value); }
+        public int SetModifiers(string Name, ref double[] Value, eItemType ItemType = eItemType.Objects) { return Assign("Modifiers", Name, ItemType, Value); }
 
         /// <summary>The modifiers as set (as many as were given; none where none were set).</summary>
         public int GetModifiers(string Name, ref double[] Value)
         {
             if (!M.Has(Kind, Name)) return 1;
-            Value = M.Assigned(Kind, "Modifiers", Name).Ds(0);
+            Value = Assigned("Modifiers", Name).Ds(0);
             return 0;
         }
 
         public int SetReleases(string Name, ref bool[] II, ref bool[] JJ, ref double[] StartValue, ref double[] EndValue, eItemType ItemType = eItemType.Objects)
         {
-            return M.Assign(Kind, "Releases", Name, ItemType, II, JJ, StartValue, EndValue);
+            return Assign("Releases", Name, ItemType, II, JJ, StartValue, EndValue);
         }
 
         /// <summary>The releases and partial fixities of each end (U1 … R3); six false and six zeros where none were set.</summary>
         public int GetReleases(string Name, ref bool[] II, ref bool[] JJ, ref double[] StartValue, ref double[] EndValue)
         {
             if (!M.Has(Kind, Name)) return 1;
-            var r = M.Assigned(Kind, "Releases", Name);
+            var r = Assigned("Releases", Name);
             II = r.Bs(0).Length == 0 ? new bool[6] : r.Bs(0);
             JJ = r.Bs(1).Length == 0 ? new bool[6] : r.Bs(1);
             StartValue = r.Ds(2).OrZeros(6);
@@ -389,13 +323,13 @@ namespace CSiAPIv1
 
         public int SetEndLengthOffset(string Name, bool AutoOffset, double Length1, double Length2, double RZ, eItemType ItemType = eItemType.Objects)
         {
-            return M.Assign(Kind, "EndLengthOffset", Name, ItemType, AutoOffset, Length1, Length2, RZ);
+            return Assign("EndLengthOffset", Name, ItemType, AutoOffset, Length1, Length2, RZ);
         }
 
         public int GetEndLengthOffset(string Name, ref bool AutoOffset, ref double Length1, ref double Length2, ref double RZ)
         {
             if (!M.Has(Kind, Name)) return 1;
-            var r = M.Assigned(Kind, "EndLengthOffset", Name);
+            var r = Assigned("EndLengthOffset", Name);
             AutoOffset = r.B(0);
             Length1 = r.D(1);
             Length2 = r.D(2);
@@ -405,14 +339,14 @@ namespace CSiAPIv1
 
         public int SetInsertionPoint(string Name, int CardinalPoint, bool Mirror2, bool StiffTransform, ref double[] Offset1, ref double[] Offset2, string CSys = "Global", eItemType ItemType = eItemType.Objects)
         {
-            return M.Assign(Kind, "InsertionPoint", Name, ItemType, CardinalPoint, Mirror2, StiffTransform, Offset1, Offset2, CSys);
+            return Assign("InsertionPoint", Name, ItemType, CardinalPoint, Mirror2, StiffTransform, Offset1, Offset2, CSys);
         }
 
         /// <summary>The insertion point; the offsets (x, y, z of each end) are three zeros where none were set.</summary>
         public int GetInsertionPoint(string Name, ref int CardinalPoint, ref bool Mirror2, ref bool StiffTransform, ref double[] Offset1, ref double[] Offset2, ref string CSys)
         {
             if (!M.Has(Kind, Name)) return 1;
-            var r = M.Assigned(Kind, "InsertionPoint", Name);
+            var r = Assigned("InsertionPoint", Name);
             CardinalPoint = r.I(0);
             Mirror2 = r.B(1);
             StiffTransform = r.B(2);
@@ -422,13 +356,13 @@ namespace CSiAPIv1
             return 0;
         }
 
-        public int SetLocalAxes(string Name, double Ang, eItemType ItemType = eItemType.Objects) { return M.Assign(Kind, "LocalAxes", Name, ItemType, Ang); }
+        public int SetLocalAxes(string Name, double Ang, eItemType ItemType = eItemType.Objects) { return Assign("LocalAxes", Name, ItemType, Ang); }
 
         /// <summary>Reads "Frame.LocalAxes": angle, and whether advanced axes are used (only a model file sets that).</summary>
         public int GetLocalAxes(string Name, ref double Ang, ref bool Advanced)
         {
             if (!M.Has(Kind, Name)) return 1;
-            var r = M.Assigned(Kind, "LocalAxes", Name);
+            var r = Assigned("LocalAxes", Name);
             Ang = r.D(0);
             Advanced = r.B(1);
             return 0;
@@ -436,13 +370,13 @@ namespace CSiAPIv1
 
         public int SetOutputStations(string Name, int MyType, double MaxSegSize, int MinSections, bool NoOutputAndDesignAtElementEnds, bool NoOutputAndDesignAtPointLoads, eItemType ItemType = eItemType.Objects)
         {
-            return M.Assign(Kind, "OutputStations", Name, ItemType, MyType, MaxSegSize, MinSections, NoOutputAndDesignAtElementEnds, NoOutputAndDesignAtPointLoads);
+            return Assign("OutputStations", Name, ItemType, MyType, MaxSegSize, MinSections, NoOutputAndDesignAtElementEnds, NoOutputAndDesignAtPointLoads);
         }
 
         public int GetOutputStations(string Name, ref int MyType, ref double MaxSegSize, ref int MinSections, ref bool NoOutputAndDesignAtElementEnds, ref bool NoOutputAndDesignAtPointLoads)
         {
             if (!M.Has(Kind, Name)) return 1;
-            var r = M.Assigned(Kind, "OutputStations", Name);
+            var r = Assigned("OutputStations", Name);
             MyType = r.I(0);
             MaxSegSize = r.D(1);
             MinSections = r.I(2);
@@ -453,13 +387,13 @@ namespace CSiAPIv1
 
         public int SetTCLimits(string Name, bool LimitCompressionExists, double LimitCompression, bool LimitTensionExists, double LimitTension, eItemType ItemType = eItemType.Objects)
         {
-            return M.Assign(Kind, "TCLimits", Name, ItemType, LimitCompressionExists, LimitCompression, LimitTensionExists, LimitTension);
+            return Assign("TCLimits", Name, ItemType, LimitCompressionExists, LimitCompression, LimitTensionExists, LimitTension);
         }
 
         public int GetTCLimits(string Name, ref bool LimitCompressionExists, ref double LimitCompression, ref bool LimitTensionExists, ref double LimitTension)
         {
             if (!M.Has(Kind, Name)) return 1;
-            var r = M.Assigned(Kind, "TCLimits", Name);
+            var r = Assigned("TCLimits", Name);
             LimitCompressionExists = r.B(0);
             LimitCompression = r.D(1);
             LimitTensionExists = r.B(2);
@@ -467,87 +401,87 @@ namespace CSiAPIv1
             return 0;
         }
 
-        public int SetSpringAssignment(string Name, string SpringProp, eItemType ItemType = eItemType.Objects) { return M.Assign(Kind, "Spring", Name, ItemType, SpringProp); }
+        public int SetSpringAssignment(string Name, string SpringProp, eItemType ItemType = eItemType.Objects) { return Assign("Spring", Name, ItemType, SpringProp); }
 
         public int GetSpringAssignment(string Name, ref string SpringProp)
         {
             if (!M.Has(Kind, Name)) return 1;
-            SpringProp = M.Assigned(Kind, "Spring", Name).S(0);
+            SpringProp = Assigned("Spring", Name).S(0);
             return 0;
         }
 
         /// <summary>Stores the mass per length; without Replace it is added to the frame's.</summary>
         public int SetMass(string Name, double MassOverL, bool Replace, eItemType ItemType = eItemType.Objects)
         {
-            return M.Accumulate(Kind, "Mass", Name, ItemType, Replace, new[] { MassOverL });
+            return Accumulate("Mass", Name, ItemType, Replace, new[] { MassOverL });
         }
 
         public int GetMass(string Name, ref double MassOverL)
         {
             if (!M.Has(Kind, Name)) return 1;
-            MassOverL = M.Assigned(Kind, "Mass", Name).Ds(0).At(0);
+            MassOverL = Assigned("Mass", Name).Ds(0).At(0);
             return 0;
         }
 
-        public int SetPier(string Name, string PierName, eItemType ItemType = eItemType.Objects) { return M.Assign(Kind, "Pier", Name, ItemType, PierName); }
+        public int SetPier(string Name, string PierName, eItemType ItemType = eItemType.Objects) { return Assign("Pier", Name, ItemType, PierName); }
 
         public int GetPier(string Name, ref string PierName)
         {
             if (!M.Has(Kind, Name)) return 1;
-            PierName = M.Assigned(Kind, "Pier", Name).S(0);
+            PierName = Assigned("Pier", Name).S(0);
             return 0;
         }
 
-        public int SetSpandrel(string Name, string SpandrelName, eItemType ItemType = eItemType.Objects) { return M.Assign(Kind, "Spandrel", Name, ItemType, SpandrelName); }
+        public int SetSpandrel(string Name, string SpandrelName, eItemType ItemType = eItemType.Objects) { return Assign("Spandrel", Name, ItemType, SpandrelName); }
 
         public int GetSpandrel(string Name, ref string SpandrelName)
         {
             if (!M.Has(Kind, Name)) return 1;
-            SpandrelName = M.Assigned(Kind, "Spandrel", Name).S(0);
+            SpandrelName = Assigned("Spandrel", Name).S(0);
             return 0;
         }
 
         public int SetColumnSpliceOverwrite(string Name, int SpliceOption, double Height, eItemType ItemType = eItemType.Objects)
         {
-            return M.Assign(Kind, "ColumnSpliceOverwrite", Name, ItemType, SpliceOption, Height);
+            return Assign("ColumnSpliceOverwrite", Name, ItemType, SpliceOption, Height);
         }
 
         public int GetColumnSpliceOverwrite(string Name, ref int SpliceOption, ref double Height)
         {
             if (!M.Has(Kind, Name)) return 1;
-            var r = M.Assigned(Kind, "ColumnSpliceOverwrite", Name);
+            var r = Assigned("ColumnSpliceOverwrite", Name);
             SpliceOption = r.I(0);
             Height = r.D(1);
             return 0;
         }
 
-        public int SetMaterialOverwrite(string Name, string PropName, eItemType ItemType = eItemType.Objects) { return M.Assign(Kind, "MaterialOverwrite", Name, ItemType, PropName); }
+        public int SetMaterialOverwrite(string Name, string PropName, eItemType ItemType = eItemType.Objects) { return Assign("MaterialOverwrite", Name, ItemType, PropName); }
 
         public int GetMaterialOverwrite(string Name, ref string PropName)
         {
             if (!M.Has(Kind, Name)) return 1;
-            PropName = M.Assigned(Kind, "MaterialOverwrite", Name).S(0);
+            PropName = Assigned("MaterialOverwrite", Name).S(0);
             return 0;
         }
 
-        public int SetDesignProcedure(string Name, int MyType, eItemType ItemType = eItemType.Objects) { return M.Assign(Kind, "DesignProcedure", Name, ItemType, MyType); }
+        public int SetDesignProcedure(string Name, int MyType, eItemType ItemType = eItemType.Objects) { return Assign("DesignProcedure", Name, ItemType, MyType); }
 
         public int SetLateralBracing(string Name, int MyType, int Loc, double Dist1, double Dist2, bool RelDist, eItemType ItemType = eItemType.Objects)
         {
-            return M.Assign(Kind, "LateralBracing", Name, ItemType, MyType, Loc, Dist1, Dist2, RelDist);
+            return Assign("LateralBracing", Name, ItemType, MyType, Loc, Dist1, Dist2, RelDist);
         }
 
         /// <summary>Adds a "Frame.LoadPoint" row: pattern, MyType, Dir, Dist, Val, CSys, RelDist. Replace first removes the frame's rows of that pattern.</summary>
         public int SetLoadPoint(string Name, string LoadPat, int MyType, int Dir, double Dist, double Val, string CSys, bool RelDist, bool Replace, eItemType ItemType = eItemType.Objects)
         {
-            return M.AddLoad(Kind, "LoadPoint", Name, ItemType, LoadPat, Replace, MyType, Dir, Dist, Val, CSys, RelDist);
+            return AddLoad("LoadPoint", Name, ItemType, LoadPat, Replace, MyType, Dir, Dist, Val, CSys, RelDist);
         }
 
         /// <summary>The "Frame.LoadPoint" rows of the frame(s); each distance both actual and relative to the frame's length.</summary>
         public int GetLoadPoint(string Name, ref int NumberItems, ref string[] FrameName, ref string[] LoadPat, ref int[] MyType, ref string[] CSys, ref int[] Dir,
             ref double[] Dist, ref double[] RelDist, ref double[] Val, eItemType ItemType = eItemType.Objects)
         {
-            var rows = M.Loads(Kind, "LoadPoint", Name, ItemType);
+            var rows = Loads("LoadPoint", Name, ItemType);
             if (rows == null) return 1;
             FrameName = rows.Select(r => r.Name).ToArray();
             LoadPat = rows.Select(r => r.S(0)).ToArray();
@@ -564,14 +498,14 @@ namespace CSiAPIv1
         /// <summary>Adds a "Frame.LoadDistributed" row: pattern, MyType, Dir, Dist1, Dist2, Val1, Val2, CSys, RelDist. Replace first removes the frame's rows of that pattern.</summary>
         public int SetLoadDistributed(string Name, string LoadPat, int MyType, int Dir, double Dist1, double Dist2, double Val1, double Val2, string CSys, bool RelDist, bool Replace, eItemType ItemType = eItemType.Objects)
         {
-            return M.AddLoad(Kind, "LoadDistributed", Name, ItemType, LoadPat, Replace, MyType, Dir, Dist1, Dist2, Val1, Val2, CSys, RelDist);
+            return AddLoad("LoadDistributed", Name, ItemType, LoadPat, Replace, MyType, Dir, Dist1, Dist2, Val1, Val2, CSys, RelDist);
         }
 
         /// <summary>The "Frame.LoadDistributed" rows of the frame(s); each distance both actual and relative to the frame's length.</summary>
         public int GetLoadDistributed(string Name, ref int NumberItems, ref string[] FrameName, ref string[] LoadPat, ref int[] MyType, ref string[] CSys, ref int[] Dir,
             ref double[] RD1, ref double[] RD2, ref double[] Dist1, ref double[] Dist2, ref double[] Val1, ref double[] Val2, eItemType ItemType = eItemType.Objects)
         {
-            var rows = M.Loads(Kind, "LoadDistributed", Name, ItemType);
+            var rows = Loads("LoadDistributed", Name, ItemType);
             if (rows == null) return 1;
             FrameName = rows.Select(r => r.Name).ToArray();
             LoadPat = rows.Select(r => r.S(0)).ToArray();
@@ -591,13 +525,13 @@ namespace CSiAPIv1
         /// <summary>Adds a "Frame.LoadTemperature" row: pattern, MyType, Val, PatternName. Replace first removes the frame's rows of that pattern.</summary>
         public int SetLoadTemperature(string Name, string LoadPat, int MyType, double Val, string PatternName, bool Replace, eItemType ItemType = eItemType.Objects)
         {
-            return M.AddLoad(Kind, "LoadTemperature", Name, ItemType, LoadPat, Replace, MyType, Val, PatternName);
+            return AddLoad("LoadTemperature", Name, ItemType, LoadPat, Replace, MyType, Val, PatternName);
         }
 
         /// <summary>The "Frame.LoadTemperature" rows of the frame(s).</summary>
         public int GetLoadTemperature(string Name, ref int NumberItems, ref string[] FrameName, ref string[] LoadPat, ref int[] MyType, ref double[] Val, ref string[] PatternName, eItemType ItemType = eItemType.Objects)
         {
-            var rows = M.Loads(Kind, "LoadTemperature", Name, ItemType);
+            var rows = Loads("LoadTemperature", Name, ItemType);
             if (rows == null) return 1;
             FrameName = rows.Select(r => r.Name).ToArray();
             LoadPat = rows.Select(r => r.S(0)).ToArray();
@@ -668,25 +602,25 @@ namespace CSiAPIv1
 
         public int SetCableData(string Name, int CableType, int NumSegs, double Weight, double ProjectedLoad, double Value, bool UseDeformedGeom, bool ModelUsingFrames)
         {
-            return M.Assign(Kind, "CableData", Name, eItemType.Objects, CableType, NumSegs, Weight, ProjectedLoad, Value, UseDeformedGeom, ModelUsingFrames);
+            return Assign("CableData", Name, eItemType.Objects, CableType, NumSegs, Weight, ProjectedLoad, Value, UseDeformedGeom, ModelUsingFrames);
         }
 
-        public int SetProperty(string Name, string PropName, eItemType ItemType = eItemType.Objects) { return M.Assign(Kind, "Property", Name, ItemType, PropName); }
+        public int SetProperty(string Name, string PropName, eItemType ItemType = eItemType.Objects) { return Assign("Property", Name, ItemType, PropName); }
 
-        public int SetModifiers(string Name, ref double[] Value, eItemType ItemType = eItemType.Objects) { return M.Assign(Kind, "Modifiers", Name, ItemType, Value); }
+        public int SetModifiers(string Name, ref double[] Value, eItemType ItemType = eItemType.Objects) { return Assign("Modifiers", Name, ItemType, Value); }
 
         public int SetOutputStations(string Name, int MyType, double MaxSegSize, int MinSections, bool NoOutputAndDesignAtElementEnds, bool NoOutputAndDesignAtPointLoads, eItemType ItemType = eItemType.Objects)
         {
-            return M.Assign(Kind, "OutputStations", Name, ItemType, MyType, MaxSegSize, MinSections, NoOutputAndDesignAtElementEnds, NoOutputAndDesignAtPointLoads);
+            return Assign("OutputStations", Name, ItemType, MyType, MaxSegSize, MinSections, NoOutputAndDesignAtElementEnds, NoOutputAndDesignAtPointLoads);
         }
 
         /// <summary>Stores the mass per length; without Replace it is added to the cable's.</summary>
         public int SetMass(string Name, double MassOverL, bool Replace, eItemType ItemType = eItemType.Objects)
         {
-            return M.Accumulate(Kind, "Mass", Name, ItemType, Replace, new[] { MassOverL });
+            return Accumulate("Mass", Name, ItemType, Replace, new[] { MassOverL });
         }
 
-        public int SetMaterialOverwrite(string Name, string PropName, eItemType ItemType = eItemType.Objects) { return M.Assign(Kind, "MaterialOverwrite", Name, ItemType, PropName); }
+        public int SetMaterialOverwrite(string Name, string PropName, eItemType ItemType = eItemType.Objects) { return Assign("MaterialOverwrite", Name, ItemType, PropName); }
     }
 
     public class cTendonObj : cObjects

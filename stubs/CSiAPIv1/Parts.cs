@@ -2,6 +2,8 @@
 // the parts of the model share. Named definitions (properties, patterns, labels, …) are records of
 // one kind; objects (points, frames, areas, …) are records of their kind with their assignments
 // under "Kind.Thing" (e.g. "Frame.Section") and their groups as "GroupMember" records.
+using System.Linq;
+
 namespace CSiAPIv1
 {
     /// <summary>A part of the API that holds named definitions of one kind.</summary>
@@ -72,6 +74,51 @@ namespace CSiAPIv1
             Groups = groups.ToArray();
             NumberGroups = Groups.Length;
             return 0;
+        }
+
+        /// <summary>Stores the values as the "Kind.Thing" record of each target; 1 where the object or group is unknown.</summary>
+        protected int Assign(string thing, string name, eItemType itemType, params object[] values)
+        {
+            return M.Each(Kind, name, itemType, target => M.Set(Kind + "." + thing, target, values));
+        }
+
+        /// <summary>The object's "Kind.Thing" record, or one with no values where none was set.</summary>
+        protected Record Assigned(string thing, string name)
+        {
+            return M.Get(Kind + "." + thing, name) ?? new Record(Kind + "." + thing, name, new string[0]);
+        }
+
+        /// <summary>
+        /// Stores the values of each target as the "Kind.Thing" record: as given with Replace, else
+        /// added item by item to what the object holds (the first value an array, the rest kept as given).
+        /// </summary>
+        protected int Accumulate(string thing, string name, eItemType itemType, bool replace, double[] values, params object[] rest)
+        {
+            return M.Each(Kind, name, itemType, target =>
+            {
+                var held = replace ? new double[0] : Assigned(thing, target).Ds(0);
+                var sum = values.Select((v, i) => v + (i < held.Length ? held[i] : 0)).ToArray();
+                M.Set(Kind + "." + thing, target, new object[] { sum }.Concat(rest).ToArray());
+            });
+        }
+
+        /// <summary>
+        /// Adds a load row (pattern first, then the values) to each target; with Replace, first
+        /// removes that object's rows of the pattern.
+        /// </summary>
+        protected int AddLoad(string thing, string name, eItemType itemType, string pattern, bool replace, params object[] values)
+        {
+            return M.Each(Kind, name, itemType, target =>
+            {
+                if (replace) M.Remove(Kind + "." + thing, target, r => r.S(0) == pattern);
+                M.Add(Kind + "." + thing, target, new object[] { pattern }.Concat(values).ToArray());
+            });
+        }
+
+        /// <summary>The load rows of each target, object by object; null where the object or group is unknown.</summary>
+        protected Record[] Loads(string thing, string name, eItemType itemType)
+        {
+            return M.Targets(Kind, name, itemType)?.SelectMany(target => M.Find(Kind + "." + thing, target)).ToArray();
         }
 
         /// <summary>

@@ -131,6 +131,27 @@ namespace CSiAPIv1
             return 0;
         }
 
+        /// <summary>The "Point" record's coordinates (x, y, z); null where the model holds no such point.</summary>
+        public double[] Coordinates(string point)
+        {
+            var r = point == null ? null : Get("Point", point);
+            return r == null ? null : new[] { r.D(0), r.D(1), r.D(2) };
+        }
+
+        /// <summary>The elevation of the story (value 0 of its "Story" record: elevation, height, …); null where there is none.</summary>
+        public double? Elevation(string story)
+        {
+            var r = story == null ? null : Get("Story", story);
+            return r == null ? (double?)null : r.D(0);
+        }
+
+        /// <summary>Whether the point lies at that elevation.</summary>
+        public bool IsAt(string point, double elevation)
+        {
+            var xyz = Coordinates(point);
+            return xyz != null && Math.Abs(xyz[2] - elevation) < 1e-6;
+        }
+
         public static ModelStore Load(string path)
         {
             var model = new ModelStore();
