@@ -214,7 +214,9 @@ namespace Grasshopper.Kernel
                 iterations = Math.Max(iterations, 1);
                 for (int i = 0; i < iterations; i++)
                 {
-                    SolveInstance(new GH_DataAccess(this, i, iterations));
+                    // As on the canvas, an exception in a solution becomes the component's error.
+                    try { SolveInstance(new GH_DataAccess(this, i, iterations)); }
+                    catch (Exception e) { AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Solution exception:" + e.Message); }
                 }
             }
             AfterSolveInstance();
