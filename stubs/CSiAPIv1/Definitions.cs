@@ -478,53 +478,92 @@ namespace CSiAPIv1
     }
 
     /// <summary>
-    /// Grid systems: record "GridSys": type ("Cartesian" or "Cylindrical"), x origin, y origin,
-    /// rotation, story range is default, top story, bottom story, bubble size, color; then for the
-    /// X (radial) lines and the Y (angular) lines each: ids, ordinates, visible, bubble locations;
-    /// then, Cartesian only, the general lines: ids, x1, y1, x2, y2, visible, bubble locations.
-    /// Each of these lists is one value, joined by ';'; the line counts are their lengths.
+    /// Grid systems are the rows of the two grid tables, as Edit Grid Systems writes them and
+    /// applies them: what the tables hold is what GridSys reads and deletes. Cells by position.
+    /// "Grid Definitions - General", a row a system: Tower, Name, Type ("Cartesian" or
+    /// "Cylindrical"), Ux, Uy, Rz, StoryRange ("Default" or "User"), TopStory, BotStory,
+    /// BubbleSize, GridColor, GUID. "Grid Definitions - Grid Lines", a row a line: Name (the
+    /// system's, or "Tower-Name"), LineType ("X (Cartesian)", "Y (Cartesian)", "General
+    /// (Cartesian)", "R (Cylindrical)", "T (Cylindrical)"), ID, Ordinate, Angle (T lines), X1, Y1,
+    /// X2, Y2 (general lines), BubbleLoc, Visible ("Yes" or "No"). A system's lines come in row order.
     /// </summary>
-    public class cGridSys : cDefinitions
+    public class cGridSys : cApiPart
     {
-        internal cGridSys(cSapModel model) : base(model, "GridSys") { }
+        internal cGridSys(cSapModel model) : base(model) { }
+
+        private const string General = "Grid Definitions - General", Lines = "Grid Definitions - Grid Lines";
+
+        private Record[] Systems(string name) => M.Find("TableRow", General).Where(r => r.S(1) == name).ToArray();
+
+        private static bool Owns(Record system, Record line) => line.S(0) == system.S(1) || line.S(0) == system.S(0) + "-" + system.S(1);
+
+        private Record[] LinesOf(Record system, string type) => M.Find("TableRow", Lines).Where(r => Owns(system, r) && r.S(1) == type).ToArray();
+
+        /// <summary>Removes the system's rows and its lines' rows; 1 where there is no such system.</summary>
+        public int Delete(string Name)
+        {
+            var systems = Systems(Name);
+            if (systems.Length == 0) return 1;
+            foreach (var system in systems) M.Remove("TableRow", Lines, r => Owns(system, r));
+            M.Remove("TableRow", General, r => r.S(1) == Name);
+            return 0;
+        }
+
+        public int GetNameList(ref int NumberNames, ref string[] MyName)
+        {
+            MyName = M.Find("TableRow", General).Select(r => r.S(1)).Distinct().ToArray();
+            NumberNames = MyName.Length;
+            return 0;
+        }
 
         public int GetGridSysType(string Name, ref string GridSysType)
         {
-            var r = M.Get(Kind, Name);
+            var r = Systems(Name).FirstOrDefault();
             if (r == null) return 1;
-            GridSysType = r.S(0);
+            GridSysType = r.S(2);
             return 0;
         }
 
         /// <summary>1 where the grid system is unknown or not Cartesian.</summary>
         public int GetGridSysCartesian(string Name, ref double Xo, ref double Yo, ref double RZ, ref bool StoryRangeIsDefault, ref string TopStory, ref string BottomStory, ref double BubbleSize, ref int GridColor, ref int NumXLines, ref string[] GridLineIDX, ref double[] OrdinateX, ref bool[] VisibleX, ref string[] BubbleLocX, ref int NumYLines, ref string[] GridLineIDY, ref double[] OrdinateY, ref bool[] VisibleY, ref string[] BubbleLocY, ref int NumGenLines, ref string[] GridLineIDGen, ref double[] GenOrdX1, ref double[] GenOrdY1, ref double[] GenOrdX2, ref double[] GenOrdY2, ref bool[] VisibleGen, ref string[] BubbleLocGen)
         {
-            var r = M.Get(Kind, Name);
-            if (r == null || r.S(0) != "Cartesian") return 1;
-            ReadCommon(r, ref Xo, ref Yo, ref RZ, ref StoryRangeIsDefault, ref TopStory, ref BottomStory, ref BubbleSize, ref GridColor, ref NumXLines, ref GridLineIDX, ref OrdinateX, ref VisibleX, ref BubbleLocX, ref NumYLines, ref GridLineIDY, ref OrdinateY, ref VisibleY, ref BubbleLocY);
-            GridLineIDGen = r.Ss(17);
-            NumGenLines = GridLineIDGen.Length;
-            GenOrdX1 = r.Ds(18); GenOrdY1 = r.Ds(19); GenOrdX2 = r.Ds(20); GenOrdY2 = r.Ds(21);
-            VisibleGen = r.Bs(22); BubbleLocGen = r.Ss(23);
+            var r = Systems(Name).FirstOrDefault();
+            if (r == null || r.S(2) != "Cartesian") return 1;
+            ReadCommon(r, ref Xo, ref Yo, ref RZ, ref StoryRangeIsDefault, ref TopStory, ref BottomStory, ref BubbleSize, ref GridColor);
+            ReadLines(LinesOf(r, "X (Cartesian)"), 3, ref NumXLines, ref GridLineIDX, ref OrdinateX, ref VisibleX, ref BubbleLocX);
+            ReadLines(LinesOf(r, "Y (Cartesian)"), 3, ref NumYLines, ref GridLineIDY, ref OrdinateY, ref VisibleY, ref BubbleLocY);
+            var gen = LinesOf(r, "General (Cartesian)");
+            ReadLines(gen, 5, ref NumGenLines, ref GridLineIDGen, ref GenOrdX1, ref VisibleGen, ref BubbleLocGen);
+            GenOrdY1 = gen.Select(l => l.D(6)).ToArray(); GenOrdX2 = gen.Select(l => l.D(7)).ToArray(); GenOrdY2 = gen.Select(l => l.D(8)).ToArray();
             return 0;
         }
 
-        /// <summary>1 where the grid system is unknown or not cylindrical. R lines are the X lists, T lines the Y lists.</summary>
+        /// <summary>1 where the grid system is unknown or not cylindrical. T lines give their Angle.</summary>
         public int GetGridSysCylindrical(string Name, ref double Xo, ref double Yo, ref double RZ, ref bool StoryRangeIsDefault, ref string TopStory, ref string BottomStory, ref double BubbleSize, ref int GridColor, ref int NumRLines, ref string[] GridLineIDR, ref double[] OrdinateR, ref bool[] VisibleR, ref string[] BubbleLocR, ref int NumTLines, ref string[] GridLineIDT, ref double[] OrdinateT, ref bool[] VisibleT, ref string[] BubbleLocT)
         {
-            var r = M.Get(Kind, Name);
-            if (r == null || r.S(0) != "Cylindrical") return 1;
-            ReadCommon(r, ref Xo, ref Yo, ref RZ, ref StoryRangeIsDefault, ref TopStory, ref BottomStory, ref BubbleSize, ref GridColor, ref NumRLines, ref GridLineIDR, ref OrdinateR, ref VisibleR, ref BubbleLocR, ref NumTLines, ref GridLineIDT, ref OrdinateT, ref VisibleT, ref BubbleLocT);
+            var r = Systems(Name).FirstOrDefault();
+            if (r == null || r.S(2) != "Cylindrical") return 1;
+            ReadCommon(r, ref Xo, ref Yo, ref RZ, ref StoryRangeIsDefault, ref TopStory, ref BottomStory, ref BubbleSize, ref GridColor);
+            ReadLines(LinesOf(r, "R (Cylindrical)"), 3, ref NumRLines, ref GridLineIDR, ref OrdinateR, ref VisibleR, ref BubbleLocR);
+            ReadLines(LinesOf(r, "T (Cylindrical)"), 4, ref NumTLines, ref GridLineIDT, ref OrdinateT, ref VisibleT, ref BubbleLocT);
             return 0;
         }
 
-        private static void ReadCommon(Record r, ref double xo, ref double yo, ref double rz, ref bool rangeIsDefault, ref string topStory, ref string bottomStory, ref double bubbleSize, ref int color, ref int numX, ref string[] idX, ref double[] ordX, ref bool[] visX, ref string[] bubX, ref int numY, ref string[] idY, ref double[] ordY, ref bool[] visY, ref string[] bubY)
+        private static void ReadCommon(Record r, ref double xo, ref double yo, ref double rz, ref bool rangeIsDefault, ref string topStory, ref string bottomStory, ref double bubbleSize, ref int color)
         {
-            xo = r.D(1); yo = r.D(2); rz = r.D(3);
-            rangeIsDefault = r.B(4); topStory = r.S(5); bottomStory = r.S(6);
-            bubbleSize = r.D(7); color = r.I(8);
-            idX = r.Ss(9); numX = idX.Length; ordX = r.Ds(10); visX = r.Bs(11); bubX = r.Ss(12);
-            idY = r.Ss(13); numY = idY.Length; ordY = r.Ds(14); visY = r.Bs(15); bubY = r.Ss(16);
+            xo = r.D(3); yo = r.D(4); rz = r.D(5);
+            rangeIsDefault = r.S(6) != "User"; topStory = r.S(7); bottomStory = r.S(8);
+            bubbleSize = r.D(9); color = r.I(10);
+        }
+
+        /// <summary>The lines' IDs, the value in that cell, visible and bubble locations.</summary>
+        private static void ReadLines(Record[] lines, int cell, ref int count, ref string[] ids, ref double[] values, ref bool[] visible, ref string[] bubbleLoc)
+        {
+            count = lines.Length;
+            ids = lines.Select(l => l.S(2)).ToArray();
+            values = lines.Select(l => l.D(cell)).ToArray();
+            visible = lines.Select(l => l.S(10) == "Yes").ToArray();
+            bubbleLoc = lines.Select(l => l.S(9)).ToArray();
         }
     }
 

@@ -117,7 +117,8 @@ namespace Kudu.Tests
                 "PropArea", "PropTendon", "PropPointSpring", "PropLineSpring", "PropAreaSpring", "Diaphragm", "PierLabel",
                 "SpandrelLabel", "GDispl", "ConstraintDef", "Point", "Frame", "Link", "Area", "Cable", "Tendon", "DesignStrip",
                 "Group", "PropCable" };
-            var host = Host.Run("", string.Concat(kinds.Select(k => k + "|X\n")));
+            // A grid system is a row of the grid tables.
+            var host = Host.Run("", string.Concat(kinds.Select(k => k == "GridSys" ? "TableRow|Grid Definitions - General||X\n" : k + "|X\n")));
             for (int code = 0; code < kinds.Length; code++)
             {
                 host.Runner.Run(new[] { "Delete", "  Run? = true", "  Name = X", "  ObjectType = " + code });

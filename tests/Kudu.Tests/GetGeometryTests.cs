@@ -147,8 +147,10 @@ namespace Kudu.Tests
         {
             // Get Grid Systems sets no conversion factors itself: it uses those the last component set.
             var host = Host.Run("units m\nGet Cables\n  Run? = true\nGet Grid Systems*\n  Run? = true\n", "Story|Base|0\nStory|L1|3000\nStory|L2|6000\n"
-                + "GridSys|G1|Cartesian|1000|0|0|True|||1250|255|A;B|0;6000|True;True|End;End|1;2|0;4000|True;True|End;End|D|0|0|6000|4000|True|End\n"
-                + "GridSys|G2|Cylindrical|20000|0|0|False|L2|L1|1250|0|R1|3000|True|End|T1;T2|0;90|True;True|End;End\n");
+                + "TableRow|Grid Definitions - General||G1|Cartesian|1000|0|0|Default|||1250|255|\nTableRow|Grid Definitions - General||G2|Cylindrical|20000|0|0|User|L2|L1|1250|0|\n"
+                + string.Concat(new[] { "G1|X (Cartesian)|A|0||||||End|Yes", "G1|X (Cartesian)|B|6000||||||End|Yes", "G1|Y (Cartesian)|1|0||||||End|Yes",
+                    "G1|Y (Cartesian)|2|4000||||||End|Yes", "G1|General (Cartesian)|D|||0|0|6000|4000|End|Yes", "G2|R (Cylindrical)|R1|3000||||||End|Yes",
+                    "G2|T (Cylindrical)|T1||0|||||End|Yes", "G2|T (Cylindrical)|T2||90|||||End|Yes" }.Select(l => "TableRow|Grid Definitions - Grid Lines|" + l + "\n")));
             Assert.Equal("G1 | G2", Items(host, "Get Grid Systems*", "Name"));
             Assert.Equal("1,0,0 | 20,0,0", Items(host, "Get Grid Systems*", "XoYoRZ"));
             Assert.Equal("0 to 2 | 1 to 2", Items(host, "Get Grid Systems*", "StoryRange"));
