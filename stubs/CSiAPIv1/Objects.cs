@@ -2,8 +2,8 @@
 // frame, cable, tendon, link and solid objects, groups and point elements. Objects are records of
 // their kind ("Point": x, y, z; "Frame" and "Cable": the two point names), assignments are
 // "<Kind>.<Thing>" records holding the Set call's arguments in order, loads are rows of
-// "<Kind>.Load…" records (pattern first). Tendons, stories, groups and point elements come from
-// the model file. Assignments never set read back as zeros and empty text.
+// "<Kind>.Load…" records (pattern first). Tendons come from the model file or the tendon table;
+// stories, groups and point elements from the model file. Assignments never set read back as zeros and empty text.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -629,7 +629,7 @@ namespace CSiAPIv1
 
         /// <summary>
         /// The drawing points of the tendon(s), in order. Reads "Tendon" records (from the model
-        /// file): name, values [point names joined by ';'], each point a "Point" record (x, y, z).
+        /// file or the applied tendon table): name, values [point names joined by ';'], each point a "Point" record (x, y, z).
         /// Connectivity holds each point's tendon, PointTag its point name. 1 where the tendon or
         /// group is unknown or a tendon names a point the model doesn't hold.
         /// </summary>
