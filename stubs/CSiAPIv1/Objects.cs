@@ -3,7 +3,8 @@
 // their kind ("Point": x, y, z; "Frame" and "Cable": the two point names), assignments are
 // "<Kind>.<Thing>" records holding the Set call's arguments in order, loads are rows of
 // "<Kind>.Load…" records (pattern first). Tendons come from the model file or the tendon table;
-// stories, groups and point elements from the model file. Assignments never set read back as zeros and empty text.
+// stories, groups and point elements from the model file. Assignments never set read back as
+// zeros and empty text.
 using System;
 using System.Collections.Generic;
 using System.Linq;
