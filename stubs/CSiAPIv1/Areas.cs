@@ -13,7 +13,7 @@ namespace CSiAPIv1
     /// </summary>
     public enum eAreaDesignOrientation { Wall = 1, Floor = 2 }
 
-    public class cAreaObj : cObjects
+    public class cAreaObj : cLabelledObjects
     {
         internal cAreaObj(cSapModel model) : base(model, "Area") { }
 
@@ -166,39 +166,12 @@ namespace CSiAPIv1
             return 0;
         }
 
-        public int SetPier(string Name, string PierName, eItemType ItemType = eItemType.Objects) { return Assign("Pier", Name, ItemType, PierName); }
-
-        public int GetPier(string Name, ref string PierName)
-        {
-            if (!M.Has(Kind, Name)) return 1;
-            PierName = Assigned("Pier", Name).S(0);
-            return 0;
-        }
-
-        public int SetSpandrel(string Name, string SpandrelName, eItemType ItemType = eItemType.Objects) { return Assign("Spandrel", Name, ItemType, SpandrelName); }
-
-        public int GetSpandrel(string Name, ref string SpandrelName)
-        {
-            if (!M.Has(Kind, Name)) return 1;
-            SpandrelName = Assigned("Spandrel", Name).S(0);
-            return 0;
-        }
-
         public int SetEdgeConstraint(string Name, bool ConstraintExists, eItemType ItemType = eItemType.Objects) { return Assign("EdgeConstraint", Name, ItemType, ConstraintExists); }
 
         public int GetEdgeConstraint(string Name, ref bool ConstraintExists)
         {
             if (!M.Has(Kind, Name)) return 1;
             ConstraintExists = Assigned("EdgeConstraint", Name).B(0);
-            return 0;
-        }
-
-        public int SetMaterialOverwrite(string Name, string PropName, eItemType ItemType = eItemType.Objects) { return Assign("MaterialOverwrite", Name, ItemType, PropName); }
-
-        public int GetMaterialOverwrite(string Name, ref string PropName)
-        {
-            if (!M.Has(Kind, Name)) return 1;
-            PropName = Assigned("MaterialOverwrite", Name).S(0);
             return 0;
         }
 

@@ -194,7 +194,7 @@ namespace CSiAPIv1
         }
     }
 
-    public class cFrameObj : cObjects
+    public class cFrameObj : cLabelledObjects
     {
         internal cFrameObj(cSapModel model) : base(model, "Frame") { }
 
@@ -424,24 +424,6 @@ namespace CSiAPIv1
             return 0;
         }
 
-        public int SetPier(string Name, string PierName, eItemType ItemType = eItemType.Objects) { return Assign("Pier", Name, ItemType, PierName); }
-
-        public int GetPier(string Name, ref string PierName)
-        {
-            if (!M.Has(Kind, Name)) return 1;
-            PierName = Assigned("Pier", Name).S(0);
-            return 0;
-        }
-
-        public int SetSpandrel(string Name, string SpandrelName, eItemType ItemType = eItemType.Objects) { return Assign("Spandrel", Name, ItemType, SpandrelName); }
-
-        public int GetSpandrel(string Name, ref string SpandrelName)
-        {
-            if (!M.Has(Kind, Name)) return 1;
-            SpandrelName = Assigned("Spandrel", Name).S(0);
-            return 0;
-        }
-
         public int SetColumnSpliceOverwrite(string Name, int SpliceOption, double Height, eItemType ItemType = eItemType.Objects)
         {
             return Assign("ColumnSpliceOverwrite", Name, ItemType, SpliceOption, Height);
@@ -453,15 +435,6 @@ namespace CSiAPIv1
             var r = Assigned("ColumnSpliceOverwrite", Name);
             SpliceOption = r.I(0);
             Height = r.D(1);
-            return 0;
-        }
-
-        public int SetMaterialOverwrite(string Name, string PropName, eItemType ItemType = eItemType.Objects) { return Assign("MaterialOverwrite", Name, ItemType, PropName); }
-
-        public int GetMaterialOverwrite(string Name, ref string PropName)
-        {
-            if (!M.Has(Kind, Name)) return 1;
-            PropName = Assigned("MaterialOverwrite", Name).S(0);
             return 0;
         }
 

@@ -136,4 +136,37 @@ namespace CSiAPIv1
             return name;
         }
     }
+
+    /// <summary>Objects that carry pier and spandrel labels and a material overwrite: frames and areas.</summary>
+    public abstract class cLabelledObjects : cObjects
+    {
+        protected cLabelledObjects(cSapModel model, string kind) : base(model, kind) { }
+
+        public int SetPier(string Name, string PierName, eItemType ItemType = eItemType.Objects) { return Assign("Pier", Name, ItemType, PierName); }
+
+        public int GetPier(string Name, ref string PierName)
+        {
+            if (!M.Has(Kind, Name)) return 1;
+            PierName = Assigned("Pier", Name).S(0);
+            return 0;
+        }
+
+        public int SetSpandrel(string Name, string SpandrelName, eItemType ItemType = eItemType.Objects) { return Assign("Spandrel", Name, ItemType, SpandrelName); }
+
+        public int GetSpandrel(string Name, ref string SpandrelName)
+        {
+            if (!M.Has(Kind, Name)) return 1;
+            SpandrelName = Assigned("Spandrel", Name).S(0);
+            return 0;
+        }
+
+        public int SetMaterialOverwrite(string Name, string PropName, eItemType ItemType = eItemType.Objects) { return Assign("MaterialOverwrite", Name, ItemType, PropName); }
+
+        public int GetMaterialOverwrite(string Name, ref string PropName)
+        {
+            if (!M.Has(Kind, Name)) return 1;
+            PropName = Assigned("MaterialOverwrite", Name).S(0);
+            return 0;
+        }
+    }
 }
