@@ -13,7 +13,7 @@ namespace CSiAPIv1
     /// </summary>
     public enum eAreaDesignOrientation { Wall = 1, Floor = 2 }
 
-    public class cAreaObj : cLabelledObjects
+    public class cAreaObj : cLineAndAreaObjects
     {
         internal cAreaObj(cSapModel model) : base(model, "Area") { }
 
@@ -113,42 +113,12 @@ namespace CSiAPIv1
             return 0;
         }
 
-        public int SetModifiers(string Name, ref double[] Value, eItemType ItemType = eItemType.Objects) { return Assign("Modifiers", Name, ItemType, Value); }
-
-        public int GetModifiers(string Name, ref double[] Value)
-        {
-            if (!M.Has(Kind, Name)) return 1;
-            Value = Assigned("Modifiers", Name).Ds(0);
-            return 0;
-        }
-
         public int SetDiaphragm(string Name, string DiaphragmName) { return Assign("Diaphragm", Name, eItemType.Objects, DiaphragmName); }
 
         public int GetDiaphragm(string Name, ref string DiaphragmName)
         {
             if (!M.Has(Kind, Name)) return 1;
             DiaphragmName = Assigned("Diaphragm", Name).S(0);
-            return 0;
-        }
-
-        public int SetLocalAxes(string Name, double Ang, eItemType ItemType = eItemType.Objects) { return Assign("LocalAxes", Name, ItemType, Ang); }
-
-        /// <summary>Reads "Area.LocalAxes": angle, and whether advanced axes are used (only a model file sets that).</summary>
-        public int GetLocalAxes(string Name, ref double Ang, ref bool Advanced)
-        {
-            if (!M.Has(Kind, Name)) return 1;
-            var r = Assigned("LocalAxes", Name);
-            Ang = r.D(0);
-            Advanced = r.B(1);
-            return 0;
-        }
-
-        public int SetSpringAssignment(string Name, string SpringProp, eItemType ItemType = eItemType.Objects) { return Assign("Spring", Name, ItemType, SpringProp); }
-
-        public int GetSpringAssignment(string Name, ref string SpringProp)
-        {
-            if (!M.Has(Kind, Name)) return 1;
-            SpringProp = Assigned("Spring", Name).S(0);
             return 0;
         }
 

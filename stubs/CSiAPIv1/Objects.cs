@@ -194,7 +194,7 @@ namespace CSiAPIv1
         }
     }
 
-    public class cFrameObj : cLabelledObjects
+    public class cFrameObj : cLineAndAreaObjects
     {
         internal cFrameObj(cSapModel model) : base(model, "Frame") { }
 
@@ -295,16 +295,6 @@ namespace CSiAPIv1
             return 0;
         }
 
-        public int SetModifiers(string Name, ref double[] Value, eItemType ItemType = eItemType.Objects) { return Assign("Modifiers", Name, ItemType, Value); }
-
-        /// <summary>The modifiers as set (as many as were given; none where none were set).</summary>
-        public int GetModifiers(string Name, ref double[] Value)
-        {
-            if (!M.Has(Kind, Name)) return 1;
-            Value = Assigned("Modifiers", Name).Ds(0);
-            return 0;
-        }
-
         public int SetReleases(string Name, ref bool[] II, ref bool[] JJ, ref double[] StartValue, ref double[] EndValue, eItemType ItemType = eItemType.Objects)
         {
             return Assign("Releases", Name, ItemType, II, JJ, StartValue, EndValue);
@@ -357,18 +347,6 @@ namespace CSiAPIv1
             return 0;
         }
 
-        public int SetLocalAxes(string Name, double Ang, eItemType ItemType = eItemType.Objects) { return Assign("LocalAxes", Name, ItemType, Ang); }
-
-        /// <summary>Reads "Frame.LocalAxes": angle, and whether advanced axes are used (only a model file sets that).</summary>
-        public int GetLocalAxes(string Name, ref double Ang, ref bool Advanced)
-        {
-            if (!M.Has(Kind, Name)) return 1;
-            var r = Assigned("LocalAxes", Name);
-            Ang = r.D(0);
-            Advanced = r.B(1);
-            return 0;
-        }
-
         public int SetOutputStations(string Name, int MyType, double MaxSegSize, int MinSections, bool NoOutputAndDesignAtElementEnds, bool NoOutputAndDesignAtPointLoads, eItemType ItemType = eItemType.Objects)
         {
             return Assign("OutputStations", Name, ItemType, MyType, MaxSegSize, MinSections, NoOutputAndDesignAtElementEnds, NoOutputAndDesignAtPointLoads);
@@ -399,15 +377,6 @@ namespace CSiAPIv1
             LimitCompression = r.D(1);
             LimitTensionExists = r.B(2);
             LimitTension = r.D(3);
-            return 0;
-        }
-
-        public int SetSpringAssignment(string Name, string SpringProp, eItemType ItemType = eItemType.Objects) { return Assign("Spring", Name, ItemType, SpringProp); }
-
-        public int GetSpringAssignment(string Name, ref string SpringProp)
-        {
-            if (!M.Has(Kind, Name)) return 1;
-            SpringProp = Assigned("Spring", Name).S(0);
             return 0;
         }
 

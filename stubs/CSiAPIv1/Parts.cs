@@ -137,10 +137,41 @@ namespace CSiAPIv1
         }
     }
 
-    /// <summary>Objects that carry pier and spandrel labels and a material overwrite: frames and areas.</summary>
-    public abstract class cLabelledObjects : cObjects
+    /// <summary>What frames and areas share: modifiers, local axes, springs, pier and spandrel labels, material overwrite.</summary>
+    public abstract class cLineAndAreaObjects : cObjects
     {
-        protected cLabelledObjects(cSapModel model, string kind) : base(model, kind) { }
+        protected cLineAndAreaObjects(cSapModel model, string kind) : base(model, kind) { }
+
+        public int SetModifiers(string Name, ref double[] Value, eItemType ItemType = eItemType.Objects) { return Assign("Modifiers", Name, ItemType, Value); }
+
+        /// <summary>The modifiers as set (as many as were given; none where none were set).</summary>
+        public int GetModifiers(string Name, ref double[] Value)
+        {
+            if (!M.Has(Kind, Name)) return 1;
+            Value = Assigned("Modifiers", Name).Ds(0);
+            return 0;
+        }
+
+        public int SetLocalAxes(string Name, double Ang, eItemType ItemType = eItemType.Objects) { return Assign("LocalAxes", Name, ItemType, Ang); }
+
+        /// <summary>Reads "Kind.LocalAxes": angle, and whether advanced axes are used (only a model file sets that).</summary>
+        public int GetLocalAxes(string Name, ref double Ang, ref bool Advanced)
+        {
+            if (!M.Has(Kind, Name)) return 1;
+            var r = Assigned("LocalAxes", Name);
+            Ang = r.D(0);
+            Advanced = r.B(1);
+            return 0;
+        }
+
+        public int SetSpringAssignment(string Name, string SpringProp, eItemType ItemType = eItemType.Objects) { return Assign("Spring", Name, ItemType, SpringProp); }
+
+        public int GetSpringAssignment(string Name, ref string SpringProp)
+        {
+            if (!M.Has(Kind, Name)) return 1;
+            SpringProp = Assigned("Spring", Name).S(0);
+            return 0;
+        }
 
         public int SetPier(string Name, string PierName, eItemType ItemType = eItemType.Objects) { return Assign("Pier", Name, ItemType, PierName); }
 
