@@ -590,18 +590,20 @@ namespace Kudu
                 {
                     Name = "ItemType",
                     NickName = "IT",
-                    Description = "This is one of the following items in the eItemType enumeration. " +
-                    "If this item is Objects, the restraint assignment is made to the point object specified by the Name item. " +
-                    "If this item is Group, the restraint assignment is made to all point objects in the group specified by the Name item. " +
-                    "If this item is SelectedObjects, the restraint assignment is made to all selected point objects and the Name item is ignored.",
+                    Description = "This is one of the following items in the eItemTypeElm enumeration. " +
+                    "If this item is ObjectElm, the result request is for the point element corresponding to the point object specified by the Name item. " +
+                    "If this item is Element, the result request is for the point element specified by the Name item. " +
+                    "If this item is GroupElm, the result request is for all point elements directly or indirectly specified in the group specified by the Name item. " +
+                    "If this item is SelectionElm, the result request is for all point elements directly or indirectly selected and the Name item is ignored.",
                     Access = GH_ParamAccess.item,
                     Optional = true
                 };
-                // The values 0, 1 and 2 are cast directly to eItemTypeElm in SolveInstance, so
-                // they must match that enumeration's numbering. The default is 0.
-                param.AddNamedValue("Objects, 0", 0);
-                param.AddNamedValue("Group, 1", 1);
-                param.AddNamedValue("SelectedObjects, 2", 2);
+                // The values 0 to 3 are cast directly to eItemTypeElm in SolveInstance, so they
+                // must match that enumeration's numbering. The default is 0.
+                param.AddNamedValue("ObjectElm, 0", 0);
+                param.AddNamedValue("Element, 1", 1);
+                param.AddNamedValue("GroupElm, 2", 2);
+                param.AddNamedValue("SelectionElm, 3", 3);
                 param.SetPersistentData(0);
                 return param;
             }

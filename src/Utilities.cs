@@ -536,7 +536,8 @@ namespace Kudu
           double u_C = 1;
           // 1 MPa equals 1 N / mm2, so stress and modulus values pass through with factor 1.
           double u_N_mm2 = u_N / u_area_mm;
-          double u_kg = 1;
+          // The model's mass unit is N * s2 / mm = 1000 kg, so 1 kg is 0.001 of it.
+          double u_kg = 0.001;
 
           // conversion factors
           double[] conversionFactorsM_MM =

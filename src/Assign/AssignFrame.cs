@@ -766,10 +766,22 @@ namespace Kudu.Assign
                             }
                         }
 
-                        string[] strTableData = tableData.ToArray();
+                        // An applied table replaces the whole table, so the rows it holds are read
+                        // first: this frame's row replaces its old one, or is appended.
+                        string[] fieldsKeysIncluded = new string[0];
+                        int numberRecords = 0;
+                        string[] currentTableData = new string[0];
+                        Utilities.SapModel.DatabaseTables.GetTableForEditingArray(tableKey, null, ref numRec, ref fieldsKeysIncluded, ref numberRecords, ref currentTableData);
+                        List<string> rows = currentTableData.ToList();
+                        int at = 0;
+                        while (at < rows.Count && rows[at] != name) at += numFields;
+                        if (at < rows.Count) rows.RemoveRange(at, numFields);
+                        rows.InsertRange(at, tableData);
 
-                        // numRec is passed as 0. The call only stages the edit; nothing reaches
-                        // the model until the tables are applied.
+                        string[] strTableData = rows.ToArray();
+
+                        // numRec holds the table's version. The call only stages the edit; nothing
+                        // reaches the model until the tables are applied.
                         ret = Utilities.SapModel.DatabaseTables.SetTableForEditingArray(tableKey, ref numRec, ref fieldKeyList, strTableData.Length / numFields, ref strTableData);
 
                         // The import log is not requested, and the counts it returns are not read

@@ -116,6 +116,8 @@ namespace Kudu.Define
                     // Edited tables only take effect in the model after they are applied; this
                     // runs only when rows were collected.
                     int ret = Utilities.SapModel.DatabaseTables.ApplyEditedTables(fillImportLog, ref numFatalErrors, ref numErrorMsgs, ref numWarnMsgs, ref numInfoMsgs, ref importLog);
+                    // Each item collected gets the return of applying the table.
+                    Params.Output[0].AddVolatileDataList(new Grasshopper.Kernel.Data.GH_Path(0), System.Linq.Enumerable.Repeat(ret, numberRecordsToAppend));
                 }
             }
 

@@ -92,7 +92,9 @@ namespace Kudu.Display
                 int V4 = 0;
                 int V5 = 0;
                 string S = null;
-                Utilities.SapModel.DatabaseTables.ApplyEditedTables(V1, ref V2, ref V3, ref V4, ref V5, ref S);
+                int ret = Utilities.SapModel.DatabaseTables.ApplyEditedTables(V1, ref V2, ref V3, ref V4, ref V5, ref S);
+                // Each pair appended gets the return of applying the table.
+                Params.Output[0].AddVolatileDataList(new Grasshopper.Kernel.Data.GH_Path(0), Enumerable.Repeat(ret, numberRecordsToAppend));
             }
         }
 

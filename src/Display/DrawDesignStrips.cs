@@ -180,6 +180,10 @@ namespace Kudu.Display
             DA.GetData(7, ref AutoWiden);
             DA.GetData(8, ref Layer);
             DA.GetData(9, ref DesignType);
+            Utilities.ConvertToDefaultUnits(ref StartWidthLeft, Utilities.Unit.AbsoluteDistance);
+            Utilities.ConvertToDefaultUnits(ref StartWidthRight, Utilities.Unit.AbsoluteDistance);
+            Utilities.ConvertToDefaultUnits(ref EndWidthLeft, Utilities.Unit.AbsoluteDistance);
+            Utilities.ConvertToDefaultUnits(ref EndWidthRight, Utilities.Unit.AbsoluteDistance);
 
             if (AutoWiden) AutoWidenStr = "True";
             else AutoWidenStr = "False";

@@ -330,8 +330,7 @@ namespace Kudu.Display
           }
 
           // The integer from the ItemType input is cast straight to eItemTypeElm. Its named values
-          // 0, 1 and 2 line up with Objects, Group and SelectedObjects in the order shown by the
-          // input.
+          // 0 to 3 are ObjectElm, Element, GroupElm and SelectionElm.
           ret = Utilities.SapModel.Results.FrameForce(api_s_obj, (eItemTypeElm)api_i_ItemType, ref numberResults, ref obj, ref stOj, ref elm, ref stEm, ref loadCase, ref stepType, ref stepNum, ref p, ref v2, ref v3, ref t, ref m2, ref m3);
 
           Utilities.CheckRet(ret);
@@ -554,13 +553,13 @@ namespace Kudu.Display
     internal static IGH_Param Name() => new Param_String() { Name = "Name", NickName = "N", Description = "The name of an existing object or group depending on the value of the ItemType item.", Access = GH_ParamAccess.item, Optional = true };
     internal static IGH_Param ItemType()
     {
-      // The description mentions restraint assignments to point objects, but here the value only
-      // picks which elements the results come from. The persistent default 0 means Name is treated
-      // as an object name.
-      Param_Integer param = new Param_Integer() { Name = "ItemType", NickName = "IT", Description = "This is one of the following items in the eItemType enumeration. If this item is Objects, the restraint assignment is made to the point object specified by the Name item. If this item is Group, the restraint assignment is made to all point objects in the group specified by the Name item. If this item is SelectedObjects, the restraint assignment is made to all selected point objects and the Name item is ignored.", Access = GH_ParamAccess.item, Optional = true };
-      param.AddNamedValue("Objects, 0", 0);
-      param.AddNamedValue("Group, 1", 1);
-      param.AddNamedValue("SelectedObjects, 2", 2);
+      // The value picks which elements the results come from. The persistent default 0 means Name
+      // is treated as an object name.
+      Param_Integer param = new Param_Integer() { Name = "ItemType", NickName = "IT", Description = "This is one of the following items in the eItemTypeElm enumeration. If this item is ObjectElm, the result request is for the elements corresponding to the object specified by the Name item. If this item is Element, the result request is for the element specified by the Name item. If this item is GroupElm, the result request is for all elements directly or indirectly specified in the group specified by the Name item. If this item is SelectionElm, the result request is for all elements directly or indirectly selected and the Name item is ignored.", Access = GH_ParamAccess.item, Optional = true };
+      param.AddNamedValue("ObjectElm, 0", 0);
+      param.AddNamedValue("Element, 1", 1);
+      param.AddNamedValue("GroupElm, 2", 2);
+      param.AddNamedValue("SelectionElm, 3", 3);
       param.SetPersistentData(0);
       return param;
     }
@@ -579,11 +578,7 @@ namespace Kudu.Display
     internal static IGH_Param T() => new Param_Number() { Name = "T", NickName = "T", Description = "This is a list of the torsion for each result. [FL].", Access = GH_ParamAccess.list, Optional = false };
     internal static IGH_Param M2() => new Param_Number() { Name = "M2", NickName = "M2", Description = "This is a list of the moment about the local 2-axis for each result. [FL].", Access = GH_ParamAccess.list, Optional = false };
     internal static IGH_Param M3() => new Param_Number() { Name = "M3", NickName = "M3", Description = "This is a list of the moment about the local 3-axis for each result. [FL].", Access = GH_ParamAccess.list, Optional = false };
-    /// <summary>
-    /// This output is declared as integer, but the API returns point element names as strings.
-    /// Names that do not parse as integers may fail to convert.
-    /// </summary>
-    internal static IGH_Param PointElm() => new Param_Integer() { Name = "PointElm", NickName = "PE", Description = "This is a list that includes the point element name associated with each result.", Access = GH_ParamAccess.list, Optional = false };
+    internal static IGH_Param PointElm() => new Param_String() { Name = "PointElm", NickName = "PE", Description = "This is a list that includes the point element name associated with each result.", Access = GH_ParamAccess.list, Optional = false };
     internal static IGH_Param F1() => new Param_Number() { Name = "F1", NickName = "F1", Description = "This is a list that includes the joint force component in the point element local 1-axis direction [F].", Access = GH_ParamAccess.list, Optional = false };
     internal static IGH_Param F2() => new Param_Number() { Name = "F2", NickName = "F2", Description = "This is a list that includes the joint force component in the point element local 2-axis direction [F].", Access = GH_ParamAccess.list, Optional = false };
     internal static IGH_Param F3() => new Param_Number() { Name = "F3", NickName = "F3", Description = "This is a list that includes the joint force component in the point element local 3-axis direction [F].", Access = GH_ParamAccess.list, Optional = false };

@@ -411,8 +411,8 @@ namespace Kudu.Display
                             Utilities.SapModel.Results.Setup.SetComboSelectedForOutput(loadCaseComboName[j], true);
                         }
                     }
-                    // The ItemType integer (0 Objects, 1 Group, 2 SelectedObjects) is cast
-                    // straight to eItemTypeElm.
+                    // The ItemType integer (0 ObjectElm, 1 Element, 2 GroupElm, 3 SelectionElm) is
+                    // cast straight to eItemTypeElm.
                     value = Utilities.SapModel.Results.FrameForce(name, (eItemTypeElm)itemType, ref numberResults, ref obj, ref objSta,
                         ref elm, ref elmSta, ref loadCase, ref stepType, ref stepNum, ref p, ref v2, ref v3, ref t, ref m2, ref m3);
                     // The return code is checked, then still written to output 0 so a failure can
@@ -685,7 +685,7 @@ namespace Kudu.Display
         }
 
         /// <summary>
-        /// These integer values are cast to eItemTypeElm in SolveInstance, and 0 (Objects) is the
+        /// These integer values are cast to eItemTypeElm in SolveInstance, and 0 (ObjectElm) is the
         /// persistent default.
         /// </summary>
         internal static IGH_Param yq()
@@ -693,15 +693,17 @@ namespace Kudu.Display
             Param_Integer param = new Param_Integer();
             param.Name = "ItemType";
             param.NickName = "IT";
-            param.Description = ("This is one of the following items in the eItemType enumeration. If this item is Objects, " +
-                "the restraint assignment is made to the point object specified by the Name item. If this item is Group, the " +
-                "restraint assignment is made to all point objects in the group specified by the Name item. If this item is " +
-                "SelectedObjects, the restraint assignment is made to all selected point objects and the Name item is ignored.");
+            param.Description = ("This is one of the following items in the eItemTypeElm enumeration. If this item is ObjectElm, " +
+                "the result request is for the elements corresponding to the object specified by the Name item. If this item is " +
+                "Element, the result request is for the element specified by the Name item. If this item is GroupElm, the result " +
+                "request is for all elements directly or indirectly specified in the group specified by the Name item. If this item is " +
+                "SelectionElm, the result request is for all elements directly or indirectly selected and the Name item is ignored.");
             param.Access = GH_ParamAccess.item;
             param.Optional = true;
-            param.AddNamedValue("Objects, 0", 0);
-            param.AddNamedValue("Group, 1", 1);
-            param.AddNamedValue("SelectedObjects, 2", 2);
+            param.AddNamedValue("ObjectElm, 0", 0);
+            param.AddNamedValue("Element, 1", 1);
+            param.AddNamedValue("GroupElm, 2", 2);
+            param.AddNamedValue("SelectionElm, 3", 3);
 
             param.SetPersistentData(0);
             return param;
@@ -860,12 +862,9 @@ namespace Kudu.Display
             return param;
         }
 
-        /// <summary>
-        /// Registered as an integer parameter while the API returns point element names as strings.
-        /// </summary>
         internal static IGH_Param zg()
         {
-            Param_Integer param = new Param_Integer();
+            Param_String param = new Param_String();
             param.Name = "PointElm";
             param.NickName = "PE";
             param.Description = "This is a list that includes the point element name associated with each result.";

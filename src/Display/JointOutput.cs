@@ -351,9 +351,9 @@ namespace Kudu.Display
                     #region INPUTS
 
                     string Name = null;
-                    // The int is cast to eItemTypeElm for the call. The named values 0, 1 and 2
+                    // The int is cast to eItemTypeElm for the call. The named values 0 to 3
                     // come from the ItemType parameter.
-                    int ItemType = 0; // eItemType ($\etabs v1\Objects_and_Elements\SapModel.cs_.htm#eItemType)
+                    int ItemType = 0; // eItemTypeElm
                     List<string> LoadCaseComboName = new List<string>();
 
                     // Get the input data
@@ -649,16 +649,17 @@ namespace Kudu.Display
             {
                 Name = "ItemType",
                 NickName = "IT",
-                Description = "This is one of the following items in the eItemType enumeration. If this item is Objects, the restraint assignment is made to the point object specified by the Name item. If this item is Group, the restraint assignment is made to all point objects in the group specified by the Name item. If this item is SelectedObjects, the restraint assignment is made to all selected point objects and the Name item is ignored.",
+                Description = "This is one of the following items in the eItemTypeElm enumeration. If this item is ObjectElm, the result request is for the point element corresponding to the point object specified by the Name item. If this item is Element, the result request is for the point element specified by the Name item. If this item is GroupElm, the result request is for all point elements directly or indirectly specified in the group specified by the Name item. If this item is SelectionElm, the result request is for all point elements directly or indirectly selected and the Name item is ignored.",
                 Access = GH_ParamAccess.item,
                 Optional = true
             };
 
-            param.AddNamedValue("Objects, 0", 0);
-            param.AddNamedValue("Group, 1", 1);
-            param.AddNamedValue("SelectedObjects, 2", 2);
+            param.AddNamedValue("ObjectElm, 0", 0);
+            param.AddNamedValue("Element, 1", 1);
+            param.AddNamedValue("GroupElm, 2", 2);
+            param.AddNamedValue("SelectionElm, 3", 3);
 
-            // Defaults to 0, matching the Objects entry above.
+            // Defaults to 0, matching the ObjectElm entry above.
             param.SetPersistentData(0);
             return param;
         }

@@ -1529,7 +1529,7 @@ namespace Kudu.Edit
                 int numberWarningMsgs = 0;
                 string importLog = null;
 
-                Utilities.SapModel.DatabaseTables.ApplyEditedTables(
+                int applied = Utilities.SapModel.DatabaseTables.ApplyEditedTables(
                     changed,
                     ref fileLock,
                     ref numberFatalErrors,
@@ -1537,6 +1537,10 @@ namespace Kudu.Edit
                     ref numberWarningMsgs,
                     ref importLog
                 );
+
+                // Each grid system gets its name and the return of applying the tables.
+                ret.AddVolatileDataList(new Grasshopper.Kernel.Data.GH_Path(0), Enumerable.Repeat(applied, names.Count));
+                name_.AddVolatileDataList(new Grasshopper.Kernel.Data.GH_Path(0), names);
             }
             #endregion
         }

@@ -471,10 +471,10 @@ namespace Kudu.Get
         }
         internal static IGH_Param RelDistParam()
         {
-            var param = new Param_Boolean();
+            var param = new Param_Number();
             param.Name = "RelDist";
             param.NickName = "R";
-            param.Description = "If this item is True, the specified Dist item is a relative distance, otherwise it is an actual distance.";
+            param.Description = "RelDist";
             param.Access = GH_ParamAccess.list;
             return param;
         }

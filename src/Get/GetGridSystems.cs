@@ -77,6 +77,7 @@ namespace Kudu.Get
         protected override void AfterSolveInstance()
         {
             base.AfterSolveInstance();
+            if (Utilities.IsAttached()) Utilities.SetSapModelTempPresentUnits();
         }
 
         /// <summary>
@@ -90,8 +91,9 @@ namespace Kudu.Get
             if (!DA.GetData("Run?", ref run)) { return; };
             if (!run) { return; }
 
-            // This returns before any API call when no model is attached.
-            if (!Utilities.IsAttached()) { return; }
+            // This returns before any API call when no model is attached, and sets the conversion
+            // factors for the document's units otherwise.
+            if (!Utilities.SetConversionFactors()) { return; }
 
             int ret = 0;
 
@@ -225,8 +227,8 @@ namespace Kudu.Get
                 storyRange = new Interval(startStory , endStory);
                 // This is not a point. X and Y carry the origin and Z carries the rotation RZ.
                 origin = new Vector3d(XOrigin , YOrigin , RZ);
-                // FromArgb(int) reads the value as a packed 32-bit ARGB colour.
-                gridColor = Color.FromArgb(color);
+                // The colour is packed as R + G * 256 + B * 65536 (Utilities.ConvertColorToInt).
+                gridColor = Color.FromArgb(color % 256, color / 256 % 256, color / 65536 % 256);
                 returns.Add(ret);
                 names.Add(myName);
                 origins.Add(origin);

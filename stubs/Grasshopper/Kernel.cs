@@ -47,6 +47,8 @@ namespace Grasshopper.Kernel
         GH_Structure PersistentData { get; }
         /// <summary>The data of the current solution: an input's values, an output's results.</summary>
         DataTree<object> VolatileData { get; }
+        /// <summary>Adds items to a branch of the current solution's data.</summary>
+        void AddVolatileDataList(GH_Path path, IEnumerable list);
         void ClearRuntimeMessages();
         /// <summary>Clears the data of the current solution.</summary>
         void ClearData();

@@ -25,6 +25,7 @@ namespace Grasshopper.Kernel.Parameters
         /// <summary>A parameter here holds no runtime messages of its own.</summary>
         public void ClearRuntimeMessages() { }
         public void ClearData() { VolatileData.Clear(); }
+        public void AddVolatileDataList(GH_Path path, IEnumerable list) { foreach (var item in list) VolatileData.Add(item, path); }
 
         /// <summary>Sets the default values; an array or list given as one value gives its items.</summary>
         public void SetPersistentData(params object[] values)

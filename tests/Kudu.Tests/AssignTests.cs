@@ -49,7 +49,7 @@ namespace Kudu.Tests
                 ("Output Stations", "MyType = 2\n  MaxSegSize = 500\n  MinSections = 5", "Frame.OutputStations", "2|500|5|False|False"),
                 ("Tension Compression Limits", "LimitCompressionExists = true\n  LimitCompression = 120", "Frame.TCLimits", "True|120000|False|0"),
                 ("Line Springs", "SpringProp = LS1", "Frame.Spring", "LS1"),
-                ("Additional Mass", "MassOverL = 50", "Frame.Mass", "0.05"),
+                ("Additional Mass", "MassOverL = 50", "Frame.Mass", "4.9999999999999996E-05"),
                 ("Pier Label", "PierName = P1", "Frame.Pier", "P1"),
                 ("Spandrel Label", "SpandrelName = S1", "Frame.Spandrel", "S1"),
                 ("Column Splice Overwrite", "SpliceOption = 3\n  Height = 1200", "Frame.ColumnSpliceOverwrite", "3|1200"),
@@ -66,7 +66,7 @@ namespace Kudu.Tests
                 ("Section Property", "PropName = Cab25", "Cable.Property", "Cab25"),
                 ("Property Modifiers", "Value = 1; 1; 1; 1; 1; 1; 0.5; 0.5", "Cable.Modifiers", "1;1;1;1;1;1;0.5;0.5"),
                 ("Output Stations", "MyType = 1\n  MaxSegSize = 600\n  MinSections = 3", "Cable.OutputStations", "1|600|3|False|False"),
-                ("Additional Mass", "MassOverL = 2", "Cable.Mass", "0.002"),
+                ("Additional Mass", "MassOverL = 2", "Cable.Mass", "2E-06"),
                 ("Material Overwrite", "PropName = A992", "Cable.MaterialOverwrite", "A992"),
             });
         }
@@ -82,7 +82,7 @@ namespace Kudu.Tests
                 ("Diaphragms", "DiaphragmName = D1", "Area.Diaphragm", "D1"),
                 ("Local Axes", "Ang = 30", "Area.LocalAxes", "30"),
                 ("Area Springs", "SpringProp = AS1", "Area.Spring", "AS1"),
-                ("Additional Mass", "Mass = 150\n  Replace = true", "Area.Mass", "0.00015"),
+                ("Additional Mass", "Mass = 150\n  Replace = true", "Area.Mass", "1.5000000000000002E-07"),
                 ("Pier Label", "PierName = P1", "Area.Pier", "P1"),
                 ("Spandrel Label", "SpandrelName = S1", "Area.Spandrel", "S1"),
                 ("Auto Edge Constraint", "ConstraintExists = true", "Area.EdgeConstraint", "True"),
@@ -117,8 +117,8 @@ namespace Kudu.Tests
             point.GetPanelZone("3", ref propType, ref thickness, ref k1, ref k2, ref link, ref connectivity, ref from, ref angle);
             Assert.Equal((2, 12.0, "None", 1, 1, 15.0), (propType, thickness, link, connectivity, from, angle));
             point.GetMass("3", ref mass);
-            Assert.Equal(new[] { 100.0, 100, 0, 0, 0, 20 }, mass);
-            Assert.Equal("100;100;0;0;0;20|True", Held("Point.Mass", "2"));
+            Assert.Equal(new[] { 0.1, 0.1, 0, 0, 0, 20 }, mass);
+            Assert.Equal("0.1;0.1;0;0;0;20|True", Held("Point.Mass", "2"));
         }
 
         [Fact]
@@ -128,17 +128,17 @@ namespace Kudu.Tests
                 Model + "GroupMember|G|Point|2\nGroupMember|G|Point|3\n");
             host.Runner.Run(new[] { "Assign Joint*", "  Name = G", "  M = 5; 5; 5; 0; 0; 0", "  ItemType = 1", "  IsLocalCSys = false", "  Replace = false" });
             Assert.Equal(new object[] { 0 }, host.Out("Assign Joint*", "Ret"));
-            Assert.Equal("105;105;5;0;0;0|False", Held("Point.Mass", "2"));
-            Assert.Equal("5;5;5;0;0;0|False", Held("Point.Mass", "3"));
+            Assert.Equal("0.10500000000000001;0.10500000000000001;0.005;0;0;0|False", Held("Point.Mass", "2"));
+            Assert.Equal("0.005;0.005;0.005;0;0;0|False", Held("Point.Mass", "3"));
         }
 
         [Fact]
         public void FrameAutoMeshWritesOneRowOfEightFieldsInEachBranch()
         {
-            var host = Host.Run("Assign Frame*\n  menu Frame Auto Mesh Options\n  Run? = true\n  Name = 1\n  MinNumber = true\n  NumberSegments = 4\n  MaxLength = false\n",
+            var host = Host.Run("Assign Frame*\n  menu Frame Auto Mesh Options\n  Run? = true\n  Name = 1; 2\n  MinNumber = true\n  NumberSegments = 4\n  MaxLength = false\n",
                 Model + "Table|" + FrameMesh + "|UniqueName;Auto Mesh;At Intermediate Joints;At Intersections;Min Number?;Number Segments;MaxLength?;Segment Length ft|" + FrameMesh + "|2|1\n");
-            Assert.Equal(new object[] { 0 }, host.Out("Assign Frame*", "Ret"));
-            Assert.Equal("1|Yes|Yes|Yes|Yes|4|No|", Rows("TableRow", FrameMesh).Last());
+            Assert.Equal(new object[] { 0, 0 }, host.Out("Assign Frame*", "Ret"));
+            Assert.Equal("2|Yes|Yes|Yes|Yes|4|No|", Rows("TableRow", FrameMesh).Last());
 
             host.Runner.Run(new[] { "Assign Frame*", "  Name = 3", "  AtIntersections = false", "  MinNumber = false", "  MaxLength = true", "  SegmentLength = 500" });
             Assert.Equal("3|Yes|Yes|No|No||Yes|500", Rows("TableRow", FrameMesh).Last());
@@ -147,6 +147,8 @@ namespace Kudu.Tests
             host.Runner.Run(new[] { "Assign Frame*", "  AutoMesh = false" });
             Assert.Equal("3|No||||||", Rows("TableRow", FrameMesh).Last());
             Assert.Equal(8, Host.Model.Get("Table", FrameMesh).Ss(0).Length);
+            // Each frame's row replaces its own; the other frames' rows stay.
+            Assert.Equal(new[] { "1|Yes|Yes|Yes|Yes|4|No|", "2|Yes|Yes|Yes|Yes|4|No|", "3|No||||||" }, Rows("TableRow", FrameMesh));
         }
 
         [Fact]

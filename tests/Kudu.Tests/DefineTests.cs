@@ -73,7 +73,8 @@ namespace Kudu.Tests
             Assert.Equal(new object[] { 0, 0 }, host.Out("Define Material*", "Ret"));
             Assert.Equal(new[] { "A992", "C30", "C40", "S355" }, Host.Model.Names("PropMaterial").OrderBy(n => n));
             Assert.Equal(new[] { "1", "7.6972899999999989E-05", "0" }, Host.Model.Get("PropMaterial.WeightAndMass", "A992").Values);
-            Assert.Equal(7.85e-6, Host.Model.Get("PropMaterial.WeightAndMass", "S355").D(1), 15);
+            // 7850 kg/m3 in N s2/mm4 (1 N s2/mm = 1000 kg).
+            Assert.Equal(7.85, Host.Model.Get("PropMaterial.WeightAndMass", "S355").D(1) * 1e9, 9);
             Assert.Equal("345", Host.Model.Get("PropMaterial.OSteel", "A992").S(0));
             Assert.Equal(new[] { "25000", "0.2", "9.9E-06", "0" }, Host.Model.Get("PropMaterial.MPIsotropic", "C30").Values);
             Assert.Equal("30", Host.Model.Get("PropMaterial.OConcrete", "C30").S(0));
@@ -143,11 +144,12 @@ namespace Kudu.Tests
         [Fact]
         public void ShellUniformLoadSetsReplaceTheRowsOfTheirNames()
         {
-            Host.Run("Define Shell Uniform Load Sets\n  Run? = true\n  Name = SLS1; SLS2\n  LoadPattern = LIVE; DEAD\n  LoadValue = 2; 5\n",
+            var host = Host.Run("Define Shell Uniform Load Sets\n  Run? = true\n  Name = SLS1; SLS2\n  LoadPattern = LIVE; DEAD\n  LoadValue = 2; 5\n",
                 "Table|Shell Uniform Load Sets|Name;LoadPattern;LoadValue;GUID\nTableRow|Shell Uniform Load Sets|SLS1|DEAD|0.001|\n"
                 + "TableRow|Shell Uniform Load Sets|SLS1|LIVE|0.001|\nTableRow|Shell Uniform Load Sets|SLS9|LIVE|0.003|\n");
             // kN/m2 are stored as N/mm2.
             Assert.Equal(new[] { "SLS9|LIVE|0.003|", "SLS1|LIVE|0.002|", "SLS2|DEAD|0.005|" }, Rows("Shell Uniform Load Sets").Select(r => string.Join("|", r)));
+            Assert.Equal(new object[] { 0, 0 }, host.Out("Define Shell Uniform Load Sets", "Ret"));
         }
 
         [Fact]
@@ -160,6 +162,8 @@ namespace Kudu.Tests
             Assert.Equal(new Line(6000, 0, 3000, 6000, 8000, 3000), x[3]);
             Near(new Line(1000, 6000, 0, -7000, 6000, 0), x[7]);
             Assert.Equal(new Line(6000, 8000, 0, 6000, 8000, 6000), host.Out("Edit Grid Systems*", "Z Grid")[3]);
+            Assert.Equal(new object[] { "G1", "G2" }, host.Out("Edit Grid Systems*", "Name"));
+            Assert.Equal(new object[] { 0, 0 }, host.Out("Edit Grid Systems*", "Ret"));
             Assert.Equal(new[] { "T1|G1|Cartesian|0|0|0|Default|||1250|10526880|", "T1|G2|Cartesian|1000|0|90|Default|||1250|10526880|" },
                 Rows("Grid Definitions - General").Select(r => string.Join("|", r)));
             Assert.Equal(new[] { "G1|X (Cartesian)|A|0||||||End|Yes", "G1|X (Cartesian)|B|6000||||||End|Yes", "G1|Y (Cartesian)|1|0||||||Start|Yes",

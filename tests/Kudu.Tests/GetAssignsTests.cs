@@ -37,7 +37,7 @@ namespace Kudu.Tests
                 + "Frame.Releases|F2|False;False;False;False;True;True|False;False;False;False;False;True|0;0;0;0;0;0|1000;0;0;0;2000000;0\n"
                 + "Frame.EndLengthOffset|F2|False|250|300|0.5\nFrame.InsertionPoint|F2|8|True|False|0;0;100|0;50;100|Global\n"
                 + "Frame.LocalAxes|F1|90|False\nFrame.OutputStations|F2|2|0|5|False|True\nFrame.TCLimits|F2|False|0|True|200000\n"
-                + "Frame.Spring|F2|LS1\nFrame.Mass|F2|0.05\nFrame.Pier|F1|P1\nFrame.Spandrel|F2|S1\nFrame.ColumnSpliceOverwrite|F1|3|1500\n"
+                + "Frame.Spring|F2|LS1\nFrame.Mass|F2|5E-05\nFrame.Pier|F1|P1\nFrame.Spandrel|F2|S1\nFrame.ColumnSpliceOverwrite|F1|3|1500\n"
                 + "Frame.MaterialOverwrite|F2|S355\n",
                 ("Section Property", "PropName", new object[] { "C500", "I1" }),
                 ("Property Modifiers", "Value", D(1, 1, 1, 1, 0.35, 0.35, 1, 1)),
@@ -50,7 +50,7 @@ namespace Kudu.Tests
                 ("Output Stations", "MinSections", new object[] { 0, 5 }),
                 ("Tension Compression Limits", "LimitTension", D(0, 200)),
                 ("Line Springs", "SpringProp", new object[] { "", "LS1" }),
-                // Mass per length in kg/m: 0.05 in the model's units is 50.
+                // Mass per length in kg/m: 5E-05 in the model's units is 50.
                 ("Additional Mass", "MassOverL", D(0, 50)),
                 ("Pier Label", "PierName", new object[] { "P1", "" }),
                 ("Spandrel Label", "SpandrelName", new object[] { "", "S1" }),
@@ -64,7 +64,7 @@ namespace Kudu.Tests
             const string panelZones = "Point.PanelZone|1|1|25|3000000|4000000|PZ1|2|1|30\nPoint.PanelZone|2|2|40|5000000|6000000|PZ2|1|0|45\n";
             EachMode("Get Joint Assigns*", "1; 2",
                 "Point.Restraint|1|True;True;True;False;False;False\nPoint.Spring|2|10;20;30;1000000;2000000;3000000|True\n"
-                + "Point.Diaphragm|1|3|D1\nPoint.Mass|2|1;2;3;0;0;0|False\n" + panelZones,
+                + "Point.Diaphragm|1|3|D1\nPoint.Mass|2|0.001;0.002;0.003;0;0;0|False\n" + panelZones,
                 ("Restraints", "Value", new object[] { true, true, true, false, false, false, false, false, false, false, false, false }),
                 ("Springs", "K", D(0, 0, 0, 0, 0, 0, 10, 20, 30, 1, 2, 3)),
                 ("Diaphragms", "DiaphragmOption", new object[] { 3, 0 }),
@@ -85,7 +85,7 @@ namespace Kudu.Tests
         {
             EachMode("Get Shell Assigns*", "A1; A2",
                 "Area.Property|A1|SLAB200\nArea.Opening|A2|True\nArea.Modifiers|A1|1;1;1;0.25;0.25;0.25;1;1;1;1\nArea.Diaphragm|A2|D1\n"
-                + "Area.LocalAxes|A1|30|False\nArea.Spring|A1|AS1\nArea.Mass|A2|0.000005\nArea.Pier|A2|P1\nArea.Spandrel|A1|S1\n"
+                + "Area.LocalAxes|A1|30|False\nArea.Spring|A1|AS1\nArea.Mass|A2|5E-09\nArea.Pier|A2|P1\nArea.Spandrel|A1|S1\n"
                 + "Area.EdgeConstraint|A1|True\nArea.MaterialOverwrite|A2|C40\n",
                 ("Section Property", "PropName", new object[] { "SLAB200", "" }),
                 ("Openings", "IsOpening", new object[] { false, true }),

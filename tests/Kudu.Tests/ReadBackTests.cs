@@ -67,9 +67,19 @@ namespace Kudu.Tests
         }
 
         [Fact]
+        public void GridSystemsReadBackInTheDocumentsUnitsWithTheirColours()
+        {
+            // Edited in a cm document, read in a mm one: the factors are the mm document's.
+            var host = Host.Run("units cm\nEdit Grid Systems*\n  Run? = true\n  Name = G1; G2\n  XoYoRZ = 120,240,0\n  OX = 0; 600\n  OY = 0; 800\n"
+                + "  GridColor = 255,128,0; 0,0,255\nunits mm\nGet Grid Systems*\n  Run? = true\n", Stories);
+            Assert.Equal("1200,2400,0 | 1200,2400,0", Items(host, "Get Grid Systems*", "XoYoRZ"));
+            Assert.Equal("255,128,0 | 0,0,255", Items(host, "Get Grid Systems*", "GridColor"));
+        }
+
+        [Fact]
         public void DrawnTendonsAndStripsReadBackWithTheirPoints()
         {
-            var host = Host.Run("units m\n" + Drawn + "Get Tendons\n  Run? = true\nGet Design Strips\n  Run? = true\n", attach: false);
+            var host = Host.Run("units m\n" + Drawn + "Get Tendons\n  Run? = true\nGet Design Strips\n  Run? = true\n", DisplayTests.ConnectivityTables, attach: false);
             Assert.Equal("T1 | T2", Items(host, "Get Tendons", "Name"));
             Assert.Equal("0,0,2.5 > 3,0,2 > 6,0,2.5 | 0,6,2.5 > 6,6,2.5", Items(host, "Get Tendons", "Curve"));
             Assert.Equal("S1 | S2", Items(host, "Get Design Strips", "Name"));
@@ -86,7 +96,7 @@ namespace Kudu.Tests
         public void TheSavedModelOpensWithTheGridsTendonsAndStripsDefined()
         {
             string saved = Path.GetTempFileName();
-            var host = Host.Run("units m\n" + Drawn + CartesianGrid + "Save\n  Run? = true\n  FileName = " + saved + "\n", Stories, attach: false);
+            var host = Host.Run("units m\n" + Drawn + CartesianGrid + "Save\n  Run? = true\n  FileName = " + saved + "\n", Stories + DisplayTests.ConnectivityTables, attach: false);
             Assert.Equal(new object[] { 0 }, host.Out("Save", "Ret"));
 
             Environment.SetEnvironmentVariable("CSIAPI_MODEL", saved);
