@@ -319,7 +319,7 @@ namespace CSiAPIv1
         /// <summary>
         /// Reads the "DesignStrip" record: name = strip, values (one entry a strip point, joined by ';')
         /// PointName, X, Y, Z, R, WMin, WMax, W, Openings. Applying "Strip Object Connectivity" rows sets
-        /// the first four (cDatabaseTables.PointCells).
+        /// the first four (cDatabaseTables.PointFields).
         /// </summary>
         public int GetDesignStrip_1(string Name, ref int NumberPoints, ref string[] PointName, ref double[] X, ref double[] Y, ref double[] Z,
             ref double[] R, ref double[] WMin, ref double[] WMax, ref double[] W, ref bool[] Openings)

@@ -27,7 +27,7 @@ namespace CSiAPIv1
         /// <summary>
         /// The tables whose rows are objects of a kind, named by each row's first cell: applying
         /// rows adds the objects they name (a record with no values, or with its points where
-        /// PointCells says), deleting an object takes its rows.
+        /// PointFields says), deleting an object takes its rows.
         /// </summary>
         internal static readonly Dictionary<string, string> ObjectTables = new Dictionary<string, string>
         {
@@ -37,16 +37,16 @@ namespace CSiAPIv1
         };
 
         /// <summary>
-        /// The object tables whose rows give each object its points: the cells naming them, in row
-        /// order (those left empty skipped). Applying them sets the object's record from its rows:
-        /// "Tendon" [point names] (cell 2, Point); "DesignStrip" [point names, their x, y, z] (cells
-        /// 2 and 3, StartPoint and EndPoint, as the ETABS table lays them out). The points are
+        /// The object tables whose rows give each object its points: the field keys of the cells
+        /// naming them, in row order (those left empty skipped), wherever the table lays them out.
+        /// Applying them sets the object's record from its rows: "Tendon" [point names] (Point);
+        /// "DesignStrip" [point names, their x, y, z] (StartPoint and EndPoint). The points are
         /// "Point" records; the rows stay the tables' and go with the object when it is deleted.
         /// </summary>
-        private static readonly Dictionary<string, int[]> PointCells = new Dictionary<string, int[]>
+        private static readonly Dictionary<string, string[]> PointFields = new Dictionary<string, string[]>
         {
-            { "Tendon Object Connectivity", new[] { 2 } },
-            { "Strip Object Connectivity", new[] { 2, 3 } },
+            { "Tendon Object Connectivity", new[] { "Point" } },
+            { "Strip Object Connectivity", new[] { "StartPoint", "EndPoint" } },
         };
 
         /// <summary>The fields whose value selects a row for display by case or combination.</summary>
@@ -175,7 +175,7 @@ namespace CSiAPIv1
                     foreach (var name in rows.Select(row => row.FirstOrDefault()).Distinct())
                     {
                         if (string.IsNullOrEmpty(name)) continue;
-                        if (PointCells.TryGetValue(edit.Key, out var cells)) M.Set(kind, name, PointValues(kind, rows.Where(row => row.FirstOrDefault() == name), cells));
+                        if (PointFields.TryGetValue(edit.Key, out var fields)) M.Set(kind, name, PointValues(kind, rows.Where(row => row.FirstOrDefault() == name), fields.Select(f => System.Array.IndexOf(keys, f)).ToArray()));
                         else if (!M.Has(kind, name)) M.Add(kind, name);
                     }
                 }
@@ -193,7 +193,7 @@ namespace CSiAPIv1
         /// <summary>The object's record values from its rows: the point names, and for a strip their x, y, z (0 for a point the model lacks).</summary>
         private object[] PointValues(string kind, IEnumerable<string[]> rows, int[] cells)
         {
-            var points = rows.SelectMany(row => cells.Where(c => c < row.Length && !string.IsNullOrEmpty(row[c])).Select(c => row[c])).ToArray();
+            var points = rows.SelectMany(row => cells.Where(c => c >= 0 && c < row.Length && !string.IsNullOrEmpty(row[c])).Select(c => row[c])).ToArray();
             if (kind == "Tendon") return new object[] { points };
             var xyz = points.Select(p => M.Coordinates(p) ?? new double[3]).ToArray();
             return new object[] { points, xyz.Select(c => c[0]), xyz.Select(c => c[1]), xyz.Select(c => c[2]) };

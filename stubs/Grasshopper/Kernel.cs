@@ -304,7 +304,8 @@ namespace Grasshopper.Kernel
     /// <summary>
     /// Data access for one iteration. An item input gives its item at the iteration (its last
     /// item past its end); a list input gives all its items. Item outputs collect the iterations'
-    /// items in branch {0}; list outputs get branch {i} where there are several iterations.
+    /// items in branch {0}; list outputs get branch {i} where there are several iterations; a
+    /// tree set in each iteration is added to the output (items on a path it holds appended).
     /// </summary>
     internal class GH_DataAccess : IGH_DataAccess
     {
@@ -403,7 +404,6 @@ namespace Grasshopper.Kernel
         {
             if (index < 0 || index >= owner.Params.Output.Count) return false;
             var target = owner.Params.Output[index].VolatileData;
-            target.Clear();
             foreach (var path in tree.Paths)
             {
                 target.EnsurePath(path).AddRange(tree.Items(path).Cast<object>());

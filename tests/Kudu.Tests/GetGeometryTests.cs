@@ -82,9 +82,10 @@ namespace Kudu.Tests
             Assert.Equal(new object[] { "Beam" }, host.Out(component, "DesignOrientation"));
             Assert.Equal(new object[] { 8 }, host.Out(component, "CardinalPoint"));
 
-            host.Runner.Run(Lines(component + "\n  menu OnStory\n  Run? = true\n  StoryName = L2"));
-            Assert.Equal(new object[] { "F4" }, host.Out(component, "Name"));
-            Assert.Equal("{0} 2 | 12", Tree(host, component, "PointNames"));
+            // On two stories: a list output gets a branch a story, a point tree adds each story's to its branches.
+            host.Runner.Run(Lines(component + "\n  menu OnStory\n  Run? = true\n  StoryName = L1; L2"));
+            Assert.Equal("{0} F1 | F2; {1} F4", Tree(host, component, "Name"));
+            Assert.Equal("{0} 1 | 2 | 2 | 12; {1} 2 | 3", Tree(host, component, "PointNames"));
         }
 
         [Theory]

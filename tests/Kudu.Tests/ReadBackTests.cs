@@ -77,6 +77,16 @@ namespace Kudu.Tests
         }
 
         [Fact]
+        public void StripsDrawnAsSafeReadBackWithTheirPoints()
+        {
+            // SAFE's strip table has no CutByX field, so its point fields come a cell earlier.
+            var host = Host.Run("units m\nAttach\n  Run? = true\n  Object = 2\nDraw Design Strips\n  Run? = true\n  Curve = 0,3,0 > 3,3,0 > 6,3,0; 3,0,0 > 3,6,0\n"
+                + "  Name = S1; S2\nGet Design Strips\n  Run? = true\n",
+                "Table|Strip Object Connectivity|Name;StartPoint;EndPoint;SWL;SWR;EWL;EWR;AutoWiden;Layer;CutY\n", attach: false);
+            Assert.Equal("0,3,0 > 3,3,0 > 6,3,0 | 3,0,0 > 3,6,0", Items(host, "Get Design Strips", "Curve"));
+        }
+
+        [Fact]
         public void DrawnTendonsAndStripsReadBackWithTheirPoints()
         {
             var host = Host.Run("units m\n" + Drawn + "Get Tendons\n  Run? = true\nGet Design Strips\n  Run? = true\n", DisplayTests.ConnectivityTables, attach: false);
