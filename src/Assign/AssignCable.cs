@@ -343,7 +343,7 @@ namespace Kudu.Assign
 
                     if (!DA.GetData(1, ref name)) { return; }
                     // All values in the list are passed through; the persistent default is eight
-                    // zeros, matching the eight modifiers the description lists.
+                    // ones, matching the eight modifiers the description lists.
                     if (!DA.GetDataList(2, myDoubleList)) { return; }
                     DA.GetData(3, ref myInt);
 
@@ -578,8 +578,8 @@ namespace Kudu.Assign
             p.Access = GH_ParamAccess.list;
             p.Optional = true;
 
-            // new double[8] gives eight zeros, not ones, as the default list.
-            p.SetPersistentData(new double[8]);
+            // The default list is eight ones, leaving every property unmodified.
+            p.SetPersistentData(new double[] { 1, 1, 1, 1, 1, 1, 1, 1 });
             return p;
         }
 
