@@ -263,7 +263,7 @@ namespace Kudu.Assign
                 case Mode.Point:
                     // Required inputs abort the solve when missing; optional ones keep their
                     // defaults above.
-                    if (!DA.GetData(1, ref Name)) { return; }
+                    DA.GetData(1, ref Name);
                     if (!DA.GetData(2, ref LoadPat)) { return; }
                     if (!DA.GetData(3, ref MyType)) { return; }
                     if (!DA.GetData(4, ref Dir)) { return; }
