@@ -254,9 +254,9 @@ namespace Kudu.Assign
             switch (GetMode())
             {
                 case Mode.Force:
-                    // Name, LoadPat and Value are required for the call. If any of them is
-                    // missing, the solve stops without output.
-                    if (!DA.GetData(1, ref name))
+                    // LoadPat and Value are required for the call, and Name is too unless ItemType
+                    // is SelectedObjects. If any of them is missing, the solve stops without output.
+                    if (!DA.GetData(1, ref name) && !(DA.GetData(6, ref ItemMode) && ItemMode == 2))
                     {
                         return;
                     }
@@ -302,7 +302,7 @@ namespace Kudu.Assign
                     RetVal = Utilities.SapModel.PointObj.SetLoadForce(name, LoadPat, ref value, replace, CSys, (eItemType)ItemMode);
                     break;
                 case Mode.GroundDisplacement:
-                    if (!DA.GetData(1, ref name))
+                    if (!DA.GetData(1, ref name) && !(DA.GetData(6, ref ItemMode) && ItemMode == 2))
                     {
                         return;
                     }
