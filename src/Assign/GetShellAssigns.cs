@@ -648,14 +648,13 @@ namespace Kudu.Assign
 
             Utilities.SetGH_ActiveObject(this);
 
-            // If conversion factors cannot be set, the method returns early and the appendix list
-            // from the previous solve is left in place.
-            if (!Utilities.SetConversionFactors())
-                return;
-
             // A fresh list per solve makes sure rows queued in an earlier solve are not merged
             // into the table a second time.
             tableDataAppendix = new List<string>();
+
+            // If conversion factors cannot be set, the method returns early.
+            if (!Utilities.SetConversionFactors())
+                return;
         }
         /// <summary>
         /// After all iterations of a solve, the rows gathered in tableDataAppendix are merged into
@@ -698,6 +697,8 @@ namespace Kudu.Assign
                 // This is the stride through both flat arrays. For example, with 5 fields and 15
                 // cells in tabledata there are 3 rows, starting at indices 0, 5 and 10.
                 int tablecolcount = FieldName.Length;
+                if (tablecolcount == 0)
+                    return;
 
                 // Each step of i handles one pending row. The loop assumes tableDataAppendix.Count
                 // is a whole multiple of tablecolcount, because i + k indexes up to i +
@@ -754,8 +755,10 @@ namespace Kudu.Assign
                 int NumWarnMsgs = 0;
                 int NumInfoMsgs = 0;
                 string ImportLog = null;
-                // The import counts and log are collected here but not read afterwards.
+                // Fatal errors from the import are shown as a runtime error with the import log.
                 Utilities.SapModel.DatabaseTables.ApplyEditedTables(FillImportLog, ref NumFatalErrors, ref NumErrorMsgs, ref NumWarnMsgs, ref NumInfoMsgs, ref ImportLog);
+                if (NumFatalErrors > 0)
+                    this.AddRuntimeMessage(GH_RuntimeMessageLevel.Error, ImportLog ?? "Applying the edited table failed.");
             }
         }
         /// <summary>
