@@ -72,8 +72,9 @@ namespace Kudu.Define
 			// description lists.
 			eCNameType cNameType1 = (eCNameType)cNameType;
 			
-			int ret = Utilities.SapModel.RespCombo.Add(name, comboType);
-			ret *= Utilities.SapModel.RespCombo.SetCaseList(name, ref cNameType1, cName, sf);
+			// A combination that is there already takes the case too, so only adding the case decides Ret.
+			Utilities.SapModel.RespCombo.Add(name, comboType);
+			int ret = Utilities.SapModel.RespCombo.SetCaseList(name, ref cNameType1, cName, sf);
 			
 			Utilities.CheckRet(ret);
 			
