@@ -126,9 +126,9 @@ namespace Kudu.Define
 			param.AddNamedValue("Notional, 12", 12);
 			param.AddNamedValue("PatternLive, 13", 13);
 			param.AddNamedValue("Wave, 14", 14);
-			param.AddNamedValue("Rooflive, 15", 15);
-			param.AddNamedValue("Braking, 16", 16);
-			param.AddNamedValue("Centrifugal, 17", 17);
+			param.AddNamedValue("Braking, 15", 15);
+			param.AddNamedValue("Centrifugal, 16", 16);
+			param.AddNamedValue("Friction, 17", 17);
 			param.AddNamedValue("Ice, 18", 18);
 			param.AddNamedValue("WindOnLiveLoad, 19", 19);
 			param.AddNamedValue("HorizontalEarthPressure, 20", 20);

@@ -25,9 +25,7 @@ namespace CSiAPIv1
     {
         Dead = 1, SuperDead = 2, Live = 3, ReduceLive = 4, Quake = 5, Wind = 6, Snow = 7, Other = 8,
         Move = 9, Temperature = 10, Rooflive = 11, Notional = 12, PatternLive = 13, Wave = 14,
-        /// <summary>The caller names 15 "Rooflive" as well as 11.</summary>
-        Rooflive15 = 15,
-        Braking = 16, Centrifugal = 17, Ice = 18, WindOnLiveLoad = 19, HorizontalEarthPressure = 20,
+        Braking = 15, Centrifugal = 16, Friction = 17, Ice = 18, WindOnLiveLoad = 19, HorizontalEarthPressure = 20,
         VerticalEarthPressure = 21, EarthSurcharge = 22, DownDrag = 23, VehicleCollision = 24,
         VesselCollision = 25, TemperatureGradient = 26, Settlement = 27, Shrinkage = 28, Creep = 29,
         WaterloadPressure = 30, LiveLoadSurcharge = 31, LockedInForces = 32, PedestrianLL = 33,
