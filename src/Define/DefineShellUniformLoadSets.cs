@@ -81,7 +81,7 @@ namespace Kudu.Define
                             // A matching cell marks the start of a record with that set name;
                             // removing at the same index once per field drops the whole record, so
                             // a name given again replaces the old set.
-                            if (newTableData[j] == noDuplicatenameList[i])
+                            if (j % fieldsKeysIncluded.Length == 0 && newTableData[j] == noDuplicatenameList[i])
                             {
                                 for (int k = 0; k < fieldsKeysIncluded.Length; k++)
                                 {
@@ -99,7 +99,11 @@ namespace Kudu.Define
                     // Record count assumes the flat array holds whole records; for example 12
                     // strings over 4 fields gives 3 records.
                     numberRecords = tableData.Length / fieldsKeysIncluded.Length;
-                    Utilities.SapModel.DatabaseTables.SetTableForEditingArray(tableKey, ref tableVersion, ref fieldsKeysIncluded, numberRecords, ref tableData);
+                    ret = Utilities.SapModel.DatabaseTables.SetTableForEditingArray(tableKey, ref tableVersion, ref fieldsKeysIncluded, numberRecords, ref tableData);
+                    if (ret != 0)
+                    {
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "SetTableForEditingArray returned " + ret + ".");
+                    }
                 }
             }
 
@@ -116,6 +120,10 @@ namespace Kudu.Define
                     // Edited tables only take effect in the model after they are applied; this
                     // runs only when rows were collected.
                     int ret = Utilities.SapModel.DatabaseTables.ApplyEditedTables(fillImportLog, ref numFatalErrors, ref numErrorMsgs, ref numWarnMsgs, ref numInfoMsgs, ref importLog);
+                    if (ret != 0 || numFatalErrors > 0 || numErrorMsgs > 0)
+                    {
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "ApplyEditedTables returned " + ret + " with " + numFatalErrors + " fatal errors and " + numErrorMsgs + " errors. " + importLog);
+                    }
                     // Each item collected gets the return of applying the table.
                     Params.Output[0].AddVolatileDataList(new Grasshopper.Kernel.Data.GH_Path(0), System.Linq.Enumerable.Repeat(ret, numberRecordsToAppend));
                 }
