@@ -574,6 +574,10 @@ namespace Kudu.Define
 						DA.GetData(10, ref DShearStudHeight);
 						DA.GetData(11, ref DShearStudFu);
 
+						// Unit conversions
+
+						Utilities.ConvertToDefaultUnits(ref DShearStudFu, Utilities.Unit.StressInput);
+
 						Return = Utilities.SapModel.PropArea.SetDeckSolidSlab(SName, DSlabDepth, DShearStudDiameter, DShearStudHeight, DShearStudFu);
 						Utilities.CheckRet(Return);
 						break;
