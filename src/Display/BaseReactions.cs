@@ -125,7 +125,7 @@ namespace Kudu.Display
             Point3d GlobalXYZ = new Point3d(GlobalX, GlobalY, GlobalZ);
             // Scaling about the origin by 1/factor converts the reporting point's length units.
             // For example, with a factor of 1000 the coordinate 5000 becomes 5.
-            GlobalXYZ.Transform(new Transform(1/Utilities.GetConversionFactor(Utilities.Unit.AbsoluteDistance)));
+            GlobalXYZ.Transform(Transform.Scale(new Point3d(0, 0, 0), 1 / Utilities.GetConversionFactor(Utilities.Unit.AbsoluteDistance)));
 
             // Output Variables: Units
             Utilities.ConvertFromDefaultUnits(ref FX, Utilities.Unit.Force);
