@@ -17,6 +17,7 @@ using Rhino.Geometry.Collections;
 using CSiAPIv1;
 using Kudu.Properties;
 using System.Runtime.InteropServices;
+using GH_IO.Serialization;
 
 namespace Kudu.Display
 {
@@ -292,6 +293,18 @@ namespace Kudu.Display
         public IGH_Param CreateParameter(GH_ParameterSide side, int index)
         {
             return null;
+        }
+
+        /// <summary>
+        /// Builds the layout for the stored mode before the saved parameters are read onto it.
+        /// </summary>
+        public override bool Read(GH_IReader reader)
+        {
+            int mode = 0;
+            GH_IReader valueTable = reader.FindChunk("ValueTable");
+            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+            UpdateParameters((Mode)mode);
+            return base.Read(reader);
         }
 
         public bool DestroyParameter(GH_ParameterSide side, int index)

@@ -167,6 +167,9 @@ namespace Grasshopper.Kernel
         protected virtual void AppendAdditionalComponentMenuItems(ToolStripDropDown menu) { }
         public virtual void DrawViewportWires(IGH_PreviewArgs args) { }
 
+        /// <summary>Reads the component back from a saved file; the host opens none, so nothing is read.</summary>
+        public virtual bool Read(GH_IO.Serialization.GH_IReader reader) { return true; }
+
         /// <summary>The model tolerance of the Rhino document.</summary>
         public static double DocumentTolerance() { return Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance; }
 
