@@ -18,9 +18,14 @@ namespace Kudu.Display
     {
         /// <summary>
         /// Counts SolveInstance calls within one solution. It is zero only for the first data
-        /// branch, which is when the output selection is sent to the model.
+        /// branch, which is when the output selection is always sent to the model.
         /// </summary>
         private int i;
+
+        /// <summary>
+        /// The LoadCaseComboName list last sent to the model in the current solution.
+        /// </summary>
+        private List<string> lastLoadCaseList;
 
         /// <summary>
         /// A new instance of this class will be created for each drag operation.
@@ -478,12 +483,13 @@ namespace Kudu.Display
             DA.GetData(2, ref itemTypeElm); // Input: ItemTypeElm
             DA.GetDataList(3, loadCaseList); // Input: LoadCaseComboName
 
-            // The case/combo selection is sent to the model only on the first solve of a run,
-            // because i is reset in BeforeSolveInstance and raised after each SolveInstance. Later
-            // data branches reuse that selection, so a branch with different LoadCaseComboName
-            // values still gets the cases chosen by the first branch.
-            if (i == 0)
+            // The case/combo selection is sent to the model on the first solve of a run, because
+            // i is reset in BeforeSolveInstance and raised after each SolveInstance. Later data
+            // branches reuse that selection unless their LoadCaseComboName values differ from the
+            // list last sent, in which case the selection is sent again.
+            if (i == 0 || lastLoadCaseList == null || !lastLoadCaseList.SequenceEqual(loadCaseList))
             {
+                lastLoadCaseList = new List<string>(loadCaseList);
 
                 // First deselect all load cases and combos.
                 int ret2 = SapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
