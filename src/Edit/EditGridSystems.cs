@@ -946,8 +946,8 @@ namespace Kudu.Edit
                             // {0, 6, 12}, every X line runs from y=0 to y=12.
                             xLines.Add(
                                 new Line(
-                                    ordinateX[k], ordinateY.Min(), stories_Elevation[j],
-                                    ordinateX[k], ordinateY.Max(), stories_Elevation[j]
+                                    ordinateX[k], ordinateY.DefaultIfEmpty().Min(), stories_Elevation[j],
+                                    ordinateX[k], ordinateY.DefaultIfEmpty().Max(), stories_Elevation[j]
                                 )
                             );
                         }
@@ -957,8 +957,8 @@ namespace Kudu.Edit
                         {
                             yLines.Add(
                                 new Line(
-                                    ordinateX.Min(), ordinateY[k], stories_Elevation[j],
-                                    ordinateX.Max(), ordinateY[k], stories_Elevation[j]
+                                    ordinateX.DefaultIfEmpty().Min(), ordinateY[k], stories_Elevation[j],
+                                    ordinateX.DefaultIfEmpty().Max(), ordinateY[k], stories_Elevation[j]
                                 )
                             );
                         }
@@ -1248,7 +1248,7 @@ namespace Kudu.Edit
                     grids = new List<Line>();
 
                     // Establish maximum R grid for T gridline.
-                    double maxOrdinateR = ordinateR.Max();
+                    double maxOrdinateR = ordinateR.DefaultIfEmpty().Max();
                     #endregion
                     #endregion
                     #region Output Code
@@ -1277,12 +1277,13 @@ namespace Kudu.Edit
                         }
                         // The loop never draws a ray for the last angle, so one is added here at
                         // the largest angle.
-                        tLines.Add(
-                            new Line(
-                                0, 0, stories_Elevation[j],
-                                maxOrdinateR * Math.Cos(ordinateT.Max() * Math.PI / 180.0), maxOrdinateR * Math.Sin(ordinateT.Max() * Math.PI / 180.0), stories_Elevation[j]
-                            )
-                        );
+                        if (numT > 0)
+                            tLines.Add(
+                                new Line(
+                                    0, 0, stories_Elevation[j],
+                                    maxOrdinateR * Math.Cos(ordinateT.Max() * Math.PI / 180.0), maxOrdinateR * Math.Sin(ordinateT.Max() * Math.PI / 180.0), stories_Elevation[j]
+                                )
+                            );
                     }
 
                     // Intersections.
