@@ -18,6 +18,7 @@ namespace Kudu.Edit
         /// AfterSolveInstance applies the edits only in that case.
         /// </summary>
         private List<string> TableDataUser;
+        private bool TableEditsCancelled;
         public InteractiveDatabase()
             : base("Interactive Database", "IntrctvDtbs", "CSiAPIv1.SapModel.DatabaseTables.SetTableForEditingArray().", "Kudu", "#Edit")
         {
@@ -45,6 +46,7 @@ namespace Kudu.Edit
             // Clear the data left over from the last solution so that edits are only applied when
             // new table data was read this time.
             TableDataUser = null;
+            TableEditsCancelled = false;
         }
         protected override void AfterSolveInstance()
         {
@@ -59,8 +61,10 @@ namespace Kudu.Edit
                 int NumWarnMsgs = 0;
                 int NumInfoMsgs = 0;
                 string ImportLog = null;
-                Utilities.SapModel.DatabaseTables.ApplyEditedTables(FillImportLog, ref NumFatalErrors,
+                int RetApply = Utilities.SapModel.DatabaseTables.ApplyEditedTables(FillImportLog, ref NumFatalErrors,
                     ref NumErrorMsgs, ref NumWarnMsgs, ref NumInfoMsgs, ref ImportLog);
+                if (RetApply != 0 || NumFatalErrors > 0 || NumErrorMsgs > 0)
+                    AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "ApplyEditedTables failed. " + ImportLog);
             }
         }
         protected override void SolveInstance(IGH_DataAccess DA)
@@ -87,15 +91,24 @@ namespace Kudu.Edit
             string[] TableData_OLD = new string[] { };
             int Ret = 0;
 
-            // Discard any pending table edits so the table read below reflects the model rather
-            // than edits that were never applied.
-            Utilities.SapModel.DatabaseTables.CancelTableEditing();
+            // Discard any pending table edits once per solution so the table read below reflects
+            // the model rather than edits that were never applied.
+            if (!TableEditsCancelled)
+            {
+                Utilities.SapModel.DatabaseTables.CancelTableEditing();
+                TableEditsCancelled = true;
+            }
 
             if (FieldKeysIncluded_.Count() == 0 || FieldKeysIncluded_ == null)
             {
-                Utilities.SapModel.DatabaseTables.GetTableForEditingArray(TableKey,
+                Ret = Utilities.SapModel.DatabaseTables.GetTableForEditingArray(TableKey,
                     GroupName, ref TableVersion, ref FieldsKeysIncluded,
                     ref NumberRecords, ref TableData_OLD);
+                if (Ret != 0 || FieldsKeysIncluded.Count() == 0)
+                {
+                    AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "The table " + TableKey + " could not be read.");
+                    return;
+                }
 
                 // Add the user rows after the existing rows. With 3 fields, 6 existing values plus
                 // 3 new values make 9 values, which is 3 records.
@@ -107,9 +120,14 @@ namespace Kudu.Edit
             }
             else
             {
-                Utilities.SapModel.DatabaseTables.GetTableForEditingArray(TableKey,
+                Ret = Utilities.SapModel.DatabaseTables.GetTableForEditingArray(TableKey,
                     GroupName, ref TableVersion, ref FieldsKeysIncluded,
                     ref NumberRecords, ref TableData_OLD);
+                if (Ret != 0 || FieldsKeysIncluded.Count() == 0)
+                {
+                    AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "The table " + TableKey + " could not be read.");
+                    return;
+                }
 
                 // Find the table column for each field key the user gave. IndexOf returns -1 for a
                 // key the table does not have.
@@ -117,6 +135,12 @@ namespace Kudu.Edit
                 for (var i = 0; i < FieldKeysIncluded_.Count(); i++)
                 {
                     idx_fields_parameters.Add(FieldsKeysIncluded.ToList().IndexOf(FieldKeysIncluded_[i]));
+                }
+
+                if (idx_fields_parameters.Contains(-1))
+                {
+                    AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "A field key in FieldKeysIncluded is not in the table " + TableKey + ".");
+                    return;
                 }
 
                 var TableData_OLD_sort = new List<string>();
