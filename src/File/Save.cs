@@ -73,10 +73,10 @@ namespace Kudu.File
                 return;
             }
 
-            string FileName = null;
-            // FileName is optional, so when it is unwired GetData returns false and the method
-            // exits before Save is called; no path means no save.
-            if (!DA.GetData<string>(1, ref FileName)) return;
+            string FileName = "";
+            // FileName is optional, so when it is unwired GetData returns false and the blank
+            // path is kept; a blank path saves the model to its present file.
+            DA.GetData<string>(1, ref FileName);
             int ret = Utilities.SapModel.File.Save(FileName);
             // CheckRet sees the status before it is output; zero means the save succeeded.
             Utilities.CheckRet(ret);

@@ -152,9 +152,12 @@ namespace CSiAPIv1
             return xyz != null && Math.Abs(xyz[2] - elevation) < 1e-6;
         }
 
+        /// <summary>The model file the program opened; null for a blank model.</summary>
+        public string FilePath { get; private set; }
+
         public static ModelStore Load(string path)
         {
-            var model = new ModelStore();
+            var model = new ModelStore { FilePath = path };
             foreach (var line in File.ReadAllLines(path))
             {
                 if (line.Trim().Length == 0 || line.StartsWith("#", StringComparison.Ordinal)) continue;
@@ -164,9 +167,10 @@ namespace CSiAPIv1
             return model;
         }
 
+        /// <summary>Writes the model file at the path, or where it was opened from where the path is blank.</summary>
         public void Save(string path)
         {
-            File.WriteAllLines(path, records.Select(r => r.ToString()));
+            File.WriteAllLines(string.IsNullOrEmpty(path) ? FilePath : path, records.Select(r => r.ToString()));
         }
     }
 }
