@@ -981,6 +981,7 @@ namespace Kudu.Get
 
                     ret = Utilities.SapModel.FrameObj.GetReleases(Name, ref II, ref JJ, ref StartValue, ref EndValue);
                     Utilities.CheckRet(ret);
+                    if (ret != 0) { DA.SetData(0, ret); DA.SetData(1, Name); return; }
                     
                     // Indices 0–2 are U1–U3 springs in force per length, and 3–5 are R1–R3 springs
                     // in force-length per radian. That is why the first three use translational
@@ -1053,7 +1054,6 @@ namespace Kudu.Get
                     // to the document's units.
                     Utilities.ConvertFromDefaultUnits(ref Length1, Utilities.Unit.Length);
                     Utilities.ConvertFromDefaultUnits(ref Length2, Utilities.Unit.Length);
-                    Utilities.ConvertFromDefaultUnits(ref RZ, Utilities.Unit.Angles);
 
                     DA.SetData(0, ret);
                     DA.SetData(1, Name);
@@ -1122,6 +1122,7 @@ namespace Kudu.Get
                     
                     ret = Utilities.SapModel.FrameObj.GetOutputStations(Name, ref MyType, ref MaxSegSize, ref MinSections, ref NoOutputAndDesignAtElementEnds, ref NoOutputAndDesignAtPointLoads);
                     Utilities.CheckRet(ret);
+                    Utilities.ConvertFromDefaultUnits(ref MaxSegSize, Utilities.Unit.Length);
 
                     DA.SetData(0, ret);
                     DA.SetData(1, Name);
@@ -1227,6 +1228,7 @@ namespace Kudu.Get
 
                     ret = Utilities.SapModel.FrameObj.GetColumnSpliceOverwrite(Name, ref SpliceOption, ref Height);
                     Utilities.CheckRet(ret);
+                    Utilities.ConvertFromDefaultUnits(ref Height, Utilities.Unit.Length);
 
                     DA.SetData(0, ret);
                     DA.SetData(1, Name);
