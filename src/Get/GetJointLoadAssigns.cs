@@ -270,14 +270,14 @@ namespace Kudu.Get
                     double[] M2 = new double[0];
                     double[] M3 = new double[0];
 
-                    // Name is optional on the socket, but a missing Name stops the solve here with
-                    // no outputs written.
-                    if (!DA.GetData(1, ref Name))
-                        return;
                     // ItemType falls back to its persistent value 0 when unset. The int is cast
                     // straight to eItemType using the named values 0 Object, 1 Group and 2
                     // SelectedObjects.
                     DA.GetData(2, ref ItemType);
+                    // Name is optional on the socket; a missing Name stops the solve here with
+                    // no outputs written, unless ItemType is SelectedObjects, which ignores Name.
+                    if (!DA.GetData(1, ref Name) && ItemType != 2)
+                        return;
 
                     ret = Utilities.SapModel.PointObj.GetLoadForce(Name,
                         ref NumberItems,
@@ -331,9 +331,9 @@ namespace Kudu.Get
                     double[] R2 = new double[0];
                     double[] R3 = new double[0];
 
-                    if (!DA.GetData(1, ref Name))
-                        return;
                     DA.GetData(2, ref ItemType);
+                    if (!DA.GetData(1, ref Name) && ItemType != 2)
+                        return;
 
                     ret = Utilities.SapModel.PointObj.GetLoadDispl(Name,
                         ref NumberItems,
