@@ -159,7 +159,7 @@ namespace Kudu.Get
                 Utilities.ConvertFromDefaultUnits(ref Mass_i, Utilities.Unit.Mass_Volume);
                 Utilities.ConvertFromDefaultUnits(ref E_i, Utilities.Unit.Modulus);
                 Utilities.ConvertFromDefaultUnits(ref A_i, Utilities.Unit.ThermalCoefficient);
-                Utilities.ConvertFromDefaultUnits(ref G_i, Utilities.Unit.StressInput);
+                Utilities.ConvertFromDefaultUnits(ref G_i, Utilities.Unit.Modulus);
                 Utilities.ConvertFromDefaultUnits(ref Fy_i, Utilities.Unit.StressInput);
                 Utilities.ConvertFromDefaultUnits(ref Fu_i, Utilities.Unit.StressInput);
                 Utilities.ConvertFromDefaultUnits(ref EFy_i, Utilities.Unit.StressInput);
