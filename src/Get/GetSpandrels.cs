@@ -113,8 +113,13 @@ namespace Kudu.Get
             // The return code is checked here, but Ret is still output whatever its value.
             Utilities.CheckRet(ret);
 
-            // Only the point coordinates are converted from the model's default units. Length,
-            // depth and thickness are output exactly as returned.
+            // The point coordinates, length, depth and thickness are converted from the model's
+            // default units.
+            Utilities.ConvertFromDefaultUnits(ref lengths, Utilities.Unit.AbsoluteDistance);
+            Utilities.ConvertFromDefaultUnits(ref depthLefts, Utilities.Unit.AbsoluteDistance);
+            Utilities.ConvertFromDefaultUnits(ref thickLefts, Utilities.Unit.AbsoluteDistance);
+            Utilities.ConvertFromDefaultUnits(ref depthRights, Utilities.Unit.AbsoluteDistance);
+            Utilities.ConvertFromDefaultUnits(ref thickRights, Utilities.Unit.AbsoluteDistance);
             Utilities.ConvertFromDefaultUnits(ref px, Utilities.Unit.AbsoluteDistance);
             Utilities.ConvertFromDefaultUnits(ref py, Utilities.Unit.AbsoluteDistance);
             Utilities.ConvertFromDefaultUnits(ref pz, Utilities.Unit.AbsoluteDistance);
