@@ -747,7 +747,7 @@ namespace Kudu
       {
           double CF = GetConversionFactor(unit);
           // Uniform scale about the world origin by the factor.
-          Transform xform = new Transform(CF);
+          Transform xform = Transform.Scale(new Point3d(0, 0, 0), CF);
           for (int i = 0; i < points.Count; i++)
           {
               // Point3d is a struct, so the transformed copy must be written back into the list.
@@ -760,7 +760,7 @@ namespace Kudu
       public static void ConvertToDefaultUnits(ref List<Line> lines, Unit unit)
       {
           double CF = GetConversionFactor(unit);
-          Transform xform = new Transform(CF);
+          Transform xform = Transform.Scale(new Point3d(0, 0, 0), CF);
           for (int i = 0; i < lines.Count; i++)
           {
               // Line is a struct, so the transformed copy must be written back into the list.
@@ -773,7 +773,7 @@ namespace Kudu
       public static void ConvertToDefaultUnits(ref List<Brep> breps, Unit unit)
       {
           double CF = GetConversionFactor(unit);
-          Transform xform = new Transform(CF);
+          Transform xform = Transform.Scale(new Point3d(0, 0, 0), CF);
           for (int i = 0; i < breps.Count; i++)
           {
               // Brep is a class, so Transform changes the object that the list holds.

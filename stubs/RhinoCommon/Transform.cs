@@ -15,16 +15,6 @@ namespace Rhino.Geometry
         private readonly double m20, m21, m22, m23;
         private readonly double m30, m31, m32, m33;
 
-        /// <summary>A uniform scale about the world origin: x, y and z are multiplied by the factor.</summary>
-        public Transform(double scaleFactor)
-            : this(
-                scaleFactor, 0.0, 0.0, 0.0,
-                0.0, scaleFactor, 0.0, 0.0,
-                0.0, 0.0, scaleFactor, 0.0,
-                0.0, 0.0, 0.0, 1.0)
-        {
-        }
-
         private Transform(
             double m00, double m01, double m02, double m03,
             double m10, double m11, double m12, double m13,
