@@ -923,8 +923,8 @@ namespace Kudu.Assign
         }
 
         /// <summary>
-        /// Defaults to eight zeros, with one slot per modifier in the order given in the
-        /// description.
+        /// Defaults to eight ones, leaving every property unmodified, with one slot per modifier
+        /// in the order given in the description.
         /// </summary>
         internal static IGH_Param pu()
         {
@@ -934,7 +934,7 @@ namespace Kudu.Assign
             param.Description = "This is a list of eight unitless modifiers. Value(0) = Cross sectional area modifier, Value(1) = Shear area in local 2 direction modifier, Value(2) = Shear area in local 3 direction modifier. Value(3) = Torsional constant modifier, Value(4) = Moment of inertia about local 2 axis modifier, Value(5) = Moment of inertia about local 3 axis modifier, Value(6) = Mass modifier, Value(7) = Weight modifier.";
             param.Access = GH_ParamAccess.list;
             param.Optional = true;
-            param.SetPersistentData(new double[8]);
+            param.SetPersistentData(new double[] { 1, 1, 1, 1, 1, 1, 1, 1 });
             return param;
         }
 
