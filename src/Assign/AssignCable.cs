@@ -366,6 +366,7 @@ namespace Kudu.Assign
                     if (!DA.GetData(5, ref NoOutputAndDesignAtElementEnds)) { return; }
                     if (!DA.GetData(6, ref NoOutputAndDesignAtPointLoads)) { return; }
                     DA.GetData(7, ref myInt);
+                    Utilities.ConvertToDefaultUnits(ref MaxSegSize, Utilities.Unit.Length);
 
                     ret = Utilities.SapModel.CableObj.SetOutputStations(name, MyType, MaxSegSize, MinSections, NoOutputAndDesignAtElementEnds, NoOutputAndDesignAtPointLoads, (eItemType)myInt);
 
@@ -381,8 +382,8 @@ namespace Kudu.Assign
                     DA.GetData(3, ref replace);
                     DA.GetData(4, ref myInt);
 
-                    // Only the mass per length is converted to the model's default units; Weight,
-                    // ProjectedLoad, Value and MaxSegSize in the other modes are sent as entered.
+                    // The mass per length is converted to the model's default units; Weight,
+                    // ProjectedLoad and Value in the other modes are sent as entered.
                     Utilities.ConvertToDefaultUnits(ref massOverL, Utilities.Unit.Mass_Length);
 
                     ret = Utilities.SapModel.CableObj.SetMass(name, massOverL, replace, (eItemType)myInt);

@@ -521,11 +521,9 @@ namespace Kudu.Assign
                         if (!DA.GetData(5, ref RZ)) return;
                         DA.GetData(6, ref itype);
 
-                        // Both offset lengths convert as lengths. RZ is converted with the angle
-                        // factor.
+                        // Both offset lengths convert as lengths. RZ is a unitless factor.
                         Utilities.ConvertToDefaultUnits(ref Length1, Utilities.Unit.Length);
                         Utilities.ConvertToDefaultUnits(ref Length2, Utilities.Unit.Length);
-                        Utilities.ConvertToDefaultUnits(ref RZ, Utilities.Unit.Angles);
 
                         ret = Utilities.SapModel.FrameObj.SetEndLengthOffset(name, AutoOffset, Length1, Length2, RZ, (eItemType)itype);
                     }
@@ -593,6 +591,7 @@ namespace Kudu.Assign
                         if (!DA.GetData(5, ref NoOutputAndDesignAtElementEnds)) return;
                         if (!DA.GetData(6, ref NoOutputAndDesignAtPointLoads)) return;
                         DA.GetData(7, ref itype);
+                        Utilities.ConvertToDefaultUnits(ref MaxSegSize, Utilities.Unit.Length);
 
                         // MaxSegSize and MinSections are both read regardless of MyType. The input
                         // descriptions say only the one matching the type applies.
@@ -807,6 +806,7 @@ namespace Kudu.Assign
                         if (!DA.GetData(2, ref SpliceOption)) return;
                         if (!DA.GetData(3, ref Height)) return;
                         DA.GetData(4, ref itype);
+                        Utilities.ConvertToDefaultUnits(ref Height, Utilities.Unit.Length);
 
                         ret = Utilities.SapModel.FrameObj.SetColumnSpliceOverwrite(name, SpliceOption, Height, (eItemType)itype);
                     }
