@@ -137,9 +137,13 @@ namespace Kudu.Get
             // numberStories stays 0, so the loop adds no lines.
             Utilities.CheckRet(ret);
             
-            // The coordinates come back in the model's default units. Each end point array is
-            // scaled by the absolute distance factor; for example, a factor of 1000 turns 3.2 into
-            // 3200.
+            // The coordinates, widths and thicknesses come back in the model's default units. Each
+            // array is scaled by the absolute distance factor; for example, a factor of 1000 turns
+            // 3.2 into 3200.
+            Utilities.ConvertFromDefaultUnits(ref widthBot, Utilities.Unit.AbsoluteDistance);
+            Utilities.ConvertFromDefaultUnits(ref thickBot, Utilities.Unit.AbsoluteDistance);
+            Utilities.ConvertFromDefaultUnits(ref widthTop, Utilities.Unit.AbsoluteDistance);
+            Utilities.ConvertFromDefaultUnits(ref thickTop, Utilities.Unit.AbsoluteDistance);
             Utilities.ConvertFromDefaultUnits(ref x1, Utilities.Unit.AbsoluteDistance);
             Utilities.ConvertFromDefaultUnits(ref y1, Utilities.Unit.AbsoluteDistance);
             Utilities.ConvertFromDefaultUnits(ref z1, Utilities.Unit.AbsoluteDistance);
