@@ -24,6 +24,11 @@ namespace Kudu.Display
   {
     private int i;
 
+    /// <summary>
+    /// The LoadCaseComboName list last sent to the model in the current solution.
+    /// </summary>
+    private List<string> lastLoadCaseList;
+
     public FramePierSpandrelLinkForces() : base("Frame/Pier/Spandrel/Link Forces*", "FrmPrSpndrlLnkFrcs*", "CSiAPIv1.SapModel.AnalysisResults.", "Kudu", ":Display")
     {
       Utilities.GetRhinoDocUnitSystemName();
@@ -313,11 +318,12 @@ namespace Kudu.Display
           DA.GetData(2, ref api_i_ItemType);
           DA.GetDataList(3, loadCaseComboNames);
 
-          // Output case/combo selection is reset only on the first iteration of a solve, because
-          // BeforeSolveInstance sets i back to 0. Later iterations reuse that selection, so
-          // differing LoadCaseComboName inputs on later branches of the same solve are ignored.
-          if(i == 0)
+          // Output case/combo selection is reset on the first iteration of a solve, because
+          // BeforeSolveInstance sets i back to 0. Later iterations reuse that selection unless
+          // their LoadCaseComboName list differs from the one last sent.
+          if(i == 0 || lastLoadCaseList == null || !lastLoadCaseList.SequenceEqual(loadCaseComboNames))
           {
+            lastLoadCaseList = new List<string>(loadCaseComboNames);
             Utilities.SapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
             // This loop variable hides the field i, so the field's value is left alone. Every name
             // is flagged both as a case and as a combo, because the input list may mix the two
@@ -372,8 +378,9 @@ namespace Kudu.Display
           DA.GetData(2, ref api_i_ItemType);
           DA.GetDataList(3, loadCaseComboNames);
 
-          if(i == 0)
+          if(i == 0 || lastLoadCaseList == null || !lastLoadCaseList.SequenceEqual(loadCaseComboNames))
           {
+            lastLoadCaseList = new List<string>(loadCaseComboNames);
             Utilities.SapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
             for(int i = 0; i < loadCaseComboNames.Count(); i++)
             {
@@ -414,8 +421,9 @@ namespace Kudu.Display
           // inputs. Changing the input order in UpdateParameters means changing these indices too.
           DA.GetDataList(1, loadCaseComboNames);
 
-          if(i == 0)
+          if(i == 0 || lastLoadCaseList == null || !lastLoadCaseList.SequenceEqual(loadCaseComboNames))
           {
+            lastLoadCaseList = new List<string>(loadCaseComboNames);
             Utilities.SapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
             for(int i = 0; i < loadCaseComboNames.Count(); i++)
             {
@@ -451,8 +459,9 @@ namespace Kudu.Display
         case Mode.SpandrelForces:
           DA.GetDataList(1, loadCaseComboNames);
 
-          if(i == 0)
+          if(i == 0 || lastLoadCaseList == null || !lastLoadCaseList.SequenceEqual(loadCaseComboNames))
           {
+            lastLoadCaseList = new List<string>(loadCaseComboNames);
             Utilities.SapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
             for(int i = 0; i < loadCaseComboNames.Count(); i++)
             {
@@ -488,8 +497,9 @@ namespace Kudu.Display
           DA.GetData(2, ref api_i_ItemType);
           DA.GetDataList(3, loadCaseComboNames);
 
-          if(i == 0)
+          if(i == 0 || lastLoadCaseList == null || !lastLoadCaseList.SequenceEqual(loadCaseComboNames))
           {
+            lastLoadCaseList = new List<string>(loadCaseComboNames);
             Utilities.SapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
             for(int i = 0; i < loadCaseComboNames.Count(); i++)
             {

@@ -20,6 +20,11 @@ namespace Kudu.Display
     {
         // Track first run to clear table entries.
         private int i;
+
+        /// <summary>
+        /// The LoadCaseComboName list last sent to the model in the current solution.
+        /// </summary>
+        private List<string> lastLoadCaseList;
        
         public FramePierSpandrelLinkForces241022_OBSOLETE() : base("Frame/Pier/Spandrel/Link Forces*", "FrmPrSpndrlLnkFrcs*", "CSiAPIv1.SapModel.AnalysisResults.", "Kudu", ":Display")
         {
@@ -397,8 +402,9 @@ namespace Kudu.Display
                     DA.GetData(1, ref name);
                     DA.GetData(2, ref itemType);
                     DA.GetDataList(3, loadCaseComboName);
-                    if (i == 0)
+                    if (i == 0 || lastLoadCaseList == null || !lastLoadCaseList.SequenceEqual(loadCaseComboName))
                     {
+                        lastLoadCaseList = new List<string>(loadCaseComboName);
                         // Every case and combo is deselected first, so only the names given here
                         // are reported. An empty list leaves nothing selected.
                         Utilities.SapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
@@ -455,8 +461,9 @@ namespace Kudu.Display
                     DA.GetData(1, ref name);
                     DA.GetData(2, ref itemType);
                     DA.GetDataList(3, loadCaseComboName);
-                    if (i == 0)
+                    if (i == 0 || lastLoadCaseList == null || !lastLoadCaseList.SequenceEqual(loadCaseComboName))
                     {
+                        lastLoadCaseList = new List<string>(loadCaseComboName);
                         Utilities.SapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
                         for (int j = 0; j < loadCaseComboName.Count<string>(); j++)
                         {
@@ -499,8 +506,9 @@ namespace Kudu.Display
                     // Pier results cover every pier in the model, so there is no name filter. Only
                     // the case and combo selection limits the output.
                     DA.GetDataList(1, loadCaseComboName);
-                    if (i == 0)
+                    if (i == 0 || lastLoadCaseList == null || !lastLoadCaseList.SequenceEqual(loadCaseComboName))
                     {
+                        lastLoadCaseList = new List<string>(loadCaseComboName);
                         Utilities.SapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
                         for (int j = 0; j < loadCaseComboName.Count<string>(); j++)
                         {
@@ -540,8 +548,9 @@ namespace Kudu.Display
                     // Spandrel mode mirrors pier mode, with spandrelName at output 3 in place of
                     // pierName.
                     DA.GetDataList(1, loadCaseComboName);
-                    if (i == 0)
+                    if (i == 0 || lastLoadCaseList == null || !lastLoadCaseList.SequenceEqual(loadCaseComboName))
                     {
+                        lastLoadCaseList = new List<string>(loadCaseComboName);
                         Utilities.SapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
                         for (int j = 0; j < loadCaseComboName.Count<string>(); j++)
                         {
@@ -578,8 +587,9 @@ namespace Kudu.Display
                     DA.GetData(1, ref name);
                     DA.GetData(2, ref itemType);
                     DA.GetDataList(3, loadCaseComboName);
-                    if (i == 0)
+                    if (i == 0 || lastLoadCaseList == null || !lastLoadCaseList.SequenceEqual(loadCaseComboName))
                     {
+                        lastLoadCaseList = new List<string>(loadCaseComboName);
                         Utilities.SapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
                         for (int j = 0; j < loadCaseComboName.Count<string>(); j++)
                         {
@@ -958,8 +968,8 @@ namespace Kudu.Display
         }
 
         /// <summary>
-        /// One list feeds both case and combo selection. It is read only on the first iteration of
-        /// each solution.
+        /// One list feeds both case and combo selection. It is sent on the first iteration of each
+        /// solution and again where a later iteration's list differs.
         /// </summary>
         internal static IGH_Param zp()
         {

@@ -271,6 +271,11 @@ namespace Kudu.Display
         int i;
 
         /// <summary>
+        /// The LoadCaseComboName list last sent to the model in the current solution.
+        /// </summary>
+        private List<string> lastLoadCaseList;
+
+        /// <summary>
         /// Prepares shared state once per solution before any SolveInstance call. If the conversion
         /// factors cannot be set, it returns before resetting i.
         /// </summary>
@@ -363,11 +368,12 @@ namespace Kudu.Display
 
                     #endregion
 
-                    // The output selection is reset and applied only on the first iteration of a
-                    // solution, since i is reset in BeforeSolveInstance. Later branches reuse the
-                    // cases and combos chosen from the first branch's LoadCaseComboName list.
-                    if (i == 0)
+                    // The output selection is reset and applied on the first iteration of a
+                    // solution, since i is reset in BeforeSolveInstance. Later branches reuse it
+                    // unless their LoadCaseComboName list differs from the one last sent.
+                    if (i == 0 || lastLoadCaseList == null || !lastLoadCaseList.SequenceEqual(LoadCaseComboName))
                     {
+                        lastLoadCaseList = new List<string>(LoadCaseComboName);
                         Utilities.SapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
 
                         // Sets the load cases to receive output data
@@ -425,8 +431,9 @@ namespace Kudu.Display
 
                     #endregion
 
-                    if (i == 0)
+                    if (i == 0 || lastLoadCaseList == null || !lastLoadCaseList.SequenceEqual(LoadCaseComboName))
                     {
+                        lastLoadCaseList = new List<string>(LoadCaseComboName);
                         Utilities.SapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
 
                         // Sets the load cases to receive output data
@@ -484,8 +491,9 @@ namespace Kudu.Display
 
                     #endregion
 
-                    if (i == 0)
+                    if (i == 0 || lastLoadCaseList == null || !lastLoadCaseList.SequenceEqual(LoadCaseComboName))
                     {
+                        lastLoadCaseList = new List<string>(LoadCaseComboName);
                         Utilities.SapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
 
                         // Sets the load cases to receive output data
@@ -539,8 +547,9 @@ namespace Kudu.Display
 
                     #endregion
 
-                    if (i == 0)
+                    if (i == 0 || lastLoadCaseList == null || !lastLoadCaseList.SequenceEqual(LoadCaseComboName))
                     {
+                        lastLoadCaseList = new List<string>(LoadCaseComboName);
                         Utilities.SapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
 
                         // Sets the load cases to receive output data

@@ -44,6 +44,11 @@ namespace Kudu.Display
         /// </summary>
         private int i = 0; //This counter is used to differentiate when a function is being called from the GUI vs being called from Grasshopper.
 
+        /// <summary>
+        /// The LoadCaseComboName list last sent to the model in the current solution.
+        /// </summary>
+        private List<string> lastLoadCaseList;
+
         #endregion
 
         #region AddRegisterParams
@@ -386,8 +391,9 @@ namespace Kudu.Display
 
             //Call this before the first iterated call.
             //We don't want to have to call it on each loop, so a counter i is used.
-            if (this.i == 0)
+            if (this.i == 0 || lastLoadCaseList == null || !lastLoadCaseList.SequenceEqual(loadCaseComboName))
             {
+                lastLoadCaseList = new List<string>(loadCaseComboName);
                 //Deselect everything.
                 Utilities.SapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
 
