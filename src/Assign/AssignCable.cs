@@ -328,7 +328,7 @@ namespace Kudu.Assign
 
                     break;
                 case Mode.SectionProperty:
-                    if (!DA.GetData(1, ref name)) { return; }
+                    DA.GetData(1, ref name);
                     if (!DA.GetData(2, ref propName)) { return; }
                     // ItemType is optional and not checked; if it cannot be read myInt stays 0,
                     // the Object item type, per the named values on ItemTypeParam.
@@ -341,7 +341,7 @@ namespace Kudu.Assign
                 case Mode.PropertyModifier:
                     var myDoubleList = new List<double>();
 
-                    if (!DA.GetData(1, ref name)) { return; }
+                    DA.GetData(1, ref name);
                     // All values in the list are passed through; the persistent default is eight
                     // ones, matching the eight modifiers the description lists.
                     if (!DA.GetDataList(2, myDoubleList)) { return; }
@@ -359,7 +359,7 @@ namespace Kudu.Assign
                     bool NoOutputAndDesignAtElementEnds = false;
                     bool NoOutputAndDesignAtPointLoads = false;
 
-                    if (!DA.GetData(1, ref name)) { return; }
+                    DA.GetData(1, ref name);
                     if (!DA.GetData(2, ref MyType)) { return; }
                     if (!DA.GetData(3, ref MaxSegSize)) { return; }
                     if (!DA.GetData(4, ref MinSections)) { return; }
@@ -375,7 +375,7 @@ namespace Kudu.Assign
                     double massOverL = 0;
                     bool replace = false;
 
-                    if (!DA.GetData(1, ref name)) { return; }
+                    DA.GetData(1, ref name);
                     if (!DA.GetData(2, ref massOverL)) { return; }
                     // Replace is read without a return check; if it cannot be read the local stays
                     // false, not the parameter's persistent default of true.
@@ -389,7 +389,7 @@ namespace Kudu.Assign
                     ret = Utilities.SapModel.CableObj.SetMass(name, massOverL, replace, (eItemType)myInt);
                     break;
                 case Mode.MaterialOverwrite:
-                    if (!DA.GetData(1, ref name)) { return; }
+                    DA.GetData(1, ref name);
                     if (!DA.GetData(2, ref propName)) { return; }
                     DA.GetData(3, ref myInt);
 
@@ -433,7 +433,7 @@ namespace Kudu.Assign
             p.NickName = "N";
             p.Description = "The name of an existing cable object or group depending on the value of the ItemType item.";
             p.Access = GH_ParamAccess.item;
-            // Marked optional, yet every mode returns early when no name is supplied.
+            // Optional, as SelectedObjects ignores it; only Cable Data returns early without a name.
             p.Optional = true;
 
             return p;

@@ -408,7 +408,7 @@ namespace Kudu.Assign
                         double SVarRelStartLoc = 0.0;
                         double SVarTotalLength = 0.0;
 
-                        if (!DA.GetData(1, ref name)) return;
+                        DA.GetData(1, ref name);
                         if (!DA.GetData(2, ref PropName)) return;
                         // The result of reading ItemType is not checked. If no value arrives,
                         // itype keeps 0, which the ItemType input labels Object.
@@ -425,8 +425,8 @@ namespace Kudu.Assign
                     {
                         List<double> valueList = new List<double>();
 
-                        if (!DA.GetData(1, ref name)) return;
-                        // The list defaults to eight zeros from the input's persistent data. It is
+                        DA.GetData(1, ref name);
+                        // The list defaults to eight ones from the input's persistent data. It is
                         // passed as it arrives, with no length check.
                         if (!DA.GetDataList(2, valueList)) return;
                         DA.GetData(3, ref itype);
@@ -443,7 +443,7 @@ namespace Kudu.Assign
                         List<double> startValueList = new List<double>();
                         List<double> endValueList = new List<double>();
 
-                        if (!DA.GetData(1, ref name)) return;
+                        DA.GetData(1, ref name);
                         // These list reads are not checked. The defaults supply six items each.
                         DA.GetDataList(2, iiReleasesList);
                         DA.GetDataList(3, jjReleasesList);
@@ -514,7 +514,7 @@ namespace Kudu.Assign
                         double Length2 = 0.0;
                         double RZ = 0.0;
 
-                        if (!DA.GetData(1, ref name)) return;
+                        DA.GetData(1, ref name);
                         if (!DA.GetData(2, ref AutoOffset)) return;
                         if (!DA.GetData(3, ref Length1)) return;
                         if (!DA.GetData(4, ref Length2)) return;
@@ -538,7 +538,7 @@ namespace Kudu.Assign
                         string CSys = null;
 
 
-                        if (!DA.GetData(1, ref name)) return;
+                        DA.GetData(1, ref name);
                         if (!DA.GetData(2, ref CardinalPoint)) return;
                         if (!DA.GetData(3, ref Mirror2)) return;
                         if (!DA.GetData(4, ref StiffTransform)) return;
@@ -564,7 +564,7 @@ namespace Kudu.Assign
                     {
                         double Ang = 0.0;
 
-                        if (!DA.GetData(1, ref name)) return;
+                        DA.GetData(1, ref name);
                         if (!DA.GetData(2, ref Ang)) return;
                         DA.GetData(3, ref itype);
 
@@ -584,7 +584,7 @@ namespace Kudu.Assign
                         bool NoOutputAndDesignAtElementEnds = false;
                         bool NoOutputAndDesignAtPointLoads = false;
 
-                        if (!DA.GetData(1, ref name)) return;
+                        DA.GetData(1, ref name);
                         if (!DA.GetData(2, ref MyType)) return;
                         if (!DA.GetData(3, ref MaxSegSize)) return;
                         if (!DA.GetData(4, ref MinSections)) return;
@@ -605,7 +605,7 @@ namespace Kudu.Assign
                         bool LimitTensionExists = false;
                         double LimitTension = 0.0;
 
-                        if (!DA.GetData(1, ref name)) return;
+                        DA.GetData(1, ref name);
                         if (!DA.GetData(2, ref LimitCompressionExists)) return;
                         if (!DA.GetData(3, ref LimitCompression)) return;
                         if (!DA.GetData(4, ref LimitTensionExists)) return;
@@ -623,7 +623,7 @@ namespace Kudu.Assign
                     {
                         string SpringProp = null;
 
-                        if (!DA.GetData(1, ref name)) return;
+                        DA.GetData(1, ref name);
                         if (!DA.GetData(2, ref SpringProp)) return;
                         DA.GetData(3, ref itype);
 
@@ -635,7 +635,7 @@ namespace Kudu.Assign
                         double MassOverL = 0.0;
                         bool Replace = false;
 
-                        if (!DA.GetData(1, ref name)) return;
+                        DA.GetData(1, ref name);
                         if (!DA.GetData(2, ref MassOverL)) return;
                         // Replace is optional. When unset, it keeps its persistent default of
                         // true.
@@ -652,7 +652,7 @@ namespace Kudu.Assign
                     {
                         string PierName = null;
 
-                        if (!DA.GetData(1, ref name)) return;
+                        DA.GetData(1, ref name);
                         if (!DA.GetData(2, ref PierName)) return;
                         DA.GetData(3, ref itype);
 
@@ -663,7 +663,7 @@ namespace Kudu.Assign
                     {
                         string SpandrelName = null;
 
-                        if (!DA.GetData(1, ref name)) return;
+                        DA.GetData(1, ref name);
                         if (!DA.GetData(2, ref SpandrelName)) return;
                         DA.GetData(3, ref itype);
 
@@ -802,7 +802,7 @@ namespace Kudu.Assign
                         int SpliceOption = 0;
                         double Height = 0.0;
 
-                        if (!DA.GetData(1, ref name)) return;
+                        DA.GetData(1, ref name);
                         if (!DA.GetData(2, ref SpliceOption)) return;
                         if (!DA.GetData(3, ref Height)) return;
                         DA.GetData(4, ref itype);
@@ -815,7 +815,7 @@ namespace Kudu.Assign
                     {
                         string PropName = null;
 
-                        if (!DA.GetData(1, ref name)) return;
+                        DA.GetData(1, ref name);
                         if (!DA.GetData(2, ref PropName)) return;
                         DA.GetData(3, ref itype);
 
@@ -854,8 +854,8 @@ namespace Kudu.Assign
         }
 
         /// <summary>
-        /// The Name is optional at the parameter level. Every mode still stops when it has no
-        /// value, even if ItemType would ignore it.
+        /// The Name is optional at the parameter level, as SelectedObjects ignores it. Only Auto
+        /// Mesh still stops when it has no value.
         /// </summary>
         internal static IGH_Param pp()
         {

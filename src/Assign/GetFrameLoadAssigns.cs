@@ -302,7 +302,7 @@ namespace Kudu.Assign
                 case Mode.Distributed:
                     double dist_1 = 0, dist_2 = 0, val_1 = 0, val_2 = 0;
 
-                    if (!DA.GetData(1, ref Name)) { return; }
+                    DA.GetData(1, ref Name);
                     if (!DA.GetData(2, ref LoadPat)) { return; }
                     if (!DA.GetData(3, ref MyType)) { return; }
                     if (!DA.GetData(4, ref Dir)) { return; }
@@ -347,7 +347,7 @@ namespace Kudu.Assign
 
                     break;
                 case Mode.Temperature:
-                    if (!DA.GetData(1, ref Name)) { return; }
+                    DA.GetData(1, ref Name);
                     if (!DA.GetData(2, ref LoadPat)) { return; }
                     if (!DA.GetData(3, ref MyType)) { return; }
                     if (!DA.GetData(4, ref Val)) { return; }

@@ -299,7 +299,7 @@ namespace Kudu.Assign
                     // This field is set only in this branch.
                     mmode = 1;
                     List<bool> mrval = new List<bool>();
-                    if (!DA.GetData(1, ref pName)) return; // Name
+                    DA.GetData(1, ref pName); // Name
                     DA.GetDataList(2, mrval);   // Value
                     DA.GetData(3, ref itemType); // ItemType
                     bool[] val = mrval.ToArray();
@@ -311,7 +311,7 @@ namespace Kudu.Assign
 
                 case Mode.Springs:
                     List<double> spring = new List<double>(); // K
-                    if (!DA.GetData(1, ref pName)) return; // Name
+                    DA.GetData(1, ref pName); // Name
                     DA.GetDataList(2,spring);// K
                     DA.GetData(3, ref itemType); // ItemType
                     DA.GetData(4, ref islocalCSys); // IsLocalCSys
@@ -365,7 +365,7 @@ namespace Kudu.Assign
                     int connectivity = 0;
                     int localaxisfrom = 0;
                     double localaxisangle = 0;
-                    if (!DA.GetData(1, ref pName)) return; // Name
+                    DA.GetData(1, ref pName); // Name
                     // Every panel zone input must resolve to a value, otherwise the method returns
                     // without calling the API.
                     if (!DA.GetData(2, ref ptype)) return;
@@ -395,7 +395,7 @@ namespace Kudu.Assign
                     reaplace = false; // Replace
                     int itemtype = 0; // ItemType
                     double[] mArray = new double[6];
-                    if (!DA.GetData(1, ref pName)) return; // Name
+                    DA.GetData(1, ref pName); // Name
                     if (!DA.GetDataList(2, mval)) return; // M
                     DA.GetData(5, ref reaplace);
                     DA.GetData(4, ref islocalCSys);

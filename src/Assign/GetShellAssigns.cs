@@ -791,10 +791,9 @@ namespace Kudu.Assign
             switch (GetMode())
             {
                 case Mode.SectionProperty:
-                    // Name is required in every mode, so a missing name returns before any model
-                    // call, and Ret is not set for that item.
-                    if (!DA.GetData(1, ref name))
-                        return;
+                    // A missing name is passed on, as SelectedObjects ignores it; only Diaphragm
+                    // and the mesh modes return before any model call without one.
+                    DA.GetData(1, ref name);
                     DA.GetData(2, ref propName);
                     DA.GetData(3, ref itemType);
                     // The integer ItemType is cast straight to eItemType. The named values 0, 1
@@ -807,8 +806,7 @@ namespace Kudu.Assign
 
                     bool isOpening = false;
 
-                    if (!DA.GetData(1, ref name))
-                        return;
+                    DA.GetData(1, ref name);
                     // IsOpening has a persistent default of true, so an unconnected input turns
                     // the object into an opening.
                     DA.GetData(2, ref isOpening); // default = true
@@ -818,8 +816,7 @@ namespace Kudu.Assign
                     break;
                 case Mode.StiffnessModifiers:
                     List<double> dubs = new List<double>();
-                    if (!DA.GetData(1, ref name))
-                        return;
+                    DA.GetData(1, ref name);
                     // The list is passed through unchanged, so its length is whatever was
                     // supplied, and the parameter description expects ten values.
                     DA.GetDataList(2, dubs);
@@ -839,8 +836,7 @@ namespace Kudu.Assign
                 case Mode.LocalAxes:
                     double ang = 0.0;
 
-                    if (!DA.GetData(1, ref name))
-                        return;
+                    DA.GetData(1, ref name);
                     DA.GetData(2, ref ang);
                     DA.GetData(3, ref itemType);
                     // The angle is entered in the Rhino document's angle units and converted to
@@ -852,8 +848,7 @@ namespace Kudu.Assign
                 case Mode.AreaSprings:
                     springProp = null; 
 
-                    if (!DA.GetData(1, ref name))
-                        return;
+                    DA.GetData(1, ref name);
                     DA.GetData(2, ref springProp);
                     DA.GetData(3, ref itemType);
                     ret = Utilities.SapModel.AreaObj.SetSpringAssignment(name, springProp, (CSiAPIv1.eItemType)itemType);
@@ -863,8 +858,7 @@ namespace Kudu.Assign
                     double mass = 0.0;
                     bool replace = false;
 
-                    if (!DA.GetData(1, ref name))
-                        return;
+                    DA.GetData(1, ref name);
                     DA.GetData(2, ref mass);
                     DA.GetData(3, ref replace);
                     DA.GetData(4, ref itemType);
@@ -876,8 +870,7 @@ namespace Kudu.Assign
                 case Mode.PierLabel:
                     pierName = null;
                     
-                    if (!DA.GetData(1, ref name))
-                        return;
+                    DA.GetData(1, ref name);
                     DA.GetData(2, ref pierName);
                     DA.GetData(3, ref itemType);
                     ret = Utilities.SapModel.AreaObj.SetPier(name, pierName, (CSiAPIv1.eItemType)itemType);
@@ -886,8 +879,7 @@ namespace Kudu.Assign
                 case Mode.SpandrelLabel:
                     spandrelName = null;
 
-                    if (!DA.GetData(1, ref name))
-                        return;
+                    DA.GetData(1, ref name);
                     DA.GetData(2, ref spandrelName);
                     DA.GetData(3, ref itemType);
                     ret = Utilities.SapModel.AreaObj.SetSpandrel(name, spandrelName, (CSiAPIv1.eItemType)itemType);
@@ -1067,8 +1059,7 @@ namespace Kudu.Assign
                     break;
                 case Mode.AutoEdgeConstraint:
                     bool constraintExists = false;
-                    if (!DA.GetData(1, ref name))
-                        return;
+                    DA.GetData(1, ref name);
                     DA.GetData(2, ref constraintExists);
                     DA.GetData(3, ref itemType); // default 0
                     // ItemType defaults to 0, which is Object.
@@ -1076,8 +1067,7 @@ namespace Kudu.Assign
 
                     break;
                 case Mode.MaterialOverwrite:
-                    if (!DA.GetData(1, ref name))
-                        return;
+                    DA.GetData(1, ref name);
                     DA.GetData(2, ref propName);
                     DA.GetData(3, ref itemType);
                     ret = Utilities.SapModel.AreaObj.SetMaterialOverwrite(name, propName, (CSiAPIv1.eItemType)itemType);

@@ -302,8 +302,7 @@ namespace Kudu.Assign
                     i_Dir = 0;
 
                     s_CSys = null;
-                    if (!DA.GetData(1, ref s_Name))
-                        return;
+                    DA.GetData(1, ref s_Name);
                     if (!DA.GetData(2, ref s_LoadPat))
                         return;
                     if (!DA.GetData(3, ref d_Value))
@@ -343,8 +342,7 @@ namespace Kudu.Assign
                     i_Dir = 0;
                     s_CSys = null;
                     int i_DistType = 0;
-                    if (!DA.GetData(1, ref s_Name))
-                        return;
+                    DA.GetData(1, ref s_Name);
                     if (!DA.GetData(2, ref s_LoadPat))
                         return;
                     if (!DA.GetData(3, ref d_Value))
@@ -380,8 +378,7 @@ namespace Kudu.Assign
                     int i_MyType = 0;
                     string s_Pattern = null;
 
-                    if (!DA.GetData(1, ref s_Name))
-                        return;
+                    DA.GetData(1, ref s_Name);
                     if (!DA.GetData(2, ref s_LoadPat))
                         return;
                     if (!DA.GetData(3, ref i_MyType))

@@ -488,7 +488,7 @@ namespace Kudu.Design
                     // Unlike Display Design Info, this mode stops without calling the API when
                     // Name or ItemType is missing. ItemType normally has a persistent default of
                     // 0, though.
-                    if (!DA.GetData(1, ref name)) { return; }
+                    DA.GetData(1, ref name);
                     if (!DA.GetData(2, ref itemTypeInt)) { return; }
                     ret = Utilities.SapModel.DesignCompositeBeam.SetAutoSelectNull(name, (eItemType)itemTypeInt);
                     DA.SetData(0, ret);
@@ -497,7 +497,7 @@ namespace Kudu.Design
                     case Mode.ChangeDesignSection:
                     string PropNameInput = null;
                     bool lastAnalysisInput = false;
-                    if (!DA.GetData(1, ref name)) { return; }
+                    DA.GetData(1, ref name);
                     if (!DA.GetData(2, ref PropNameInput)) { return; }
                     if (!DA.GetData(3, ref lastAnalysisInput)) { return; }
                     if (!DA.GetData(4, ref itemTypeInt)) { return; }

@@ -377,7 +377,7 @@ namespace Kudu.Design
                     var bLastAnalysis = default(bool);
                     // Every input is required here, so any missing value stops the solve before
                     // the model is changed.
-                    if (!DA.GetData(1, ref StrCodeName)) return;
+                    DA.GetData(1, ref StrCodeName);
                     if (!DA.GetData(2, ref StrPropName)) return;
                     if (!DA.GetData(3, ref bLastAnalysis)) return;
                     if (!DA.GetData(4, ref nItemType)) return;

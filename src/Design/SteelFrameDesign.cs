@@ -489,10 +489,7 @@ namespace Kudu.Design
                     DA.SetDataList(14, vMinRatio.ToList());
                     break;
                 case Mode.MakeAutoSelectSectionNull:
-                    if (!DA.GetData(1, ref name))
-                    {
-                        return;
-                    }
+                    DA.GetData(1, ref name);
                     if (!DA.GetData(2, ref itemType))
                     {
                         return;
@@ -503,10 +500,7 @@ namespace Kudu.Design
                 case Mode.ChangeDesignSection:
                     string propName = null;
                     bool lastAnalysis = false;
-                    if (!DA.GetData(1, ref name))
-                    {
-                        return;
-                    }
+                    DA.GetData(1, ref name);
                     if (!DA.GetData(2, ref propName))
                     {
                         return;

@@ -254,13 +254,12 @@ namespace Kudu.Get
             {
                 case Mode.Point:
                     var RelDist = new double[] { };
-                    // Name is optional, but a missing Name still ends the solve. The model is
-                    // never queried without a name, even for SelectedObjects, where the name is
-                    // ignored.
-                    if (!DA.GetData(1, ref Name)) { return; }
                     // The result of this call is ignored, so an unread ItemType keeps the default
                     // 0 (Object).
                     DA.GetData(2, ref ItemType);
+                    // Name is optional; a missing Name ends the solve unless ItemType is
+                    // SelectedObjects, where the name is ignored.
+                    if (!DA.GetData(1, ref Name) && ItemType != 2) { return; }
                     // The output indices below must follow the registration order in
                     // UpdateParameters for Point mode. Reordering either place shifts every list
                     // onto the wrong output.
@@ -302,8 +301,8 @@ namespace Kudu.Get
                     var Dist2 = new double[] { };
                     var Val1 = new double[] { };
                     var Val2 = new double[] { };
-                    if (!DA.GetData(1, ref Name)) { return; }
                     DA.GetData(2, ref ItemType);
+                    if (!DA.GetData(1, ref Name) && ItemType != 2) { return; }
                     // The output indices below follow the Distributed registration order, which
                     // has six value outputs (RelDist1 to Val2) instead of Point's three.
                     Ret = Utilities.SapModel.FrameObj.GetLoadDistributed(Name, ref NumberItems, ref PropName, ref LoadPat, ref MyType, ref CSys, ref Dir, ref RelDist1, ref RelDist2, ref Dist1, ref Dist2, ref Val1, ref Val2, (eItemType)ItemType);
@@ -341,8 +340,8 @@ namespace Kudu.Get
                     break;
                 case Mode.Temperature:
                     var PatternName = new string[] { };
-                    if (!DA.GetData(1, ref Name)) { return; }
                     DA.GetData(2, ref ItemType);
+                    if (!DA.GetData(1, ref Name) && ItemType != 2) { return; }
                     // Temperature mode registers only eight outputs, so PatternName sits at index
                     // 7 and no coordinate system or direction outputs exist.
                     Ret = Utilities.SapModel.FrameObj.GetLoadTemperature(Name, ref NumberItems, ref PropName, ref LoadPat, ref MyType, ref Val, ref PatternName, (eItemType)ItemType);
