@@ -7,6 +7,7 @@ using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 using CSiAPIv1;
+using GH_IO.Serialization;
 
 namespace Kudu.Assign
 {
@@ -141,6 +142,18 @@ namespace Kudu.Assign
         public IGH_Param CreateParameter(GH_ParameterSide side, int index)
         {
             return null;
+        }
+
+        /// <summary>
+        /// Builds the layout for the stored mode before the saved parameters are read onto it.
+        /// </summary>
+        public override bool Read(GH_IReader reader)
+        {
+            int mode = (int)GetMode();
+            GH_IReader valueTable = reader.FindChunk("ValueTable");
+            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+            UpdateParameters((Mode)mode);
+            return base.Read(reader);
         }
 
         /// <summary>

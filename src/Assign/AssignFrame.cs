@@ -12,6 +12,7 @@ using Rhino.Geometry;
 using Rhino.DocObjects.Tables;
 
 using CSiAPIv1;
+using GH_IO.Serialization;
 
 namespace Kudu.Assign
 {
@@ -234,6 +235,18 @@ namespace Kudu.Assign
         public bool CanInsertParameter(GH_ParameterSide side, int index) { return false; }
         public bool CanRemoveParameter(GH_ParameterSide side, int index) { return false; }
         public IGH_Param CreateParameter(GH_ParameterSide side, int index) { return null; }
+
+        /// <summary>
+        /// Builds the layout for the stored mode before the saved parameters are read onto it.
+        /// </summary>
+        public override bool Read(GH_IReader reader)
+        {
+            int mode = (int)GetMode();
+            GH_IReader valueTable = reader.FindChunk("ValueTable");
+            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+            UpdateParameters((Mode)mode);
+            return base.Read(reader);
+        }
         /// <summary>
         /// Returning true lets a parameter that is already being removed be destroyed. The insert
         /// and remove checks above keep the user from starting that.

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using GH_IO.Serialization;
 
 namespace Kudu.Assign
 {
@@ -192,6 +193,18 @@ namespace Kudu.Assign
         public IGH_Param CreateParameter(GH_ParameterSide side, int index)
         {
             return null;
+        }
+
+        /// <summary>
+        /// Builds the layout for the stored mode before the saved parameters are read onto it.
+        /// </summary>
+        public override bool Read(GH_IReader reader)
+        {
+            int mode = (int)GetMode();
+            GH_IReader valueTable = reader.FindChunk("ValueTable");
+            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+            UpdateParameters((Mode)mode);
+            return base.Read(reader);
         }
         public bool DestroyParameter(GH_ParameterSide side, int index)
         {

@@ -11,6 +11,7 @@ using System.Runtime.InteropServices;
 using Grasshopper;
 using Grasshopper.Kernel.Parameters;
 using System.Windows.Forms;
+using GH_IO.Serialization;
 
 namespace Kudu.Define
 {
@@ -229,6 +230,18 @@ namespace Kudu.Define
         public IGH_Param CreateParameter(GH_ParameterSide side, int index)
         {
             return null;
+        }
+
+        /// <summary>
+        /// Builds the layout for the stored mode before the saved parameters are read onto it.
+        /// </summary>
+        public override bool Read(GH_IReader reader)
+        {
+            int mode = (int)GetMode();
+            GH_IReader valueTable = reader.FindChunk("ValueTable");
+            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+            UpdateParameters((Mode)mode);
+            return base.Read(reader);
         }
         /// <summary>
         /// Lets Grasshopper drop parameters when UpdateParameters clears them.

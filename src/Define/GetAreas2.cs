@@ -9,6 +9,7 @@ using Grasshopper.Kernel;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Special;
 using Kudu.Properties;
+using GH_IO.Serialization;
 
 
 namespace Kudu.Define
@@ -265,6 +266,18 @@ namespace Kudu.Define
     public IGH_Param CreateParameter(GH_ParameterSide side, int index)
     {
       return null;
+    }
+
+    /// <summary>
+    /// Builds the layout for the stored mode before the saved parameters are read onto it.
+    /// </summary>
+    public override bool Read(GH_IReader reader)
+    {
+      int mode = (int)GetMode();
+      GH_IReader valueTable = reader.FindChunk("ValueTable");
+      if (valueTable != null) valueTable.TryGetInt32(Key_Mode, ref mode);
+      UpdateParameters((Mode)mode);
+      return base.Read(reader);
     }
     /// <summary>
     /// Reports success for any removal request, even though insertion and removal are refused

@@ -14,6 +14,7 @@ namespace Kudu.Design
     using Rhino;
     using Grasshopper.Kernel.Data;
     using Grasshopper.Kernel.Types.Transforms;
+    using GH_IO.Serialization;
 
     /// <summary>
     /// Represents the class
@@ -212,6 +213,18 @@ namespace Kudu.Design
         {
             // Never called in practice, because CanInsertParameter always returns false.
             return null;
+        }
+
+        /// <summary>
+        /// Builds the layout for the stored mode before the saved parameters are read onto it.
+        /// </summary>
+        public override bool Read(GH_IReader reader)
+        {
+            int mode = (int)GetMode();
+            GH_IReader valueTable = reader.FindChunk("ValueTable");
+            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+            UpdateParameters((Mode)mode);
+            return base.Read(reader);
         }
 
         /// <inheritdoc />

@@ -3,6 +3,7 @@ using System.Linq;
 using CSiAPIv1;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Parameters;
+using GH_IO.Serialization;
 namespace Kudu.Design
 {
     public class ConcreteFrameDesign : GH_Component, IGH_VariableParameterComponent
@@ -143,6 +144,18 @@ namespace Kudu.Design
         public IGH_Param CreateParameter(GH_ParameterSide side, int index)
         {
             return null;
+        }
+
+        /// <summary>
+        /// Builds the layout for the stored mode before the saved parameters are read onto it.
+        /// </summary>
+        public override bool Read(GH_IReader reader)
+        {
+            int mode = (int)GetMode();
+            GH_IReader valueTable = reader.FindChunk("ValueTable");
+            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+            UpdateParameters((Mode)mode);
+            return base.Read(reader);
         }
         /// <summary>
         /// Returning true lets Grasshopper remove parameters when UpdateParameters clears them;

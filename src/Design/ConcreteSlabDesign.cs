@@ -14,6 +14,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using static Kudu.Utilities;
+using GH_IO.Serialization;
 
 namespace Kudu.Design
 {
@@ -122,6 +123,18 @@ namespace Kudu.Design
         public IGH_Param CreateParameter(GH_ParameterSide side, int index)
         {
             return null;
+        }
+
+        /// <summary>
+        /// Builds the layout for the stored mode before the saved parameters are read onto it.
+        /// </summary>
+        public override bool Read(GH_IReader reader)
+        {
+            int mode = (int)GetMode();
+            GH_IReader valueTable = reader.FindChunk("ValueTable");
+            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+            UpdateParameters((Mode)mode);
+            return base.Read(reader);
         }
 
         public bool DestroyParameter(GH_ParameterSide side, int index)

@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
+using GH_IO.Serialization;
 
 namespace Kudu.Design
 {
@@ -132,6 +133,18 @@ namespace Kudu.Design
         public bool CanInsertParameter(GH_ParameterSide side, int index) => false;
         public bool CanRemoveParameter(GH_ParameterSide side, int index) => false;
         public IGH_Param CreateParameter(GH_ParameterSide side, int index) => null;
+
+        /// <summary>
+        /// Builds the layout for the stored mode before the saved parameters are read onto it.
+        /// </summary>
+        public override bool Read(GH_IReader reader)
+        {
+            int mode = (int)GetMode();
+            GH_IReader valueTable = reader.FindChunk("ValueTable");
+            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+            UpdateParameters((Mode)mode);
+            return base.Read(reader);
+        }
         /// <summary>
         /// Returns true so that parameters removed during a rebuild are allowed to be destroyed.
         /// </summary>

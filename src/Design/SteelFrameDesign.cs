@@ -5,6 +5,7 @@ using Grasshopper.Kernel.Types;
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using GH_IO.Serialization;
 
 //Code references
 //If you have any question, Please visit offical CSI API Documentation 
@@ -196,6 +197,18 @@ namespace Kudu.Design
         public IGH_Param CreateParameter(GH_ParameterSide side, int index)
         {
             return null;
+        }
+
+        /// <summary>
+        /// Builds the layout for the stored mode before the saved parameters are read onto it.
+        /// </summary>
+        public override bool Read(GH_IReader reader)
+        {
+            int mode = (int)GetMode();
+            GH_IReader valueTable = reader.FindChunk("ValueTable");
+            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+            UpdateParameters((Mode)mode);
+            return base.Read(reader);
         }
 
         /// <summary>

@@ -12,6 +12,7 @@ using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 
 using CSiAPIv1;
+using GH_IO.Serialization;
 
 
 namespace Kudu.Display
@@ -239,6 +240,18 @@ namespace Kudu.Display
     public bool CanInsertParameter(GH_ParameterSide side, int index) => false;
     public bool CanRemoveParameter(GH_ParameterSide side, int index) => false;
     public IGH_Param CreateParameter(GH_ParameterSide side, int index) => null;
+
+    /// <summary>
+    /// Builds the layout for the stored mode before the saved parameters are read onto it.
+    /// </summary>
+    public override bool Read(GH_IReader reader)
+    {
+      int mode = (int)GetMode();
+      GH_IReader valueTable = reader.FindChunk("ValueTable");
+      if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+      UpdateParameters((Mode)mode);
+      return base.Read(reader);
+    }
     public bool DestroyParameter(GH_ParameterSide side, int index) => true;
     public void VariableParameterMaintenance() { }
     protected override void BeforeSolveInstance()

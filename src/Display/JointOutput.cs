@@ -11,6 +11,7 @@ using Grasshopper.Kernel.Types;
 using Grasshopper.Kernel.Parameters;
 
 using CSiAPIv1;
+using GH_IO.Serialization;
 
 namespace Kudu.Display
 {
@@ -252,6 +253,18 @@ namespace Kudu.Display
         public IGH_Param CreateParameter(GH_ParameterSide side, int index)
         {
             return null;
+        }
+
+        /// <summary>
+        /// Builds the layout for the stored mode before the saved parameters are read onto it.
+        /// </summary>
+        public override bool Read(GH_IReader reader)
+        {
+            int mode = (int)GetMode();
+            GH_IReader valueTable = reader.FindChunk("ValueTable");
+            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+            UpdateParameters((Mode)mode);
+            return base.Read(reader);
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ using Rhino.Geometry;
 using Grasshopper.Kernel.Geometry;
 using Rhino.Geometry.Intersect;
 using CSiAPIv1;
+using GH_IO.Serialization;
 
 namespace Kudu.Edit
 {
@@ -605,6 +606,19 @@ namespace Kudu.Edit
         public IGH_Param CreateParameter(GH_ParameterSide side, int index)
         {
             return null;
+        }
+
+        /// <summary>
+        /// Builds the layout for the stored mode before the saved parameters are read onto it.
+        /// </summary>
+        public override bool Read(GH_IReader reader)
+        {
+            int mode = (int)GetMode();
+            GH_IReader valueTable = reader.FindChunk("ValueTable");
+            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+            UpdateInputParameters((Mode)mode);
+            UpdateOutputParameters((Mode)mode);
+            return base.Read(reader);
         }
         public bool DestroyParameter(GH_ParameterSide side, int index)
         {

@@ -6,6 +6,7 @@ using CSiAPIv1;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Parameters;
 using Kudu.Properties;
+using GH_IO.Serialization;
 
 namespace Kudu.Get
 {
@@ -203,6 +204,18 @@ namespace Kudu.Get
         public bool CanInsertParameter(GH_ParameterSide side, int index) => false;
         public bool CanRemoveParameter(GH_ParameterSide side, int index) => false;
         public IGH_Param CreateParameter(GH_ParameterSide side, int index) => null;
+
+        /// <summary>
+        /// Builds the layout for the stored mode before the saved parameters are read onto it.
+        /// </summary>
+        public override bool Read(GH_IReader reader)
+        {
+            int mode = (int)GetMode();
+            GH_IReader valueTable = reader.FindChunk("ValueTable");
+            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+            UpdateParameters((Mode)mode);
+            return base.Read(reader);
+        }
         public bool DestroyParameter(GH_ParameterSide side, int index) => true;
         public void VariableParameterMaintenance() { }
 

@@ -8,6 +8,7 @@ using Rhino.Geometry;
 using CSiAPIv1;
 using System.Windows.Forms;
 using Kudu.Properties;
+using GH_IO.Serialization;
 
 namespace Kudu.Get
 {
@@ -198,6 +199,18 @@ namespace Kudu.Get
         public IGH_Param CreateParameter(GH_ParameterSide side, int index)
         {
             return null;
+        }
+
+        /// <summary>
+        /// Builds the layout for the stored mode before the saved parameters are read onto it.
+        /// </summary>
+        public override bool Read(GH_IReader reader)
+        {
+            int mode = (int)GetMode();
+            GH_IReader valueTable = reader.FindChunk("ValueTable");
+            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+            UpdateParameters((Mode)mode);
+            return base.Read(reader);
         }
 
         public bool DestroyParameter(GH_ParameterSide side, int index)

@@ -10,6 +10,7 @@ using System.Drawing;
 using Rhino.Commands;
 using CSiAPIv1;
 using Kudu.Get;
+using GH_IO.Serialization;
 
 namespace Kudu.Get
 {
@@ -179,6 +180,18 @@ namespace Kudu.Get
         public bool CanInsertParameter(GH_ParameterSide side, int index) { return false; }
         public bool CanRemoveParameter(GH_ParameterSide side, int index) { return false; }
         public IGH_Param CreateParameter(GH_ParameterSide side, int index) { return null; }
+
+        /// <summary>
+        /// Builds the layout for the stored mode before the saved parameters are read onto it.
+        /// </summary>
+        public override bool Read(GH_IReader reader)
+        {
+            int mode = (int)GetMode();
+            GH_IReader valueTable = reader.FindChunk("ValueTable");
+            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+            UpdateParameters((Mode)mode);
+            return base.Read(reader);
+        }
         public bool DestroyParameter(GH_ParameterSide side, int index) { return true; }
         public void VariableParameterMaintenance() { }
 

@@ -8,6 +8,7 @@ using Grasshopper.Kernel.Data;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
+using GH_IO.Serialization;
 
 namespace Kudu.Get
 {
@@ -167,6 +168,18 @@ namespace Kudu.Get
         public bool CanRemoveParameter(GH_ParameterSide side, int index) => false;
 
         public IGH_Param CreateParameter(GH_ParameterSide side, int index) => null;
+
+        /// <summary>
+        /// Builds the layout for the stored mode before the saved parameters are read onto it.
+        /// </summary>
+        public override bool Read(GH_IReader reader)
+        {
+            int mode = (int)GetMode();
+            GH_IReader valueTable = reader.FindChunk("ValueTable");
+            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+            UpdateParameters((Mode)mode);
+            return base.Read(reader);
+        }
 
         /// <summary>
         /// Returns true so Grasshopper proceeds when parameters are destroyed during a mode switch.
