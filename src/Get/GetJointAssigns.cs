@@ -327,6 +327,7 @@ namespace Kudu.Get
 
                     ret = Utilities.SapModel.PointObj.GetSpring(Name, ref dSpringValue);
                     Utilities.CheckRet(ret);
+                    if (ret != 0) { DA.SetData(0, ret); DA.SetData(1, Name); return; }
 
                     //Convert
                     double Stf1 = dSpringValue[0];
@@ -402,6 +403,7 @@ namespace Kudu.Get
 
                     ret = Utilities.SapModel.PointObj.GetMass(Name, ref dMValue);
                     Utilities.CheckRet(ret);
+                    if (ret != 0) { DA.SetData(0, ret); DA.SetData(1, Name); return; }
 
                     //Convert
                     double M1 = dMValue[0];
