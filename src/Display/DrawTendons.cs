@@ -97,6 +97,8 @@ namespace Kudu.Display
                 int V5 = 0;
                 string S = null;
                 Utilities.SapModel.DatabaseTables.ApplyEditedTables(V1, ref V2, ref V3, ref V4, ref V5, ref S);
+                if (V2 > 0)
+                    AddRuntimeMessage(GH_RuntimeMessageLevel.Error, S ?? "Applying the edited table failed.");
             }
         }
 
