@@ -55,6 +55,10 @@ namespace Kudu.Tests
                 ("Column Splice Overwrite", "SpliceOption = 3\n  Height = 1200", "Frame.ColumnSpliceOverwrite", "3|1200"),
                 ("Material Overwrite", "PropName = A992", "Frame.MaterialOverwrite", "A992"),
             });
+
+            // Left unwired, the modifiers are ones: the properties stay as they are.
+            Host.Run("Assign Frame*\n  menu Property Modifiers\n  Run? = true\n  Name = 1\n", Model);
+            Assert.Equal("1;1;1;1;1;1;1;1", Held("Frame.Modifiers", "1"));
         }
 
         [Fact]
@@ -69,6 +73,9 @@ namespace Kudu.Tests
                 ("Additional Mass", "MassOverL = 2", "Cable.Mass", "2E-06"),
                 ("Material Overwrite", "PropName = A992", "Cable.MaterialOverwrite", "A992"),
             });
+
+            Host.Run("Assign Cable*\n  menu Property Modifiers\n  Run? = true\n  Name = C1\n", Model);
+            Assert.Equal("1;1;1;1;1;1;1;1", Held("Cable.Modifiers", "C1"));
         }
 
         [Fact]

@@ -150,6 +150,10 @@ namespace Kudu.Tests
             // kN/m2 are stored as N/mm2.
             Assert.Equal(new[] { "SLS9|LIVE|0.003|", "SLS1|LIVE|0.002|", "SLS2|DEAD|0.005|" }, Rows("Shell Uniform Load Sets").Select(r => string.Join("|", r)));
             Assert.Equal(new object[] { 0, 0 }, host.Out("Define Shell Uniform Load Sets", "Ret"));
+
+            // A set named as a load pattern replaces no other set's row.
+            host.Runner.Run(new[] { "Define Shell Uniform Load Sets", "  Name = LIVE", "  LoadPattern = LIVE", "  LoadValue = 1" });
+            Assert.Equal(new[] { "SLS9|LIVE|0.003|", "SLS1|LIVE|0.002|", "SLS2|DEAD|0.005|", "LIVE|LIVE|0.001|" }, Rows("Shell Uniform Load Sets").Select(r => string.Join("|", r)));
         }
 
         [Fact]
@@ -197,6 +201,17 @@ namespace Kudu.Tests
         }
 
         [Fact]
+        public void GridsOfOneFamilyOfOrdinatesDrawIt()
+        {
+            var host = Host.Run("Edit Grid Systems*\n  Run? = true\n  Name = G1\n  OX = 0; 6000\n", Grids);
+            Assert.Equal(new Line(6000, 0, 3000, 6000, 0, 3000), host.Out("Edit Grid Systems*", "X Grid")[3]);
+            host.Runner.Run(new[] { "Edit Grid Systems*", "  menu Cylindrical", "  Run? = true", "  Name = C1", "  OT = 0; 90" });
+            Assert.Equal(new Line(0, 0, 3000, 0, 0, 3000), host.Out("Edit Grid Systems*", "T Grid")[2]);
+            Assert.Empty(host.Messages("Edit Grid Systems*").Where(m => m.StartsWith("Error")));
+            Assert.Equal(new[] { "X (Cartesian)|A", "X (Cartesian)|B", "T (Cylindrical)|1", "T (Cylindrical)|2" }, Rows("Grid Definitions - Grid Lines").Select(r => r[1] + "|" + r[2]));
+        }
+
+        [Fact]
         public void GridsWithoutOrdinatesOrTowerWriteNothing()
         {
             var host = Host.Run("Edit Grid Systems*\n  Run? = true\n  Name = G1\n", Grids);
@@ -231,6 +246,13 @@ namespace Kudu.Tests
             host.Runner.Run(new[] { "Interactive Database", "  FieldKeysIncluded = Color; Name", "  TableData = Green; G3" });
             Assert.Equal(new object[] { 0 }, host.Out("Interactive Database", "Ret"));
             Assert.Equal(new[] { "All|Yellow|", "G1|Red|", "G2|Blue|", "G3|Green|" }, Rows("Group Definitions").Select(r => string.Join("|", r)));
+
+            // A field key the table lacks, or a table the model lacks, writes nothing.
+            host.Runner.Run(new[] { "Interactive Database", "  FieldKeysIncluded = Colour; Name", "  TableData = Pink; G4" });
+            Assert.Contains("Error: A field key in FieldKeysIncluded is not in the table Group Definitions.", host.Messages("Interactive Database"));
+            host.Runner.Run(new[] { "Interactive Database", "  TableKey = Groups", "  FieldKeysIncluded = Name", "  TableData = G4" });
+            Assert.Contains("Error: The table Groups could not be read.", host.Messages("Interactive Database"));
+            Assert.Equal(4, Rows("Group Definitions").Length);
         }
     }
 }

@@ -108,6 +108,11 @@ namespace Kudu.Tests
             host.Runner.Run(new[] { "Attach", "  Run? = true" });
             Assert.Equal(new[] { "1", "2" }, Host.Model.Get("Frame", "1").Values);
             Assert.Equal(new[] { "0", "0", "3000" }, Host.Model.Get("Point", "2").Values);
+
+            // With no file name, the model is saved to the file it was opened from.
+            host = Host.Run("Draw Beam/ Column/ Brace Objects\n  Run? = true\n  Line = 0,0,0 > 6000,0,0\nSave\n  Run? = true\n");
+            Assert.Equal(new object[] { 0 }, host.Out("Save", "Ret"));
+            Assert.Contains("Frame\t1\t1\t2", System.IO.File.ReadAllLines(Environment.GetEnvironmentVariable("CSIAPI_MODEL")));
         }
 
         [Fact]

@@ -246,6 +246,7 @@ namespace Kudu.Tests
                 ("Get Frame Assigns*", "menu Section Property"), ("Get Joint Assigns*", "menu Restraints"), ("Get Shell Assigns*", "menu Section Property"),
                 ("Get Frame Load Assigns*", "menu Point"), ("Get Joint Load Assigns*", "menu Ground Displacement"),
                 ("Get Shell Loads Assigns*", "menu Temperature"), ("Get Objects In Group", "Run? = true"), ("Get Object Group Assigns", "ObjectType = 2"),
+                ("Get Frame Assigns*", "menu Releases Partial Fixity"), ("Get Joint Assigns*", "menu Springs"), ("Get Joint Assigns*", "menu Additional Mass"),
             };
             var host = Host.Run("", Objects);
             foreach (var (component, line) in cases)

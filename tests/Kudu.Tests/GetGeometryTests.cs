@@ -180,8 +180,11 @@ namespace Kudu.Tests
             Assert.Equal(new object[] { 2, 1 }, host.Out("Get Piers", "NumberStories"));
             Assert.Equal("{0} L1 | L2; {1} L1", Tree(host, "Get Piers", "StoryName"));
             Assert.Equal("{0} 0,0,0 > 6,0,0 | 0,0,3 > 6,0,3; {1} 0,2,0 > 0,6,0", Tree(host, "Get Piers", "CG"));
+            Assert.Equal("{0} 6 | 6; {1} 4", Tree(host, "Get Piers", "WidthBot"));
+            Assert.Equal("{0} 0.2 | 0.2; {1} 0.25", Tree(host, "Get Piers", "ThicknessTop"));
             Assert.Equal(new object[] { "L1" }, host.Out("Get Spandrels", "StoryName"));
             Assert.Equal(new object[] { new Line(0, 0, 2.2, 6, 0, 2.2) }, host.Out("Get Spandrels", "CG"));
+            Assert.Equal("6 | 0.8 | 0.2", Items(host, "Get Spandrels", "Length") + " | " + Items(host, "Get Spandrels", "DepthLeft") + " | " + Items(host, "Get Spandrels", "ThickRight"));
         }
 
         [Fact]
