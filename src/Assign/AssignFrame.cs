@@ -74,150 +74,150 @@ namespace Kudu.Assign
                     // Clearing first means repeated calls yield the same layout rather than
                     // stacking parameters. Existing wires to the old inputs are dropped with them.
                     base.Params.Clear();
-                    this.Params.RegisterInputParam(po(), 0);
-                    this.Params.RegisterInputParam(pp(), 1);
-                    this.Params.RegisterInputParam(pq(), 2);
-                    this.Params.RegisterInputParam(pr(), 3);
-                    this.Params.RegisterInputParam(ps(), 4);
-                    this.Params.RegisterInputParam(pt(), 5);
-                    this.Params.RegisterOutputParam(rh());
+                    this.Params.RegisterInputParam(RunParam(), 0);
+                    this.Params.RegisterInputParam(NameParam(), 1);
+                    this.Params.RegisterInputParam(PropNameParam(), 2);
+                    this.Params.RegisterInputParam(ItemTypeParam(), 3);
+                    this.Params.RegisterInputParam(SVarRelStartLocParam(), 4);
+                    this.Params.RegisterInputParam(SVarTotalLengthParam(), 5);
+                    this.Params.RegisterOutputParam(RetParam());
                     break;
                 case Mode.PropertyModifier:
                     base.Params.Clear();
-                    this.Params.RegisterInputParam(po(), 0);
-                    this.Params.RegisterInputParam(pp(), 1);
-                    this.Params.RegisterInputParam(pu(), 2);
-                    this.Params.RegisterInputParam(pr(), 3);
-                    this.Params.RegisterOutputParam(rh());
+                    this.Params.RegisterInputParam(RunParam(), 0);
+                    this.Params.RegisterInputParam(NameParam(), 1);
+                    this.Params.RegisterInputParam(ValueParam(), 2);
+                    this.Params.RegisterInputParam(ItemTypeParam(), 3);
+                    this.Params.RegisterOutputParam(RetParam());
                     break;
                 case Mode.ReleasesPartialFixity:
                     base.Params.Clear();
-                    this.Params.RegisterInputParam(po(), 0);
-                    this.Params.RegisterInputParam(pp(), 1);
-                    this.Params.RegisterInputParam(pv(), 2);
-                    this.Params.RegisterInputParam(pw(), 3);
-                    this.Params.RegisterInputParam(px(), 4);
-                    this.Params.RegisterInputParam(py(), 5);
-                    this.Params.RegisterInputParam(pr(), 6);
-                    this.Params.RegisterOutputParam(rh());
+                    this.Params.RegisterInputParam(RunParam(), 0);
+                    this.Params.RegisterInputParam(NameParam(), 1);
+                    this.Params.RegisterInputParam(IIParam(), 2);
+                    this.Params.RegisterInputParam(JJParam(), 3);
+                    this.Params.RegisterInputParam(StartValueParam(), 4);
+                    this.Params.RegisterInputParam(EndValueParam(), 5);
+                    this.Params.RegisterInputParam(ItemTypeParam(), 6);
+                    this.Params.RegisterOutputParam(RetParam());
                     break;
                 case Mode.EndLengthOffsets:
                     base.Params.Clear();
-                    this.Params.RegisterInputParam(po(), 0);
-                    this.Params.RegisterInputParam(pp(), 1);
-                    this.Params.RegisterInputParam(pz(), 2);
-                    this.Params.RegisterInputParam(qa(), 3);
-                    this.Params.RegisterInputParam(qb(), 4);
-                    this.Params.RegisterInputParam(qc(), 5);
-                    this.Params.RegisterInputParam(pr(), 6);
-                    this.Params.RegisterOutputParam(rh());
+                    this.Params.RegisterInputParam(RunParam(), 0);
+                    this.Params.RegisterInputParam(NameParam(), 1);
+                    this.Params.RegisterInputParam(AutoOffsetParam(), 2);
+                    this.Params.RegisterInputParam(Length1Param(), 3);
+                    this.Params.RegisterInputParam(Length2Param(), 4);
+                    this.Params.RegisterInputParam(RZParam(), 5);
+                    this.Params.RegisterInputParam(ItemTypeParam(), 6);
+                    this.Params.RegisterOutputParam(RetParam());
                     break;
                 case Mode.InsertionPoint:
                     base.Params.Clear();
-                    this.Params.RegisterInputParam(po(), 0);
-                    this.Params.RegisterInputParam(pp(), 1);
-                    this.Params.RegisterInputParam(qd(), 2);
-                    this.Params.RegisterInputParam(qe(), 3);
-                    this.Params.RegisterInputParam(qf(), 4);
-                    this.Params.RegisterInputParam(qg(), 5);
-                    this.Params.RegisterInputParam(qh(), 6);
-                    this.Params.RegisterInputParam(qi(), 7);
-                    this.Params.RegisterInputParam(pr(), 8);
-                    this.Params.RegisterOutputParam(rh());
+                    this.Params.RegisterInputParam(RunParam(), 0);
+                    this.Params.RegisterInputParam(NameParam(), 1);
+                    this.Params.RegisterInputParam(CardinalPointParam(), 2);
+                    this.Params.RegisterInputParam(Mirror2Param(), 3);
+                    this.Params.RegisterInputParam(StiffTransformParam(), 4);
+                    this.Params.RegisterInputParam(Offset1Param(), 5);
+                    this.Params.RegisterInputParam(Offset2Param(), 6);
+                    this.Params.RegisterInputParam(CSysParam(), 7);
+                    this.Params.RegisterInputParam(ItemTypeParam(), 8);
+                    this.Params.RegisterOutputParam(RetParam());
                     break;
                 case Mode.LocalAxes:
                     base.Params.Clear();
-                    this.Params.RegisterInputParam(po(), 0);
-                    this.Params.RegisterInputParam(pp(), 1);
-                    this.Params.RegisterInputParam(qj(), 2);
-                    this.Params.RegisterInputParam(pr(), 3);
-                    this.Params.RegisterOutputParam(rh());
+                    this.Params.RegisterInputParam(RunParam(), 0);
+                    this.Params.RegisterInputParam(NameParam(), 1);
+                    this.Params.RegisterInputParam(AngParam(), 2);
+                    this.Params.RegisterInputParam(ItemTypeParam(), 3);
+                    this.Params.RegisterOutputParam(RetParam());
                     break;
                 case Mode.OutputStations:
                     base.Params.Clear();
-                    this.Params.RegisterInputParam(po(), 0);
-                    this.Params.RegisterInputParam(pp(), 1);
-                    this.Params.RegisterInputParam(qk(), 2);
-                    this.Params.RegisterInputParam(ql(), 3);
-                    this.Params.RegisterInputParam(qm(), 4);
-                    this.Params.RegisterInputParam(qn(), 5);
-                    this.Params.RegisterInputParam(qo(), 6);
-                    this.Params.RegisterInputParam(pr(), 7);
-                    this.Params.RegisterOutputParam(rh());
+                    this.Params.RegisterInputParam(RunParam(), 0);
+                    this.Params.RegisterInputParam(NameParam(), 1);
+                    this.Params.RegisterInputParam(MyTypeParam(), 2);
+                    this.Params.RegisterInputParam(MaxSegSizeParam(), 3);
+                    this.Params.RegisterInputParam(MinSectionsParam(), 4);
+                    this.Params.RegisterInputParam(NoOutputAndDesignAtElementEndsParam(), 5);
+                    this.Params.RegisterInputParam(NoOutputAndDesignAtPointLoadsParam(), 6);
+                    this.Params.RegisterInputParam(ItemTypeParam(), 7);
+                    this.Params.RegisterOutputParam(RetParam());
                     break;
                 case Mode.TensionCompressionLimits:
                     base.Params.Clear();
-                    this.Params.RegisterInputParam(po(), 0);
-                    this.Params.RegisterInputParam(pp(), 1);
-                    this.Params.RegisterInputParam(qp(), 2);
-                    this.Params.RegisterInputParam(qq(), 3);
-                    this.Params.RegisterInputParam(qr(), 4);
-                    this.Params.RegisterInputParam(qs(), 5);
-                    this.Params.RegisterInputParam(pr(), 6);
-                    this.Params.RegisterOutputParam(rh());
+                    this.Params.RegisterInputParam(RunParam(), 0);
+                    this.Params.RegisterInputParam(NameParam(), 1);
+                    this.Params.RegisterInputParam(LimitCompressionExistsParam(), 2);
+                    this.Params.RegisterInputParam(LimitCompressionParam(), 3);
+                    this.Params.RegisterInputParam(LimitTensionExistsParam(), 4);
+                    this.Params.RegisterInputParam(LimitTensionParam(), 5);
+                    this.Params.RegisterInputParam(ItemTypeParam(), 6);
+                    this.Params.RegisterOutputParam(RetParam());
                     break;
                 case Mode.LineSprings:
                     base.Params.Clear();
-                    this.Params.RegisterInputParam(po(), 0);
-                    this.Params.RegisterInputParam(pp(), 1);
-                    this.Params.RegisterInputParam(qt(), 2);
-                    this.Params.RegisterInputParam(pr(), 3);
-                    this.Params.RegisterOutputParam(rh());
+                    this.Params.RegisterInputParam(RunParam(), 0);
+                    this.Params.RegisterInputParam(NameParam(), 1);
+                    this.Params.RegisterInputParam(SpringPropParam(), 2);
+                    this.Params.RegisterInputParam(ItemTypeParam(), 3);
+                    this.Params.RegisterOutputParam(RetParam());
                     break;
                 case Mode.AdditionalMass:
                     base.Params.Clear();
-                    this.Params.RegisterInputParam(po(), 0);
-                    this.Params.RegisterInputParam(pp(), 1);
-                    this.Params.RegisterInputParam(qu(), 2);
-                    this.Params.RegisterInputParam(qv(), 3);
-                    this.Params.RegisterInputParam(pr(), 4);
-                    this.Params.RegisterOutputParam(rh());
+                    this.Params.RegisterInputParam(RunParam(), 0);
+                    this.Params.RegisterInputParam(NameParam(), 1);
+                    this.Params.RegisterInputParam(MassOverLParam(), 2);
+                    this.Params.RegisterInputParam(ReplaceParam(), 3);
+                    this.Params.RegisterInputParam(ItemTypeParam(), 4);
+                    this.Params.RegisterOutputParam(RetParam());
                     break;
                 case Mode.PierLabel:
                     base.Params.Clear();
-                    this.Params.RegisterInputParam(po(), 0);
-                    this.Params.RegisterInputParam(pp(), 1);
-                    this.Params.RegisterInputParam(qw(), 2);
-                    this.Params.RegisterInputParam(pr(), 3);
-                    this.Params.RegisterOutputParam(rh());
+                    this.Params.RegisterInputParam(RunParam(), 0);
+                    this.Params.RegisterInputParam(NameParam(), 1);
+                    this.Params.RegisterInputParam(PierNameParam(), 2);
+                    this.Params.RegisterInputParam(ItemTypeParam(), 3);
+                    this.Params.RegisterOutputParam(RetParam());
                     break;
                 case Mode.SpandrelLabel:
                     base.Params.Clear();
-                    this.Params.RegisterInputParam(po(), 0);
-                    this.Params.RegisterInputParam(pp(), 1);
-                    this.Params.RegisterInputParam(qx(), 2);
-                    this.Params.RegisterInputParam(pr(), 3);
-                    this.Params.RegisterOutputParam(rh());
+                    this.Params.RegisterInputParam(RunParam(), 0);
+                    this.Params.RegisterInputParam(NameParam(), 1);
+                    this.Params.RegisterInputParam(SpandrelNameParam(), 2);
+                    this.Params.RegisterInputParam(ItemTypeParam(), 3);
+                    this.Params.RegisterOutputParam(RetParam());
                     break;
                 case Mode.FrameAutoMeshOptions:
                     base.Params.Clear();
-                    this.Params.RegisterInputParam(po(), 0);
-                    this.Params.RegisterInputParam(pp(), 1);
-                    this.Params.RegisterInputParam(qy(), 2);
-                    this.Params.RegisterInputParam(qz(), 3);
-                    this.Params.RegisterInputParam(ra(), 4);
-                    this.Params.RegisterInputParam(rb(), 5);
-                    this.Params.RegisterInputParam(rc(), 6);
-                    this.Params.RegisterInputParam(rd(), 7);
-                    this.Params.RegisterInputParam(re(), 8);
-                    this.Params.RegisterOutputParam(rh());
+                    this.Params.RegisterInputParam(RunParam(), 0);
+                    this.Params.RegisterInputParam(NameParam(), 1);
+                    this.Params.RegisterInputParam(AutoMeshParam(), 2);
+                    this.Params.RegisterInputParam(AtIntermediateJointsParam(), 3);
+                    this.Params.RegisterInputParam(AtIntersectionsParam(), 4);
+                    this.Params.RegisterInputParam(MinNumberParam(), 5);
+                    this.Params.RegisterInputParam(NumberSegmentsParam(), 6);
+                    this.Params.RegisterInputParam(MaxLengthParam(), 7);
+                    this.Params.RegisterInputParam(SegmentLengthParam(), 8);
+                    this.Params.RegisterOutputParam(RetParam());
                     break;
                 case Mode.ColumnSpliceOverwrite:
                     base.Params.Clear();
-                    this.Params.RegisterInputParam(po(), 0);
-                    this.Params.RegisterInputParam(pp(), 1);
-                    this.Params.RegisterInputParam(rf(), 2);
-                    this.Params.RegisterInputParam(rg(), 3);
-                    this.Params.RegisterInputParam(pr(), 4);
-                    this.Params.RegisterOutputParam(rh());
+                    this.Params.RegisterInputParam(RunParam(), 0);
+                    this.Params.RegisterInputParam(NameParam(), 1);
+                    this.Params.RegisterInputParam(SpliceOptionParam(), 2);
+                    this.Params.RegisterInputParam(HeightParam(), 3);
+                    this.Params.RegisterInputParam(ItemTypeParam(), 4);
+                    this.Params.RegisterOutputParam(RetParam());
                     break;
                 case Mode.MaterialOverwrite:
                     base.Params.Clear();
-                    this.Params.RegisterInputParam(po(), 0);
-                    this.Params.RegisterInputParam(pp(), 1);
-                    this.Params.RegisterInputParam(pq(), 2);
-                    this.Params.RegisterInputParam(pr(), 3);
-                    this.Params.RegisterOutputParam(rh());
+                    this.Params.RegisterInputParam(RunParam(), 0);
+                    this.Params.RegisterInputParam(NameParam(), 1);
+                    this.Params.RegisterInputParam(PropNameParam(), 2);
+                    this.Params.RegisterInputParam(ItemTypeParam(), 3);
+                    this.Params.RegisterOutputParam(RetParam());
                     break;
 
             }
@@ -854,7 +854,7 @@ namespace Kudu.Assign
         /// The Run toggle at input 0 in every mode. It defaults to false, so a newly placed
         /// component does not write to the model.
         /// </summary>
-        internal static IGH_Param po()
+        internal static IGH_Param RunParam()
         {
             Param_Boolean param = new Param_Boolean();
             param.Name = "Run?";
@@ -870,7 +870,7 @@ namespace Kudu.Assign
         /// The Name is optional at the parameter level, as SelectedObjects ignores it. Only Auto
         /// Mesh still stops when it has no value.
         /// </summary>
-        internal static IGH_Param pp()
+        internal static IGH_Param NameParam()
         {
             Param_String param = new Param_String();
             param.Name = "Name";
@@ -881,7 +881,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param pq()
+        internal static IGH_Param PropNameParam()
         {
             Param_String param = new Param_String();
             param.Name = "PropName";
@@ -896,7 +896,7 @@ namespace Kudu.Assign
         /// The values 0, 1 and 2 are cast straight to eItemType in SolveInstance. The default 0 is
         /// the Object entry.
         /// </summary>
-        internal static IGH_Param pr()
+        internal static IGH_Param ItemTypeParam()
         {
             Param_Integer param = new Param_Integer();
             param.Name = "ItemType";
@@ -911,7 +911,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param ps()
+        internal static IGH_Param SVarRelStartLocParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "SVarRelStartLoc";
@@ -923,7 +923,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param pt()
+        internal static IGH_Param SVarTotalLengthParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "SVarTotalLength";
@@ -939,7 +939,7 @@ namespace Kudu.Assign
         /// Defaults to eight ones, leaving every property unmodified, with one slot per modifier
         /// in the order given in the description.
         /// </summary>
-        internal static IGH_Param pu()
+        internal static IGH_Param ValueParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "Value";
@@ -954,7 +954,7 @@ namespace Kudu.Assign
         /// <summary>
         /// Six booleans per end, ordered U1, U2, U3, R1, R2, R3. They default to all false.
         /// </summary>
-        internal static IGH_Param pv()
+        internal static IGH_Param IIParam()
         {
             Param_Boolean param = new Param_Boolean();
             param.Name = "II";
@@ -966,7 +966,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param pw()
+        internal static IGH_Param JJParam()
         {
             Param_Boolean param = new Param_Boolean();
             param.Name = "JJ";
@@ -982,7 +982,7 @@ namespace Kudu.Assign
         /// Six spring values whose index meanings match the release flags. The defaults of six
         /// zeros keep the fixed indexing in SolveInstance in range.
         /// </summary>
-        internal static IGH_Param px()
+        internal static IGH_Param StartValueParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "StartValue";
@@ -994,7 +994,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param py()
+        internal static IGH_Param EndValueParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "EndValue";
@@ -1010,7 +1010,7 @@ namespace Kudu.Assign
         /// Defaults to true. The description says the lengths and RZ are then ignored, but
         /// SolveInstance still requires them.
         /// </summary>
-        internal static IGH_Param pz()
+        internal static IGH_Param AutoOffsetParam()
         {
             Param_Boolean param = new Param_Boolean();
             param.Name = "AutoOffset";
@@ -1022,7 +1022,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qa()
+        internal static IGH_Param Length1Param()
         {
             Param_Number param = new Param_Number();
             param.Name = "Length1";
@@ -1033,7 +1033,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qb()
+        internal static IGH_Param Length2Param()
         {
             Param_Number param = new Param_Number();
             param.Name = "Length2";
@@ -1044,7 +1044,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qc()
+        internal static IGH_Param RZParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "RZ";
@@ -1058,7 +1058,7 @@ namespace Kudu.Assign
         /// <summary>
         /// Named values run from 1 to 11. The default is 10, labelled Centroid.
         /// </summary>
-        internal static IGH_Param qd()
+        internal static IGH_Param CardinalPointParam()
         {
             Param_Integer param = new Param_Integer();
             param.Name = "CardinalPoint";
@@ -1081,7 +1081,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qe()
+        internal static IGH_Param Mirror2Param()
         {
             Param_Boolean param = new Param_Boolean();
             param.Name = "Mirror2";
@@ -1093,7 +1093,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qf()
+        internal static IGH_Param StiffTransformParam()
         {
             Param_Boolean param = new Param_Boolean();
             param.Name = "StiffTransform";
@@ -1109,7 +1109,7 @@ namespace Kudu.Assign
         /// Three offsets, one per axis direction. The three-zero default keeps the list non-empty
         /// so the required read succeeds.
         /// </summary>
-        internal static IGH_Param qg()
+        internal static IGH_Param Offset1Param()
         {
             Param_Number param = new Param_Number();
             param.Name = "Offset1";
@@ -1121,7 +1121,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qh()
+        internal static IGH_Param Offset2Param()
         {
             Param_Number param = new Param_Number();
             param.Name = "Offset2";
@@ -1136,7 +1136,7 @@ namespace Kudu.Assign
         /// <summary>
         /// Defaults to "Global" when nothing is connected.
         /// </summary>
-        internal static IGH_Param qi()
+        internal static IGH_Param CSysParam()
         {
             Param_String param = new Param_String();
             param.Name = "CSys";
@@ -1148,7 +1148,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qj()
+        internal static IGH_Param AngParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "Ang";
@@ -1163,7 +1163,7 @@ namespace Kudu.Assign
         /// <summary>
         /// Named values are 1 and 2. It defaults to 1.
         /// </summary>
-        internal static IGH_Param qk()
+        internal static IGH_Param MyTypeParam()
         {
             Param_Integer param = new Param_Integer();
             param.Name = "MyType";
@@ -1177,7 +1177,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param ql()
+        internal static IGH_Param MaxSegSizeParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "MaxSegSize";
@@ -1188,7 +1188,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qm()
+        internal static IGH_Param MinSectionsParam()
         {
             Param_Integer param = new Param_Integer();
             param.Name = "MinSections";
@@ -1199,7 +1199,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qn()
+        internal static IGH_Param NoOutputAndDesignAtElementEndsParam()
         {
             Param_Boolean param = new Param_Boolean();
             param.Name = "NoOutputAndDesignAtElementEnds";
@@ -1211,7 +1211,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qo()
+        internal static IGH_Param NoOutputAndDesignAtPointLoadsParam()
         {
             Param_Boolean param = new Param_Boolean();
             param.Name = "NoOutputAndDesignAtPointLoads";
@@ -1223,7 +1223,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qp()
+        internal static IGH_Param LimitCompressionExistsParam()
         {
             Param_Boolean param = new Param_Boolean();
             param.Name = "LimitCompressionExists";
@@ -1235,7 +1235,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qq()
+        internal static IGH_Param LimitCompressionParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "LimitCompression";
@@ -1247,7 +1247,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qr()
+        internal static IGH_Param LimitTensionExistsParam()
         {
             Param_Boolean param = new Param_Boolean();
             param.Name = "LimitTensionExists";
@@ -1259,7 +1259,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qs()
+        internal static IGH_Param LimitTensionParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "LimitTension";
@@ -1271,7 +1271,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qt()
+        internal static IGH_Param SpringPropParam()
         {
             Param_String param = new Param_String();
             param.Name = "SpringProp";
@@ -1282,7 +1282,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qu()
+        internal static IGH_Param MassOverLParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "MassOverL";
@@ -1293,7 +1293,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qv()
+        internal static IGH_Param ReplaceParam()
         {
             Param_Boolean param = new Param_Boolean();
             param.Name = "Replace";
@@ -1305,7 +1305,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qw()
+        internal static IGH_Param PierNameParam()
         {
             Param_String param = new Param_String();
             param.Name = "PierName";
@@ -1316,7 +1316,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qx()
+        internal static IGH_Param SpandrelNameParam()
         {
             Param_String param = new Param_String();
             param.Name = "SpandrelName";
@@ -1330,7 +1330,7 @@ namespace Kudu.Assign
         /// <summary>
         /// Defaults to true, so meshing is turned on unless set otherwise.
         /// </summary>
-        internal static IGH_Param qy()
+        internal static IGH_Param AutoMeshParam()
         {
             Param_Boolean param = new Param_Boolean();
             param.Name = "AutoMesh";
@@ -1342,7 +1342,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param qz()
+        internal static IGH_Param AtIntermediateJointsParam()
         {
             Param_Boolean param = new Param_Boolean();
             param.Name = "AtIntermediateJoints";
@@ -1354,7 +1354,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param ra()
+        internal static IGH_Param AtIntersectionsParam()
         {
             Param_Boolean param = new Param_Boolean();
             param.Name = "AtIntersections";
@@ -1366,7 +1366,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param rb()
+        internal static IGH_Param MinNumberParam()
         {
             Param_Boolean param = new Param_Boolean();
             param.Name = "MinNumber";
@@ -1381,7 +1381,7 @@ namespace Kudu.Assign
         /// <summary>
         /// Has no default. When unset, 0 is used and is written only if MinNumber is on.
         /// </summary>
-        internal static IGH_Param rc()
+        internal static IGH_Param NumberSegmentsParam()
         {
             Param_Integer param = new Param_Integer();
             param.Name = "NumberSegments";
@@ -1392,7 +1392,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param rd()
+        internal static IGH_Param MaxLengthParam()
         {
             Param_Boolean param = new Param_Boolean();
             param.Name = "MaxLength";
@@ -1408,7 +1408,7 @@ namespace Kudu.Assign
         /// Has no default. It is written as text only when MaxLength is on, and no unit conversion
         /// is applied.
         /// </summary>
-        internal static IGH_Param re()
+        internal static IGH_Param SegmentLengthParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "SegmentLength";
@@ -1422,7 +1422,7 @@ namespace Kudu.Assign
         /// <summary>
         /// Named values run from 1 to 3. Height matters only for option 3.
         /// </summary>
-        internal static IGH_Param rf()
+        internal static IGH_Param SpliceOptionParam()
         {
             Param_Integer param = new Param_Integer();
             param.Name = "SpliceOption";
@@ -1437,7 +1437,7 @@ namespace Kudu.Assign
             return param;
         }
 
-        internal static IGH_Param rg()
+        internal static IGH_Param HeightParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "Height";
@@ -1452,7 +1452,7 @@ namespace Kudu.Assign
         /// The single integer output of every mode. It carries the return code of the model call
         /// that was made last.
         /// </summary>
-        internal static IGH_Param rh()
+        internal static IGH_Param RetParam()
         {
             Param_Integer param = new Param_Integer();
             param.Name = "Ret";

@@ -70,26 +70,26 @@ namespace Kudu.Display
                 case Mode.FrameForces:
 
                     this.Params.Clear();
-                    this.Params.RegisterInputParam(yn());
-                    this.Params.RegisterInputParam(yp());
-                    this.Params.RegisterInputParam(yq());
-                    this.Params.RegisterInputParam(zp());
+                    this.Params.RegisterInputParam(RunParam());
+                    this.Params.RegisterInputParam(NameParam());
+                    this.Params.RegisterInputParam(ItemTypeParam());
+                    this.Params.RegisterInputParam(LoadCaseComboNameParam());
 
-                    this.Params.RegisterOutputParam(yr());
-                    this.Params.RegisterOutputParam(ys());
-                    this.Params.RegisterOutputParam(yt());
-                    this.Params.RegisterOutputParam(yu());
-                    this.Params.RegisterOutputParam(yv());
-                    this.Params.RegisterOutputParam(yw());
-                    this.Params.RegisterOutputParam(yx());
-                    this.Params.RegisterOutputParam(yy());
-                    this.Params.RegisterOutputParam(yz());
-                    this.Params.RegisterOutputParam(za());
-                    this.Params.RegisterOutputParam(zb());
-                    this.Params.RegisterOutputParam(zc());
-                    this.Params.RegisterOutputParam(zd());
-                    this.Params.RegisterOutputParam(ze());
-                    this.Params.RegisterOutputParam(zf());
+                    this.Params.RegisterOutputParam(RetParam());
+                    this.Params.RegisterOutputParam(NumberResultsParam());
+                    this.Params.RegisterOutputParam(ObjParam());
+                    this.Params.RegisterOutputParam(ObjStaParam());
+                    this.Params.RegisterOutputParam(ElmParam());
+                    this.Params.RegisterOutputParam(ElmStaParam());
+                    this.Params.RegisterOutputParam(LoadCaseParam());
+                    this.Params.RegisterOutputParam(StepTypeParam());
+                    this.Params.RegisterOutputParam(StepNumParam());
+                    this.Params.RegisterOutputParam(PParam());
+                    this.Params.RegisterOutputParam(V2Param());
+                    this.Params.RegisterOutputParam(V3Param());
+                    this.Params.RegisterOutputParam(TParam());
+                    this.Params.RegisterOutputParam(M2Param());
+                    this.Params.RegisterOutputParam(M3Param());
 
                     break;
 
@@ -98,25 +98,25 @@ namespace Kudu.Display
                 case Mode.FrameJointForces:
 
                     this.Params.Clear();
-                    this.Params.RegisterInputParam(yn());
-                    this.Params.RegisterInputParam(yp());
-                    this.Params.RegisterInputParam(yq());
-                    this.Params.RegisterInputParam(zp());
+                    this.Params.RegisterInputParam(RunParam());
+                    this.Params.RegisterInputParam(NameParam());
+                    this.Params.RegisterInputParam(ItemTypeParam());
+                    this.Params.RegisterInputParam(LoadCaseComboNameParam());
 
-                    this.Params.RegisterOutputParam(yr());
-                    this.Params.RegisterOutputParam(ys());
-                    this.Params.RegisterOutputParam(yt());
-                    this.Params.RegisterOutputParam(yv());
-                    this.Params.RegisterOutputParam(zg());
-                    this.Params.RegisterOutputParam(yx());
-                    this.Params.RegisterOutputParam(yy());
-                    this.Params.RegisterOutputParam(yz());
-                    this.Params.RegisterOutputParam(zh());
-                    this.Params.RegisterOutputParam(zi());
-                    this.Params.RegisterOutputParam(zj());
-                    this.Params.RegisterOutputParam(zk());
-                    this.Params.RegisterOutputParam(ze());
-                    this.Params.RegisterOutputParam(zf());
+                    this.Params.RegisterOutputParam(RetParam());
+                    this.Params.RegisterOutputParam(NumberResultsParam());
+                    this.Params.RegisterOutputParam(ObjParam());
+                    this.Params.RegisterOutputParam(ElmParam());
+                    this.Params.RegisterOutputParam(PointElmParam());
+                    this.Params.RegisterOutputParam(LoadCaseParam());
+                    this.Params.RegisterOutputParam(StepTypeParam());
+                    this.Params.RegisterOutputParam(StepNumParam());
+                    this.Params.RegisterOutputParam(F1Param());
+                    this.Params.RegisterOutputParam(F2Param());
+                    this.Params.RegisterOutputParam(F3Param());
+                    this.Params.RegisterOutputParam(M1Param());
+                    this.Params.RegisterOutputParam(M2Param());
+                    this.Params.RegisterOutputParam(M3Param());
 
                     break;
 
@@ -125,42 +125,42 @@ namespace Kudu.Display
                 case Mode.PierForces:
 
                     this.Params.Clear();
-                    this.Params.RegisterInputParam(yn());
-                    this.Params.RegisterInputParam(zp());
+                    this.Params.RegisterInputParam(RunParam());
+                    this.Params.RegisterInputParam(LoadCaseComboNameParam());
 
-                    this.Params.RegisterOutputParam(yr());
-                    this.Params.RegisterOutputParam(ys());
-                    this.Params.RegisterOutputParam(zl());
-                    this.Params.RegisterOutputParam(zm());
-                    this.Params.RegisterOutputParam(yx());
-                    this.Params.RegisterOutputParam(zn());
-                    this.Params.RegisterOutputParam(za());
-                    this.Params.RegisterOutputParam(zb());
-                    this.Params.RegisterOutputParam(zc());
-                    this.Params.RegisterOutputParam(zd());
-                    this.Params.RegisterOutputParam(ze());
-                    this.Params.RegisterOutputParam(zf());
+                    this.Params.RegisterOutputParam(RetParam());
+                    this.Params.RegisterOutputParam(NumberResultsParam());
+                    this.Params.RegisterOutputParam(StoryNameParam());
+                    this.Params.RegisterOutputParam(PierNameParam());
+                    this.Params.RegisterOutputParam(LoadCaseParam());
+                    this.Params.RegisterOutputParam(LocationParam());
+                    this.Params.RegisterOutputParam(PParam());
+                    this.Params.RegisterOutputParam(V2Param());
+                    this.Params.RegisterOutputParam(V3Param());
+                    this.Params.RegisterOutputParam(TParam());
+                    this.Params.RegisterOutputParam(M2Param());
+                    this.Params.RegisterOutputParam(M3Param());
 
                     break;
 
                 case Mode.SpandrelForces:
 
                     this.Params.Clear();
-                    this.Params.RegisterInputParam(yn());
-                    this.Params.RegisterInputParam(zp());
+                    this.Params.RegisterInputParam(RunParam());
+                    this.Params.RegisterInputParam(LoadCaseComboNameParam());
 
-                    this.Params.RegisterOutputParam(yr());
-                    this.Params.RegisterOutputParam(ys());
-                    this.Params.RegisterOutputParam(zl());
-                    this.Params.RegisterOutputParam(zo());
-                    this.Params.RegisterOutputParam(yx());
-                    this.Params.RegisterOutputParam(zn());
-                    this.Params.RegisterOutputParam(za());
-                    this.Params.RegisterOutputParam(zb());
-                    this.Params.RegisterOutputParam(zc());
-                    this.Params.RegisterOutputParam(zd());
-                    this.Params.RegisterOutputParam(ze());
-                    this.Params.RegisterOutputParam(zf());
+                    this.Params.RegisterOutputParam(RetParam());
+                    this.Params.RegisterOutputParam(NumberResultsParam());
+                    this.Params.RegisterOutputParam(StoryNameParam());
+                    this.Params.RegisterOutputParam(SpandrelNameParam());
+                    this.Params.RegisterOutputParam(LoadCaseParam());
+                    this.Params.RegisterOutputParam(LocationParam());
+                    this.Params.RegisterOutputParam(PParam());
+                    this.Params.RegisterOutputParam(V2Param());
+                    this.Params.RegisterOutputParam(V3Param());
+                    this.Params.RegisterOutputParam(TParam());
+                    this.Params.RegisterOutputParam(M2Param());
+                    this.Params.RegisterOutputParam(M3Param());
 
                     break;
 
@@ -169,25 +169,25 @@ namespace Kudu.Display
                 case Mode.LinkForces:
 
                     this.Params.Clear();
-                    this.Params.RegisterInputParam(yn());
-                    this.Params.RegisterInputParam(yp());
-                    this.Params.RegisterInputParam(yq());
-                    this.Params.RegisterInputParam(zp());
+                    this.Params.RegisterInputParam(RunParam());
+                    this.Params.RegisterInputParam(NameParam());
+                    this.Params.RegisterInputParam(ItemTypeParam());
+                    this.Params.RegisterInputParam(LoadCaseComboNameParam());
 
-                    this.Params.RegisterOutputParam(yr());
-                    this.Params.RegisterOutputParam(ys());
-                    this.Params.RegisterOutputParam(yt());
-                    this.Params.RegisterOutputParam(yv());
-                    this.Params.RegisterOutputParam(zg());
-                    this.Params.RegisterOutputParam(yx());
-                    this.Params.RegisterOutputParam(yy());
-                    this.Params.RegisterOutputParam(yz());
-                    this.Params.RegisterOutputParam(za());
-                    this.Params.RegisterOutputParam(zb());
-                    this.Params.RegisterOutputParam(zc());
-                    this.Params.RegisterOutputParam(zd());
-                    this.Params.RegisterOutputParam(ze());
-                    this.Params.RegisterOutputParam(zf());
+                    this.Params.RegisterOutputParam(RetParam());
+                    this.Params.RegisterOutputParam(NumberResultsParam());
+                    this.Params.RegisterOutputParam(ObjParam());
+                    this.Params.RegisterOutputParam(ElmParam());
+                    this.Params.RegisterOutputParam(PointElmParam());
+                    this.Params.RegisterOutputParam(LoadCaseParam());
+                    this.Params.RegisterOutputParam(StepTypeParam());
+                    this.Params.RegisterOutputParam(StepNumParam());
+                    this.Params.RegisterOutputParam(PParam());
+                    this.Params.RegisterOutputParam(V2Param());
+                    this.Params.RegisterOutputParam(V3Param());
+                    this.Params.RegisterOutputParam(TParam());
+                    this.Params.RegisterOutputParam(M2Param());
+                    this.Params.RegisterOutputParam(M3Param());
 
                     break;
             }
@@ -667,7 +667,7 @@ namespace Kudu.Display
         }
 
         // Static parameter definitions
-        internal static IGH_Param yn()
+        internal static IGH_Param RunParam()
         {
             // Run defaults to false and is required, so nothing is queried until it is set to
             // true.
@@ -683,7 +683,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param yp()
+        internal static IGH_Param NameParam()
         {
             Param_String param = new Param_String();
             param.Name = "Name";
@@ -698,7 +698,7 @@ namespace Kudu.Display
         /// These integer values are cast to eItemTypeElm in SolveInstance, and 0 (ObjectElm) is the
         /// persistent default.
         /// </summary>
-        internal static IGH_Param yq()
+        internal static IGH_Param ItemTypeParam()
         {
             Param_Integer param = new Param_Integer();
             param.Name = "ItemType";
@@ -719,7 +719,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param yr()
+        internal static IGH_Param RetParam()
         {
             Param_Integer param = new Param_Integer();
             param.Name = "Ret";
@@ -729,7 +729,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param ys()
+        internal static IGH_Param NumberResultsParam()
         {
             Param_Integer param = new Param_Integer();
             param.Name = "NumberResults";
@@ -739,7 +739,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param yt()
+        internal static IGH_Param ObjParam()
         {
             Param_String param = new Param_String();
             param.Name = "Obj";
@@ -749,7 +749,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param yu()
+        internal static IGH_Param ObjStaParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "ObjSta";
@@ -760,7 +760,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param yv()
+        internal static IGH_Param ElmParam()
         {
             Param_String param = new Param_String();
             param.Name = "Elm";
@@ -770,7 +770,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param yw()
+        internal static IGH_Param ElmStaParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "ElmSta";
@@ -781,7 +781,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param yx()
+        internal static IGH_Param LoadCaseParam()
         {
             Param_String param = new Param_String();
             param.Name = "LoadCase";
@@ -792,7 +792,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param yy()
+        internal static IGH_Param StepTypeParam()
         {
             Param_String param = new Param_String();
             param.Name = "StepType";
@@ -802,7 +802,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param yz()
+        internal static IGH_Param StepNumParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "StepNum";
@@ -812,7 +812,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param za()
+        internal static IGH_Param PParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "P";
@@ -822,7 +822,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param zb()
+        internal static IGH_Param V2Param()
         {
             Param_Number param = new Param_Number();
             param.Name = "V2";
@@ -832,7 +832,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param zc()
+        internal static IGH_Param V3Param()
         {
             Param_Number param = new Param_Number();
             param.Name = "V3";
@@ -842,7 +842,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param zd()
+        internal static IGH_Param TParam()
         {
             Param_Number param = new Param_Number();
             param.Name = "T";
@@ -852,7 +852,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param ze()
+        internal static IGH_Param M2Param()
         {
             Param_Number param = new Param_Number();
             param.Name = "M2";
@@ -862,7 +862,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param zf()
+        internal static IGH_Param M3Param()
         {
             Param_Number param = new Param_Number();
             param.Name = "M3";
@@ -872,7 +872,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param zg()
+        internal static IGH_Param PointElmParam()
         {
             Param_String param = new Param_String();
             param.Name = "PointElm";
@@ -882,7 +882,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param zh()
+        internal static IGH_Param F1Param()
         {
             Param_Number param = new Param_Number();
             param.Name = "F1";
@@ -893,7 +893,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param zi()
+        internal static IGH_Param F2Param()
         {
             Param_Number param = new Param_Number();
             param.Name = "F2";
@@ -904,7 +904,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param zj()
+        internal static IGH_Param F3Param()
         {
             Param_Number param = new Param_Number();
             param.Name = "F3";
@@ -915,7 +915,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param zk()
+        internal static IGH_Param M1Param()
         {
             Param_Number param = new Param_Number();
             param.Name = "M1";
@@ -926,7 +926,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param zl()
+        internal static IGH_Param StoryNameParam()
         {
             Param_String param = new Param_String();
             param.Name = "StoryName";
@@ -936,7 +936,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param zm()
+        internal static IGH_Param PierNameParam()
         {
             Param_String param = new Param_String();
             param.Name = "PierName";
@@ -946,7 +946,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param zn()
+        internal static IGH_Param LocationParam()
         {
             Param_String param = new Param_String();
             param.Name = "Location";
@@ -957,7 +957,7 @@ namespace Kudu.Display
             return param;
         }
 
-        internal static IGH_Param zo()
+        internal static IGH_Param SpandrelNameParam()
         {
             Param_String param = new Param_String();
             param.Name = "SpandrelName";
@@ -971,7 +971,7 @@ namespace Kudu.Display
         /// One list feeds both case and combo selection. It is sent on the first iteration of each
         /// solution and again where a later iteration's list differs.
         /// </summary>
-        internal static IGH_Param zp()
+        internal static IGH_Param LoadCaseComboNameParam()
         {
             Param_String param = new Param_String();
             param.Name = "LoadCaseComboName";

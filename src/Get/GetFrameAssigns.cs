@@ -65,12 +65,12 @@ namespace Kudu.Get
                     // new layout is registered.
                     Params.Clear();
 
-                    Params.RegisterInputParam(hb());
-                    Params.RegisterInputParam(hc());
-                    Params.RegisterOutputParam(iv());
-                    Params.RegisterOutputParam(hc());
-                    Params.RegisterOutputParam(hd());
-                    Params.RegisterOutputParam(iu());
+                    Params.RegisterInputParam(RunParam());
+                    Params.RegisterInputParam(NameParam());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NameParam());
+                    Params.RegisterOutputParam(PropNameParam());
+                    Params.RegisterOutputParam(SAutoParam());
                     break;
                 #endregion
 
@@ -78,11 +78,11 @@ namespace Kudu.Get
                 case Mode.PropertyModifier:
                     Params.Clear();
 
-                    Params.RegisterInputParam(hb());
-                    Params.RegisterInputParam(hc());
-                    Params.RegisterOutputParam(iv());
-                    Params.RegisterOutputParam(hc());
-                    Params.RegisterOutputParam(he());
+                    Params.RegisterInputParam(RunParam());
+                    Params.RegisterInputParam(NameParam());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NameParam());
+                    Params.RegisterOutputParam(ValueParam());
                     break;
                 #endregion
 
@@ -90,15 +90,15 @@ namespace Kudu.Get
                 case Mode.ReleasesPartialFixity:
                     Params.Clear();
 
-                    Params.RegisterInputParam(hb());
-                    Params.RegisterInputParam(hc());
-                    Params.RegisterOutputParam(iv());
-                    Params.RegisterOutputParam(hc());
+                    Params.RegisterInputParam(RunParam());
+                    Params.RegisterInputParam(NameParam());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NameParam());
 
-                    Params.RegisterOutputParam(hf());
-                    Params.RegisterOutputParam(hg(), 3);
-                    Params.RegisterOutputParam(hh());
-                    Params.RegisterOutputParam(hi());
+                    Params.RegisterOutputParam(IIParam());
+                    Params.RegisterOutputParam(JJParam(), 3);
+                    Params.RegisterOutputParam(StartValueParam());
+                    Params.RegisterOutputParam(EndValueParam());
                     break;
                 #endregion
 
@@ -106,14 +106,14 @@ namespace Kudu.Get
                 case Mode.EndLengthOffsets:
                     Params.Clear();
 
-                    Params.RegisterInputParam(hb());
-                    Params.RegisterInputParam(hc());
-                    Params.RegisterOutputParam(iv());
-                    Params.RegisterOutputParam(hc());
-                    Params.RegisterOutputParam(hj());
-                    Params.RegisterOutputParam(hk());
-                    Params.RegisterOutputParam(hl());
-                    Params.RegisterOutputParam(hm());
+                    Params.RegisterInputParam(RunParam());
+                    Params.RegisterInputParam(NameParam());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NameParam());
+                    Params.RegisterOutputParam(AutoOffsetParam());
+                    Params.RegisterOutputParam(Length1Param());
+                    Params.RegisterOutputParam(Length2Param());
+                    Params.RegisterOutputParam(RZParam());
                     break;
                 #endregion
 
@@ -121,16 +121,16 @@ namespace Kudu.Get
                 case Mode.InsertionPoint:
                     Params.Clear();
 
-                    Params.RegisterInputParam(hb());
-                    Params.RegisterInputParam(hc());
-                    Params.RegisterOutputParam(iv());
-                    Params.RegisterOutputParam(hc());
-                    Params.RegisterOutputParam(hn());
-                    Params.RegisterOutputParam(ho());
-                    Params.RegisterOutputParam(hp());
-                    Params.RegisterOutputParam(hq());
-                    Params.RegisterOutputParam(hr());
-                    Params.RegisterOutputParam(hs());
+                    Params.RegisterInputParam(RunParam());
+                    Params.RegisterInputParam(NameParam());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NameParam());
+                    Params.RegisterOutputParam(CardinalPointParam());
+                    Params.RegisterOutputParam(Mirror2Param());
+                    Params.RegisterOutputParam(StiffTransformParam());
+                    Params.RegisterOutputParam(Offset1Param());
+                    Params.RegisterOutputParam(Offset2Param());
+                    Params.RegisterOutputParam(CSysParam());
                     break;
                 #endregion
 
@@ -138,12 +138,12 @@ namespace Kudu.Get
                 case Mode.LocalAxes:
                     Params.Clear();
 
-                    Params.RegisterInputParam(hb());
-                    Params.RegisterInputParam(hc());
-                    Params.RegisterOutputParam(iv());
-                    Params.RegisterOutputParam(hc());
-                    Params.RegisterOutputParam(ht());
-                    Params.RegisterOutputParam(hu());
+                    Params.RegisterInputParam(RunParam());
+                    Params.RegisterInputParam(NameParam());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NameParam());
+                    Params.RegisterOutputParam(AngParam());
+                    Params.RegisterOutputParam(AdvancedParam());
                     break;
                 #endregion
 
@@ -151,15 +151,15 @@ namespace Kudu.Get
                 case Mode.OutputStations:
                     Params.Clear();
 
-                    Params.RegisterInputParam(hb());
-                    Params.RegisterInputParam(hc());
-                    Params.RegisterOutputParam(iv());
-                    Params.RegisterOutputParam(hc());
-                    Params.RegisterOutputParam(hv());
-                    Params.RegisterOutputParam(hw());
-                    Params.RegisterOutputParam(hx());
-                    Params.RegisterOutputParam(hy());
-                    Params.RegisterOutputParam(hz());
+                    Params.RegisterInputParam(RunParam());
+                    Params.RegisterInputParam(NameParam());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NameParam());
+                    Params.RegisterOutputParam(MyTypeParam());
+                    Params.RegisterOutputParam(MaxSegSizeParam());
+                    Params.RegisterOutputParam(MinSectionsParam());
+                    Params.RegisterOutputParam(NoOutputAndDesignAtElementEndsParam());
+                    Params.RegisterOutputParam(NoOutputAndDesignAtPointLoadsParam());
                     break;
                 #endregion
 
@@ -167,14 +167,14 @@ namespace Kudu.Get
                 case Mode.TensionCompressionLimits:
                     Params.Clear();
 
-                    Params.RegisterInputParam(hb());
-                    Params.RegisterInputParam(hc());
-                    Params.RegisterOutputParam(iv());
-                    Params.RegisterOutputParam(hc());
-                    Params.RegisterOutputParam(ia());
-                    Params.RegisterOutputParam(ib());
-                    Params.RegisterOutputParam(ic());
-                    Params.RegisterOutputParam(id());
+                    Params.RegisterInputParam(RunParam());
+                    Params.RegisterInputParam(NameParam());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NameParam());
+                    Params.RegisterOutputParam(LimitCompressionExistsParam());
+                    Params.RegisterOutputParam(LimitCompressionParam());
+                    Params.RegisterOutputParam(LimitTensionExistsParam());
+                    Params.RegisterOutputParam(LimitTensionParam());
                     break;
                 #endregion
 
@@ -182,11 +182,11 @@ namespace Kudu.Get
                 case Mode.LineSprings:
                     Params.Clear();
 
-                    Params.RegisterInputParam(hb());
-                    Params.RegisterInputParam(hc());
-                    Params.RegisterOutputParam(iv());
-                    Params.RegisterOutputParam(hc());
-                    Params.RegisterOutputParam(ie());
+                    Params.RegisterInputParam(RunParam());
+                    Params.RegisterInputParam(NameParam());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NameParam());
+                    Params.RegisterOutputParam(SpringPropParam());
                     break;
                 #endregion
 
@@ -194,11 +194,11 @@ namespace Kudu.Get
                 case Mode.AdditionalMass:
                     Params.Clear();
 
-                    Params.RegisterInputParam(hb());
-                    Params.RegisterInputParam(hc());
-                    Params.RegisterOutputParam(iv());
-                    Params.RegisterOutputParam(hc());
-                    Params.RegisterOutputParam(ig());
+                    Params.RegisterInputParam(RunParam());
+                    Params.RegisterInputParam(NameParam());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NameParam());
+                    Params.RegisterOutputParam(MassOverLParam());
                     break;
                 #endregion
 
@@ -206,11 +206,11 @@ namespace Kudu.Get
                 case Mode.PierLabel:
                     Params.Clear();
 
-                    Params.RegisterInputParam(hb());
-                    Params.RegisterInputParam(hc());
-                    Params.RegisterOutputParam(iv());
-                    Params.RegisterOutputParam(hc(), 1);
-                    Params.RegisterOutputParam(ih(), 2);
+                    Params.RegisterInputParam(RunParam());
+                    Params.RegisterInputParam(NameParam());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NameParam(), 1);
+                    Params.RegisterOutputParam(PierNameParam(), 2);
                     break;
                 #endregion
 
@@ -218,11 +218,11 @@ namespace Kudu.Get
                 case Mode.SpandrelLabel:
                     Params.Clear();
 
-                    Params.RegisterInputParam(hb());
-                    Params.RegisterInputParam(hc());
-                    Params.RegisterOutputParam(iv());
-                    Params.RegisterOutputParam(hc());
-                    Params.RegisterOutputParam(ii());
+                    Params.RegisterInputParam(RunParam());
+                    Params.RegisterInputParam(NameParam());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NameParam());
+                    Params.RegisterOutputParam(SpandrelNameParam());
                     break;
                 #endregion
 
@@ -230,12 +230,12 @@ namespace Kudu.Get
                 case Mode.ColumnSpliceOverwrite:
                     Params.Clear();
 
-                    Params.RegisterInputParam(hb());
-                    Params.RegisterInputParam(hc());
-                    Params.RegisterOutputParam(iv());
-                    Params.RegisterOutputParam(hc());
-                    Params.RegisterOutputParam(ir());
-                    Params.RegisterOutputParam(it());
+                    Params.RegisterInputParam(RunParam());
+                    Params.RegisterInputParam(NameParam());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NameParam());
+                    Params.RegisterOutputParam(SpliceOptionParam());
+                    Params.RegisterOutputParam(HeightParam());
                     break;
                 #endregion
 
@@ -243,11 +243,11 @@ namespace Kudu.Get
                 case Mode.MaterialOverwrite:
                     Params.Clear();
 
-                    Params.RegisterInputParam(hb());
-                    Params.RegisterInputParam(hc());
-                    Params.RegisterOutputParam(iv());
-                    Params.RegisterOutputParam(hc());
-                    Params.RegisterOutputParam(hd());
+                    Params.RegisterInputParam(RunParam());
+                    Params.RegisterInputParam(NameParam());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NameParam());
+                    Params.RegisterOutputParam(PropNameParam());
                     break;
                 #endregion
             }
@@ -257,7 +257,7 @@ namespace Kudu.Get
         }
 
         #region Input parameters
-        internal static IGH_Param hb() // Run?
+        internal static IGH_Param RunParam()
         {
             var param = new Param_Boolean();
             param.Name = "Run?";
@@ -272,7 +272,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hc() // FrameObj Name
+        internal static IGH_Param NameParam()
         {
             var param = new Param_String();
             param.Name = "Name";
@@ -283,7 +283,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hd() // Property Name
+        internal static IGH_Param PropNameParam()
         {
             var param = new Param_String();
             param.Name = "PropName";
@@ -294,7 +294,7 @@ namespace Kudu.Get
             return param;
         }
 
-        internal static IGH_Param he()
+        internal static IGH_Param ValueParam()
         {
             var param = new Param_Number();
             param.Name = "Value";
@@ -305,7 +305,7 @@ namespace Kudu.Get
             return param;
         }
 
-        internal static IGH_Param hf() // II
+        internal static IGH_Param IIParam()
         {
             var param = new Param_Boolean();
             param.Name = "II";
@@ -315,7 +315,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hg() // JJ
+        internal static IGH_Param JJParam()
         {
             var param = new Param_Boolean();
             param.Name = "JJ";
@@ -325,7 +325,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hh() // StartValue
+        internal static IGH_Param StartValueParam()
         {
             var param = new Param_Number();
             param.Name = "StartValue";
@@ -335,7 +335,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hi() // EndValue
+        internal static IGH_Param EndValueParam()
         {
             var param = new Param_Number();
             param.Name = "EndValue";
@@ -346,7 +346,7 @@ namespace Kudu.Get
             return param;
         }
 
-        internal static IGH_Param hj() // AutoOffset
+        internal static IGH_Param AutoOffsetParam()
         {
             var param = new Param_Boolean();
             param.Name = "AutoOffset";
@@ -356,7 +356,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hk() // Length1
+        internal static IGH_Param Length1Param()
         {
             var param = new Param_Number();
             param.Name = "Length1";
@@ -366,7 +366,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hl() // Length2
+        internal static IGH_Param Length2Param()
         {
             var param = new Param_Number();
             param.Name = "Length2";
@@ -376,7 +376,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hm() // RZ
+        internal static IGH_Param RZParam()
         {
             var param = new Param_Number();
             param.Name = "RZ";
@@ -387,7 +387,7 @@ namespace Kudu.Get
             return param;
         }
 
-        internal static IGH_Param hn() // CardinalPoint
+        internal static IGH_Param CardinalPointParam()
         {
             var param = new Param_Integer();
             param.Name = "CardinalPoint";
@@ -397,7 +397,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param ho() // Mirror2
+        internal static IGH_Param Mirror2Param()
         {
             var param = new Param_Boolean();
             param.Name = "Mirror2";
@@ -407,7 +407,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hp() // StiffTransform
+        internal static IGH_Param StiffTransformParam()
         {
             var param = new Param_Boolean();
             param.Name = "StiffTransform";
@@ -417,7 +417,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hq() // Offset1
+        internal static IGH_Param Offset1Param()
         {
             var param = new Param_Number();
             param.Name = "Offset1";
@@ -427,7 +427,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hr() // Offset2
+        internal static IGH_Param Offset2Param()
         {
             var param = new Param_Number();
             param.Name = "Offset2";
@@ -437,7 +437,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hs() // CSys
+        internal static IGH_Param CSysParam()
         {
             var param = new Param_String();
             param.Name = "CSys";
@@ -448,7 +448,7 @@ namespace Kudu.Get
             return param;
         }
 
-        internal static IGH_Param ht() // Ang
+        internal static IGH_Param AngParam()
         {
             var param = new Param_Number();
             param.Name = "Ang";
@@ -458,7 +458,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hu() // Advanced
+        internal static IGH_Param AdvancedParam()
         {
             var param = new Param_Number();
             param.Name = "Advanced";
@@ -469,7 +469,7 @@ namespace Kudu.Get
             return param;
         }
 
-        internal static IGH_Param hv() // Type (1 or 2)
+        internal static IGH_Param MyTypeParam()
         {
             var param = new Param_Integer();
             param.Name = "MyType";
@@ -479,7 +479,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hw() // MaxSegSize
+        internal static IGH_Param MaxSegSizeParam()
         {
             var param = new Param_Number();
             param.Name = "MaxSegSize";
@@ -489,7 +489,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hx() // MinSections
+        internal static IGH_Param MinSectionsParam()
         {
             var param = new Param_Integer();
             param.Name = "MinSections";
@@ -499,7 +499,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hy() // NoOutputAndDesignAtElementEnds
+        internal static IGH_Param NoOutputAndDesignAtElementEndsParam()
         {
             var param = new Param_Boolean();
             param.Name = "NoOutputAndDesignAtElementEnds";
@@ -509,7 +509,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param hz() // NoOutputAndDesignAtPointLoads
+        internal static IGH_Param NoOutputAndDesignAtPointLoadsParam()
         {
             var param = new Param_Boolean();
             param.Name = "NoOutputAndDesignAtPointLoads";
@@ -520,7 +520,7 @@ namespace Kudu.Get
             return param;
         }
 
-        internal static IGH_Param ia()
+        internal static IGH_Param LimitCompressionExistsParam()
         {
             var param = new Param_Boolean();
             param.Name = "LimitCompressionExists";
@@ -530,7 +530,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param ib()
+        internal static IGH_Param LimitCompressionParam()
         {
             var param = new Param_Number();
             param.Name = "LimitCompression";
@@ -540,7 +540,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param ic()
+        internal static IGH_Param LimitTensionExistsParam()
         {
             var param = new Param_Boolean();
             param.Name = "LimitTensionExists";
@@ -550,7 +550,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param id()
+        internal static IGH_Param LimitTensionParam()
         {
             var param = new Param_Number();
             param.Name = "LimitTension";
@@ -560,7 +560,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param ie()
+        internal static IGH_Param SpringPropParam()
         {
             var param = new Param_String();
             param.Name = "SpringProp";
@@ -570,7 +570,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param ig()
+        internal static IGH_Param MassOverLParam()
         {
             var param = new Param_Number();
             param.Name = "MassOverL";
@@ -580,7 +580,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param ih()
+        internal static IGH_Param PierNameParam()
         {
             var param = new Param_String();
             param.Name = "PierName";
@@ -590,7 +590,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param ii()
+        internal static IGH_Param SpandrelNameParam()
         {
             var param = new Param_String();
             param.Name = "SpandrelName";
@@ -601,7 +601,7 @@ namespace Kudu.Get
             return param;
         }
 
-        internal static IGH_Param ij()
+        internal static IGH_Param AutoMeshParam()
         {
             var param = new Param_Boolean();
             param.Name = "AutoMesh";
@@ -612,7 +612,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param ik()
+        internal static IGH_Param AtIntermediateJointsParam()
         {
             var param = new Param_Boolean();
             param.Name = "AtIntermediateJoints";
@@ -622,7 +622,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param il()
+        internal static IGH_Param AtIntersectionsParam()
         {
             var param = new Param_Boolean();
             param.Name = "AtIntersections";
@@ -632,7 +632,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param im()
+        internal static IGH_Param MinNumberParam()
         {
             var param = new Param_Boolean();
             param.Name = "MinNumber";
@@ -642,7 +642,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param io()
+        internal static IGH_Param NumberSegmentsParam()
         {
             var param = new Param_Boolean();
             param.Name = "NumberSegments";
@@ -652,7 +652,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param ip()
+        internal static IGH_Param MaxLengthParam()
         {
             var param = new Param_Boolean();
             param.Name = "MaxLength";
@@ -662,7 +662,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param iq()
+        internal static IGH_Param SegmentLengthParam()
         {
             var param = new Param_Boolean();
             param.Name = "SegmentLength";
@@ -673,7 +673,7 @@ namespace Kudu.Get
             return param;
         }
 
-        internal static IGH_Param ir()
+        internal static IGH_Param SpliceOptionParam()
         {
             var param = new Param_Integer();
             param.Name = "SpliceOption";
@@ -683,7 +683,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param it()
+        internal static IGH_Param HeightParam()
         {
             var param = new Param_Number();
             param.Name = "Height";
@@ -696,7 +696,7 @@ namespace Kudu.Get
         #endregion
 
         #region Output parameters
-        internal static IGH_Param iu()
+        internal static IGH_Param SAutoParam()
         {
             var param = new Param_String();
             param.Name = "SAuto";
@@ -706,7 +706,7 @@ namespace Kudu.Get
 
             return param;
         }
-        internal static IGH_Param iv()
+        internal static IGH_Param RetParam()
         {
             var param = new Param_Integer();
             param.Name = "Ret";
@@ -978,7 +978,7 @@ namespace Kudu.Get
                     DA.SetData(0, ret);
                     DA.SetData(1, Name);
 
-                    // The list order matches the Value(0)…Value(7) layout given in he(). These
+                    // The list order matches the Value(0)…Value(7) layout given in ValueParam(). These
                     // values are unitless, so no conversion is done.
                     DA.SetDataList(2, Value.ToList());
                     return;

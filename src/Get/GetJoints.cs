@@ -51,35 +51,35 @@ namespace Kudu.Get
             {
                 case Mode.AllJoints:
                     Params.Clear();
-                    Params.RegisterInputParam(lp());
+                    Params.RegisterInputParam(RunParam());
 
-                    Params.RegisterOutputParam(lw());
-                    Params.RegisterOutputParam(lr());
-                    Params.RegisterOutputParam(lq());
-                    Params.RegisterOutputParam(lu());
-                    Params.RegisterOutputParam(lv());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NumberNamesParam());
+                    Params.RegisterOutputParam(NameParam());
+                    Params.RegisterOutputParam(PointParam());
+                    Params.RegisterOutputParam(CSysParam());
                     break;
                 case Mode.ByName:
                     Params.Clear();
-                    Params.RegisterInputParam(lp());
-                    Params.RegisterInputParam(lq());
+                    Params.RegisterInputParam(RunParam());
+                    Params.RegisterInputParam(NameParam());
 
-                    Params.RegisterOutputParam(lw());
-                    Params.RegisterOutputParam(lr());
-                    Params.RegisterOutputParam(lq());
-                    Params.RegisterOutputParam(lu());
-                    Params.RegisterOutputParam(lv());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NumberNamesParam());
+                    Params.RegisterOutputParam(NameParam());
+                    Params.RegisterOutputParam(PointParam());
+                    Params.RegisterOutputParam(CSysParam());
                     break;
                 case Mode.OnStory:
                     Params.Clear();
-                    Params.RegisterInputParam(lp());
-                    Params.RegisterInputParam(lt());
+                    Params.RegisterInputParam(RunParam());
+                    Params.RegisterInputParam(StoryNameParam());
 
-                    Params.RegisterOutputParam(lw());
-                    Params.RegisterOutputParam(lr());
-                    Params.RegisterOutputParam(lq());
-                    Params.RegisterOutputParam(lu());
-                    Params.RegisterOutputParam(lv());
+                    Params.RegisterOutputParam(RetParam());
+                    Params.RegisterOutputParam(NumberNamesParam());
+                    Params.RegisterOutputParam(NameParam());
+                    Params.RegisterOutputParam(PointParam());
+                    Params.RegisterOutputParam(CSysParam());
                     break;
             }
 
@@ -429,7 +429,7 @@ namespace Kudu.Get
         /// Run toggle, defaulting to false, so a newly placed component stays idle until it is
         /// switched on.
         /// </summary>
-        internal static IGH_Param lp()
+        internal static IGH_Param RunParam()
         {
             Param_Boolean p = new Param_Boolean();
 
@@ -448,7 +448,7 @@ namespace Kudu.Get
         /// This method supplies both the ByName input and the Name output. Each call creates a new
         /// parameter instance, so the input and the output are separate objects.
         /// </summary>
-        internal static IGH_Param lq()
+        internal static IGH_Param NameParam()
         {
             Param_String p = new Param_String();
 
@@ -460,7 +460,7 @@ namespace Kudu.Get
             return p;
         }
 
-        internal static IGH_Param lr()
+        internal static IGH_Param NumberNamesParam()
         {
             var p = new Param_Integer();
 
@@ -484,7 +484,7 @@ namespace Kudu.Get
             return p;
         }
 
-        internal static IGH_Param lt()
+        internal static IGH_Param StoryNameParam()
         {
             var p = new Param_String();
 
@@ -496,7 +496,7 @@ namespace Kudu.Get
             return p;
         }
 
-        internal static IGH_Param lu()
+        internal static IGH_Param PointParam()
         {
             var p = new Param_Point();
 
@@ -508,7 +508,7 @@ namespace Kudu.Get
             return p;
         }
 
-        internal static IGH_Param lv()
+        internal static IGH_Param CSysParam()
         {
             var p = new Param_String();
 
@@ -520,7 +520,7 @@ namespace Kudu.Get
             return p;
         }
 
-        internal static IGH_Param lw()
+        internal static IGH_Param RetParam()
         {
             var p = new Param_Integer();
 
