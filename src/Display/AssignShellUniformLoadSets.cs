@@ -86,13 +86,13 @@ namespace Kudu.Display
             if (tableDataAppendix != null && tableDataAppendix.Count() != 0)
             {
                 // Apply edited tables
-                bool V1 = true;
-                int V2 = 0;
-                int V3 = 0;
-                int V4 = 0;
-                int V5 = 0;
-                string S = null;
-                int ret = Utilities.SapModel.DatabaseTables.ApplyEditedTables(V1, ref V2, ref V3, ref V4, ref V5, ref S);
+                bool fillImportLog = true;
+                int numFatalErrors = 0;
+                int numErrorMsgs = 0;
+                int numWarnMsgs = 0;
+                int numInfoMsgs = 0;
+                string importLog = null;
+                int ret = Utilities.SapModel.DatabaseTables.ApplyEditedTables(fillImportLog, ref numFatalErrors, ref numErrorMsgs, ref numWarnMsgs, ref numInfoMsgs, ref importLog);
                 // Each pair appended gets the return of applying the table.
                 Params.Output[0].AddVolatileDataList(new Grasshopper.Kernel.Data.GH_Path(0), Enumerable.Repeat(ret, numberRecordsToAppend));
             }

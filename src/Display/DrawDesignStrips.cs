@@ -139,15 +139,15 @@ namespace Kudu.Display
             if ((tableDataAppendixA != null && tableDataAppendixA.Count() != 0) || (tableDataAppendixB != null && tableDataAppendixB.Count() != 0))
             {
                 // Apply edited tables
-                bool V1 = true;
-                int V2 = 0;
-                int V3 = 0;
-                int V4 = 0;
-                int V5 = 0;
-                string S = null;
-                Utilities.SapModel.DatabaseTables.ApplyEditedTables(V1, ref V2, ref V3, ref V4, ref V5, ref S);
-                if (V2 > 0)
-                    AddRuntimeMessage(GH_RuntimeMessageLevel.Error, S ?? "Applying the edited table failed.");
+                bool fillImportLog = true;
+                int numFatalErrors = 0;
+                int numErrorMsgs = 0;
+                int numWarnMsgs = 0;
+                int numInfoMsgs = 0;
+                string importLog = null;
+                Utilities.SapModel.DatabaseTables.ApplyEditedTables(fillImportLog, ref numFatalErrors, ref numErrorMsgs, ref numWarnMsgs, ref numInfoMsgs, ref importLog);
+                if (numFatalErrors > 0)
+                    AddRuntimeMessage(GH_RuntimeMessageLevel.Error, importLog ?? "Applying the edited table failed.");
             }
         }
 
