@@ -87,7 +87,7 @@ namespace Kudu.Define
             {
                 // MakeTransparent with no argument makes every pixel matching the lower-left
                 // pixel's colour transparent.
-                Bitmap bitmap = (Bitmap)Properties.Resources.DrawJointObjects;
+                Bitmap bitmap = Properties.Resources.DrawJointObjects;
                 bitmap.MakeTransparent();
                 return bitmap;
             }

@@ -87,7 +87,7 @@ namespace Kudu.Define
         {
             get
             {
-                Bitmap bitmap = (Bitmap)Properties.Resources.DrawJointObjects;
+                Bitmap bitmap = Properties.Resources.DrawJointObjects;
                 bitmap.MakeTransparent();
                 return bitmap;
             }

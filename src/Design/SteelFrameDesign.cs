@@ -48,12 +48,12 @@ namespace Kudu.Design
         /// </summary>
         protected override void RegisterInputParams(GH_InputParamManager pManager)
         {
-            UpdateParameters((Mode)GetMode());
+            UpdateParameters(GetMode());
         }
 
         protected override void RegisterOutputParams(GH_OutputParamManager pManager)
         {
-            UpdateParameters((Mode)GetMode());
+            UpdateParameters(GetMode());
         }
 
         /// <summary>
