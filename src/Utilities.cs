@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Grasshopper;
 using Grasshopper.GUI;
 using Grasshopper.Kernel;
+using GH_IO.Serialization;
 using Rhino.Geometry;
 using Rhino;
 using CSiAPIv1;
@@ -993,6 +994,18 @@ namespace Kudu
       // -------------------------------------------------
       // SAP2000 OUTPUT CHECKS ---------------------------
       // -------------------------------------------------
+
+      /// <summary>
+      /// The mode a saved component keeps in its value table, or the default where it keeps none,
+      /// so that a component can build the mode's layout before its saved parameters are read.
+      /// </summary>
+      public static int StoredMode(GH_IReader reader, int @default)
+      {
+          int mode = @default;
+          GH_IReader valueTable = reader.FindChunk("ValueTable");
+          if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
+          return mode;
+      }
 
       public static bool CheckRet(int ret)
       {

@@ -262,10 +262,7 @@ namespace Kudu.Assign
         /// </summary>
         public override bool Read(GH_IReader reader)
         {
-            int mode = (int)GetMode();
-            GH_IReader valueTable = reader.FindChunk("ValueTable");
-            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
-            UpdateParameters((Mode)mode);
+            UpdateParameters((Mode)Utilities.StoredMode(reader, (int)Mode.Restraints));
             return base.Read(reader);
         }
 

@@ -273,10 +273,7 @@ namespace Kudu.Define
     /// </summary>
     public override bool Read(GH_IReader reader)
     {
-      int mode = (int)GetMode();
-      GH_IReader valueTable = reader.FindChunk("ValueTable");
-      if (valueTable != null) valueTable.TryGetInt32(Key_Mode, ref mode);
-      UpdateParameters((Mode)mode);
+      UpdateParameters((Mode)Utilities.StoredMode(reader, (int)DEFAULT_MODE));
       return base.Read(reader);
     }
     /// <summary>

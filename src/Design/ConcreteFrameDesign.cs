@@ -151,10 +151,7 @@ namespace Kudu.Design
         /// </summary>
         public override bool Read(GH_IReader reader)
         {
-            int mode = (int)GetMode();
-            GH_IReader valueTable = reader.FindChunk("ValueTable");
-            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
-            UpdateParameters((Mode)mode);
+            UpdateParameters((Mode)Utilities.StoredMode(reader, (int)Mode.DisplayDesignInfo));
             return base.Read(reader);
         }
         /// <summary>

@@ -305,10 +305,7 @@ namespace Kudu.Display
         /// </summary>
         public override bool Read(GH_IReader reader)
         {
-            int mode = 0;
-            GH_IReader valueTable = reader.FindChunk("ValueTable");
-            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
-            UpdateParameters((Mode)mode);
+            UpdateParameters((Mode)Utilities.StoredMode(reader, 0));
             return base.Read(reader);
         }
 

@@ -613,11 +613,9 @@ namespace Kudu.Edit
         /// </summary>
         public override bool Read(GH_IReader reader)
         {
-            int mode = (int)GetMode();
-            GH_IReader valueTable = reader.FindChunk("ValueTable");
-            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
-            UpdateInputParameters((Mode)mode);
-            UpdateOutputParameters((Mode)mode);
+            Mode mode = (Mode)Utilities.StoredMode(reader, (int)Mode.Cartesian);
+            UpdateInputParameters(mode);
+            UpdateOutputParameters(mode);
             return base.Read(reader);
         }
         public bool DestroyParameter(GH_ParameterSide side, int index)

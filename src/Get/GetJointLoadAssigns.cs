@@ -211,10 +211,7 @@ namespace Kudu.Get
         /// </summary>
         public override bool Read(GH_IReader reader)
         {
-            int mode = (int)GetMode();
-            GH_IReader valueTable = reader.FindChunk("ValueTable");
-            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
-            UpdateParameters((Mode)mode);
+            UpdateParameters((Mode)Utilities.StoredMode(reader, (int)Mode.Force));
             return base.Read(reader);
         }
         public bool DestroyParameter(GH_ParameterSide side, int index) { return true; }

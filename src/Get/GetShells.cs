@@ -174,10 +174,7 @@ namespace Kudu.Get
         /// </summary>
         public override bool Read(GH_IReader reader)
         {
-            int mode = (int)GetMode();
-            GH_IReader valueTable = reader.FindChunk("ValueTable");
-            if (valueTable != null) valueTable.TryGetInt32("Mode", ref mode);
-            UpdateParameters((Mode)mode);
+            UpdateParameters((Mode)Utilities.StoredMode(reader, 0));
             return base.Read(reader);
         }
 
