@@ -526,9 +526,10 @@ namespace Kudu.Assign
 
                         DA.GetData(1, ref name);
                         if (!DA.GetData(2, ref AutoOffset)) return;
-                        if (!DA.GetData(3, ref Length1)) return;
-                        if (!DA.GetData(4, ref Length2)) return;
-                        if (!DA.GetData(5, ref RZ)) return;
+                        // With AutoOffset the lengths and RZ are ignored, so they may stay unset.
+                        if (!DA.GetData(3, ref Length1) && !AutoOffset) return;
+                        if (!DA.GetData(4, ref Length2) && !AutoOffset) return;
+                        if (!DA.GetData(5, ref RZ) && !AutoOffset) return;
                         DA.GetData(6, ref itype);
 
                         // Both offset lengths convert as lengths. RZ is a unitless factor.
@@ -814,7 +815,8 @@ namespace Kudu.Assign
 
                         DA.GetData(1, ref name);
                         if (!DA.GetData(2, ref SpliceOption)) return;
-                        if (!DA.GetData(3, ref Height)) return;
+                        // Height is used by SpliceOption 3 alone.
+                        if (!DA.GetData(3, ref Height) && SpliceOption == 3) return;
                         DA.GetData(4, ref itype);
                         Utilities.ConvertToDefaultUnits(ref Height, Utilities.Unit.Length);
 
