@@ -333,6 +333,12 @@ namespace Kudu.Assign
                     if (!DA.GetData(6, ref Value)) { return; }
                     if (!DA.GetData(7, ref UseDeformedGeom)) { return; }
                     if (!DA.GetData(8, ref ModelUsingFrames)) { return; }
+                    // Weight and ProjectedLoad are [F/L]; Value is a tension [F] for CableType 1 to
+                    // 5, a sag or length [L] for 6 to 8 and a unitless ratio for 9.
+                    Utilities.ConvertToDefaultUnits(ref Weight, Utilities.Unit.Force_Length);
+                    Utilities.ConvertToDefaultUnits(ref ProjectedLoad, Utilities.Unit.Force_Length);
+                    if (CableType <= 5) Utilities.ConvertToDefaultUnits(ref Value, Utilities.Unit.Force);
+                    else if (CableType <= 8) Utilities.ConvertToDefaultUnits(ref Value, Utilities.Unit.Length);
 
                     ret = Utilities.SapModel.CableObj.SetCableData(name, CableType, NumSegs, Weight, ProjectedLoad, Value, UseDeformedGeom, ModelUsingFrames);
 
@@ -392,8 +398,7 @@ namespace Kudu.Assign
                     DA.GetData(3, ref replace);
                     DA.GetData(4, ref myInt);
 
-                    // The mass per length is converted to the model's default units; Weight,
-                    // ProjectedLoad and Value in the other modes are sent as entered.
+                    // The mass per length is converted to the model's default units.
                     Utilities.ConvertToDefaultUnits(ref massOverL, Utilities.Unit.Mass_Length);
 
                     ret = Utilities.SapModel.CableObj.SetMass(name, massOverL, replace, (eItemType)myInt);
