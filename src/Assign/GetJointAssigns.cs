@@ -572,7 +572,8 @@ namespace Kudu.Assign
             param.AddNamedValue("Disconnect, 1", (int)eDiaphragmOption.Disconnect);
             param.AddNamedValue("FromShellObject, 2", (int)eDiaphragmOption.FromShellObject);
             param.AddNamedValue("DefinedDiaphragm, 3", (int)eDiaphragmOption.DefinedDiaphragm);
-            param.SetPersistentData(0);
+            // Defaults to the first option, which needs no diaphragm name.
+            param.SetPersistentData((int)eDiaphragmOption.Disconnect);
             return param;
         }
         internal static IGH_Param DiaphragmNameParam()
