@@ -518,10 +518,12 @@ namespace Kudu.Define
 
                         // AddMaterial is called only for names the model did not list. Name is
                         // passed by ref, so the model may hand back a different name, and the
-                        // setters below then use that returned name.
+                        // setters below then use that returned name. The list gains it, so a later
+                        // solve of the run with the same name (another temperature) updates it.
                         if (!MyName.Contains(Name))
                         {
                             Utilities.SapModel.PropMaterial.AddMaterial(ref Name, (eMatType)MyType, Region, Standard, Grade, UserName);
+                            MyName = MyName.Append(Name).ToArray();
                         }
 
                         // Create Steel Material
