@@ -836,11 +836,11 @@ namespace Kudu
               }
           }
 
-          // Starting from one entry, RepeatLast brings the count to exactly numLines. A list that
-          // is already numLines long or longer is left as it is.
+          // RepeatLast adds one copy less than it is given, so the count becomes exactly
+          // numLines. A list that is already numLines long or longer is left as it is.
           if (gridLineIDs.Count < numLines)
           {
-              RepeatLast(ref gridLineIDs, numLines);
+              RepeatLast(ref gridLineIDs, numLines - gridLineIDs.Count + 1);
           }
       }
 
