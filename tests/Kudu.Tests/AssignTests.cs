@@ -59,6 +59,12 @@ namespace Kudu.Tests
             // Left unwired, the modifiers are ones: the properties stay as they are.
             Host.Run("Assign Frame*\n  menu Property Modifiers\n  Run? = true\n  Name = 1\n", Model);
             Assert.Equal("1;1;1;1;1;1;1;1", Held("Frame.Modifiers", "1"));
+
+            // AutoOffset (the default) ignores the lengths and RZ, and splice options 1 and 2 the height.
+            Host.Run("Assign Frame*\n  menu End Length Offsets\n  Run? = true\n  Name = 1\n"
+                + "Assign Frame*\n  menu Column Splice Overwrite\n  Run? = true\n  Name = 1\n  SpliceOption = 2\n", Model);
+            Assert.Equal("True|0|0|0", Held("Frame.EndLengthOffset", "1"));
+            Assert.Equal("2|0", Held("Frame.ColumnSpliceOverwrite", "1"));
         }
 
         [Fact]
@@ -76,6 +82,11 @@ namespace Kudu.Tests
 
             Host.Run("Assign Cable*\n  menu Property Modifiers\n  Run? = true\n  Name = C1\n", Model);
             Assert.Equal("1;1;1;1;1;1;1;1", Held("Cable.Modifiers", "C1"));
+
+            // In a foot document: 0.024 kip/ft is 2 lb/in, and a tension of 50 kip is 50000 lb.
+            Host.Run("units ft\nAssign Cable*\n  menu Cable Data\n  Run? = true\n  Name = C1\n  CableType = 3\n  NumSegs = 8\n"
+                + "  Weight = 0.024\n  ProjectedLoad = 0.012\n  Value = 50\n", Model);
+            Assert.Equal("3|8|2|1|50000|False|False", Held("Cable.CableData", "C1"));
         }
 
         [Fact]
@@ -118,6 +129,9 @@ namespace Kudu.Tests
             string diaphragm = null;
             point.GetDiaphragm("3", ref option, ref diaphragm);
             Assert.Equal((CSiAPIv1.eDiaphragmOption.DefinedDiaphragm, "D1"), (option, diaphragm));
+            host.Runner.Run("Assign Joint*\n  menu Diaphragms\n  Run? = true\n  Name = 1".Split('\n'));
+            point.GetDiaphragm("1", ref option, ref diaphragm);
+            Assert.Equal(CSiAPIv1.eDiaphragmOption.Disconnect, option);
             int propType = 0, connectivity = 0, from = 0;
             double thickness = 0, k1 = 0, k2 = 0, angle = 0;
             string link = null;

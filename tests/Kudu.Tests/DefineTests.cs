@@ -78,6 +78,11 @@ namespace Kudu.Tests
             Assert.Equal("345", Host.Model.Get("PropMaterial.OSteel", "A992").S(0));
             Assert.Equal(new[] { "25000", "0.2", "9.9E-06", "0" }, Host.Model.Get("PropMaterial.MPIsotropic", "C30").Values);
             Assert.Equal("30", Host.Model.Get("PropMaterial.OConcrete", "C30").S(0));
+
+            // A new name at two temperatures is one material.
+            Host.Run("Define Material*\n  Run? = true\n  Name = S1\n  Temp = 0; 20\n");
+            Assert.Equal(new[] { "S1" }, Host.Model.Names("PropMaterial"));
+            Assert.Equal("20", Host.Model.Get("PropMaterial.OSteel", "S1").Values.Last());
         }
 
         [Fact]

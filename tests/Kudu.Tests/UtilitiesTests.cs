@@ -88,7 +88,7 @@ namespace Kudu.Tests
 
             var given = new List<string> { "X", "Y" };
             SetGridIDs(ref given, 4);
-            Assert.Equal(new[] { "X", "Y", "Y", "Y", "Y" }, given);
+            Assert.Equal(new[] { "X", "Y", "Y", "Y" }, given);
         }
 
         [Fact]
