@@ -836,11 +836,11 @@ namespace Kudu
               }
           }
 
-          // RepeatLast adds one copy less than it is given, so the count becomes exactly
-          // numLines. A list that is already numLines long or longer is left as it is.
+          // Starting from one entry, RepeatLast brings the count to exactly numLines. A list that
+          // is already numLines long or longer is left as it is.
           if (gridLineIDs.Count < numLines)
           {
-              RepeatLast(ref gridLineIDs, numLines - gridLineIDs.Count + 1);
+              RepeatLast(ref gridLineIDs, numLines);
           }
       }
 
@@ -899,10 +899,10 @@ namespace Kudu
 
       public static void RepeatLast<T>(ref List<T> data, int listLength)
       {
-          // Appends listLength − 1 copies of the last item, whatever the current length. Example:
-          // [x] with 3 gives [x, x, x]. On an empty list with listLength > 1, Last throws
+          // Appends copies of the last item until the list holds listLength items. Example: [x]
+          // with 3 gives [x, x, x]. On an empty list with listLength > 0, Last throws
           // InvalidOperationException.
-          for (int i = 0; i < (listLength - 1); i++)
+          for (int i = data.Count; i < listLength; i++)
           {
               data.Add(data.Last());
           }
